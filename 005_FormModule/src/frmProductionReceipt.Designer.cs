@@ -1,0 +1,11 @@
+namespace FormModule
+{
+    partial class frmProductionReceipt
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+     }
+}
