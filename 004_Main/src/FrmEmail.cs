@@ -162,8 +162,8 @@ namespace Main
                     SmtpClient client = new SmtpClient();
                     client.UseDefaultCredentials = true;
                     client.Credentials = new NetworkCredential("SMTP_USERNAME", "SMTP_PASSWORD");
-                    client.Host = "smtp.qq.com";
-                    client.Port = 25;
+                    client.Host = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"];
+                    client.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]);
                     client.DeliveryMethod = SmtpDeliveryMethod.Network;
 
 
