@@ -63,6 +63,20 @@ static void find(char **lines, int n, const char *app, const char *key, int *sec
     }
 }
 
+/* Mono passes these strings as UTF-8 and, after the call, reads each back by decoding as many
+   bytes as the string had characters, which fails inside a multi-byte character. The caller
+   doesn't use them afterwards, so each non-ASCII one is left as that many '?' to read back. */
+static void readable(char *s)
+{
+    int n = 0, ascii = 1;
+    char *p;
+    for (p = s; *p; p++) {
+        if ((*p & 0xC0) != 0x80) n++;
+        if (*p & 0x80) ascii = 0;
+    }
+    if (!ascii) { memset(s, '?', n); s[n] = 0; }
+}
+
 int GetPrivateProfileStringA(const char *app, const char *key, const char *def, char *ret, int size, const char *file)
 {
     char **lines;
@@ -79,6 +93,7 @@ int GetPrivateProfileStringA(const char *app, const char *key, const char *def, 
     if (size > 0) ret[len] = 0;
     for (i = 0; i < n; i++) free(lines[i]);
     free(lines);
+    readable((char *)app); readable((char *)key); readable((char *)def); readable((char *)file);
     return len;
 }
 
@@ -101,5 +116,6 @@ int WritePrivateProfileStringA(const char *app, const char *key, const char *val
     fclose(f);
     for (i = 0; i < n; i++) free(lines[i]);
     free(lines);
+    readable((char *)app); readable((char *)key); readable((char *)value); readable((char *)file);
     return 1;
 }

@@ -312,10 +312,9 @@ namespace Operator
             {
                 // Integer division rounds both operands to long first, so 7.6 \ 2 becomes 8 \ 2,
                 // which is 4.
-                result = Conversions.ToString(Interaction.IIf(
-                    !(Conversions.ToDouble(Val2) == 0.0),
-                    checked((long)Math.Round(Conversion.Val(Val1)) / (long)Math.Round(Conversion.Val(Val2))),
-                    "除数为零"));
+                result = !(Conversions.ToDouble(Val2) == 0.0)
+                    ? Conversions.ToString(checked((long)Math.Round(Conversion.Val(Val1)) / (long)Math.Round(Conversion.Val(Val2))))
+                    : "除数为零";
             }
             else if (Operators.CompareString(point, "*", false) == 0)
                 result = Conversions.ToString(Conversion.Val(Val1) * Conversion.Val(Val2));

@@ -49,9 +49,8 @@ namespace Operator
                 index = 4;
                 do
                 {
-                    // Conversion.Hex writes a byte below 0x10 as one digit (0x0A gives "A"), so
-                    // the result's length can vary.
-                    hex += Conversion.Hex(result[index]).ToUpper();
+                    // Two hex digits a byte, so the result's length is fixed.
+                    hex += result[index].ToString("X2");
                     index++;
                 }
                 while (index <= 11);
@@ -62,7 +61,7 @@ namespace Operator
                 index = 0;
                 do
                 {
-                    hex += Conversion.Hex(result[index]).ToUpper();
+                    hex += result[index].ToString("X2");
                     index++;
                 }
                 while (index <= 15);
@@ -71,7 +70,7 @@ namespace Operator
             int last = result.Length - 1;
             for (index = 0; index <= last; index++)
             {
-                hex += Conversion.Hex(result[index]).ToUpper();
+                hex += result[index].ToString("X2");
             }
             return hex.ToUpper();
         }
