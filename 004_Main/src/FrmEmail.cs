@@ -160,7 +160,6 @@ namespace Main
                 try
                 {
                     SmtpClient client = new SmtpClient();
-                    client.UseDefaultCredentials = true;
                     client.Credentials = new NetworkCredential("SMTP_USERNAME", "SMTP_PASSWORD");
                     client.Host = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"];
                     client.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"]);
