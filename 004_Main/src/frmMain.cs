@@ -26,20 +26,7 @@ namespace Main
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            LoadModule(new InventoryModule.frmInventoryModuleMain());
             if (_startForm != null) MdiTools.OpenChildForm(this, FindForm(_startForm));
-        }
-
-        /// <summary>
-        /// Shows a module screen as a child window with its buttons, merges its menu into the main
-        /// menu and applies the signed-in user's rights to both.
-        /// </summary>
-        private void LoadModule(frmModuleBase module)
-        {
-            module.MdiParent = this;
-            module.Show();
-            ToolStripManager.Merge(module.GetModuleMenu(), MainMenuStrip);
-            module.SetSecurity(MainMenuStrip);
         }
 
         /// <summary>
