@@ -274,9 +274,11 @@ namespace Business
 
         public DataSet SearchBusinessLog(string docNo)
         {
-            // This branch is empty, so the method returns null for every input.
+            // Returns null for an empty string; otherwise the kept versions of the document.
             if (docNo != string.Empty)
             {
+                dalBusinessSize dac = new dalBusinessSize(Loginer.CurrentUser);
+                return dac.GetBusinessLogs(docNo);
             }
             return null;
         }
@@ -297,9 +299,9 @@ namespace Business
             // changes.
             string docNO = DataBinder.Rows[0][tb_Business.OrderID].ToString();
             DataSet original = GetBusinessByKey(docNO, false);
-            // UpdateType.Delete is passed only to build the change set for comparison; this call
+            // UpdateType.Modify is passed only to build the change set for comparison; this call
             // also runs UpdateSummaryRowState on the bound row.
-            DataSet changes = CreateSaveData(CurrentBusiness, UpdateType.Delete);
+            DataSet changes = CreateSaveData(CurrentBusiness, UpdateType.Modify);
             WriteLog(original, changes);
         }
         public override void WriteLog(DataTable original, DataTable changes)

@@ -228,6 +228,10 @@ namespace Business
         /// </summary>
         public override void WriteLog()
         {
+            string docNO = DataBinder.Rows[0][tb_CuttingBed.OrderID].ToString();
+            DataSet original = GetBusinessByKey(docNO, false);
+            DataSet changes = CreateSaveData(CurrentBusiness, UpdateType.Modify);
+            WriteLog(original, changes);
         }
         public override void WriteLog(DataTable original, DataTable changes)
         {

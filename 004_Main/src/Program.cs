@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Windows.Forms;
 
 namespace Main
@@ -13,6 +14,7 @@ namespace Main
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Server.DataAccess.DataProvider.Start(ConfigurationManager.AppSettings["DatabaseFile"], ConfigurationManager.AppSettings["Account"]);
             Application.Run(new frmMain(args.Length > 0 ? args[0] : null));
         }
     }

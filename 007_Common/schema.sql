@@ -1,0 +1,271 @@
+-- Database of the program (SQLite). The start (Server.DataAccess.DataProvider.Start) creates the
+-- database file from this script when the file is missing; the tests do the same in a temp folder.
+
+-- Users: the start signs in the account that App.config names.
+CREATE TABLE sys_User (
+  Account VARCHAR(20) PRIMARY KEY,
+  AccountName VARCHAR(50),
+  Password VARCHAR(50)
+);
+INSERT INTO sys_User (Account, AccountName, Password) VALUES ('admin', '系统管理员', '');
+
+-- Rights read by SetSecurity: one row per account, module (ModuleID, the value of the ModuleID
+-- enum) and privilege (PrivilegeNo, the value of PrivilegeSetting.PrivilegeNo); Authorities is the
+-- bitmask of the buttons the account may use there (a set bit = allowed).
+-- The admin account gets every bit for modules 0-31 and privileges 0-255.
+CREATE TABLE sys_UserRights (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  Account VARCHAR(20) NOT NULL,
+  ModuleID INTEGER NOT NULL,
+  PrivilegeNo INTEGER NOT NULL,
+  Authorities INTEGER NOT NULL DEFAULT 0
+);
+WITH RECURSIVE m(x) AS (SELECT 0 UNION ALL SELECT x + 1 FROM m WHERE x < 31),
+               p(y) AS (SELECT 0 UNION ALL SELECT y + 1 FROM p WHERE y < 255)
+INSERT INTO sys_UserRights (Account, ModuleID, PrivilegeNo, Authorities)
+SELECT 'admin', x, y, 2147483647 FROM m, p;
+
+-- System parameters
+CREATE TABLE tb_Parameter (
+  ParameterName VARCHAR(50) PRIMARY KEY,
+  ParameterValue VARCHAR(50),
+  Remark VARCHAR(200)
+);
+INSERT INTO tb_Parameter (ParameterName, ParameterValue) VALUES ('是否允许负库存', '否');
+
+-- Kinds of business documents (DataDictCache.Cache.BusinessTables): the form that keeps them,
+-- their name, their summary table and the letters their document numbers start with.
+CREATE TABLE sys_BusinessTables (
+  FormName VARCHAR(50) PRIMARY KEY,
+  BusinessName VARCHAR(50),
+  TableName VARCHAR(50),
+  DocCode VARCHAR(4)
+);
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmStockTake', '库存盘点单', 'tb_Business', 'PD'),
+ ('frmStockAllocate', '仓库调拨单', 'tb_Business', 'DB'),
+ ('frmPurchaseOrder', '采购订单', 'tb_Business', 'PO'),
+ ('frmPurchaseReceipt', '采购收货', 'tb_Business', 'PR'),
+ ('frmPurchaseReturn', '采购退货', 'tb_Business', 'PT'),
+ ('frmStockSaleReceipt', '配货发货单', 'tb_Business', 'FH'),
+ ('frmStockReturn', '退仓单', 'tb_Business', 'TC'),
+ ('frmRetailReceipt', '零售开单', 'tb_Business', 'LS'),
+ ('frmRetailReturn', '零售退货', 'tb_Business', 'LT'),
+ ('frmSalesReturn', '销售退货', 'tb_Business', 'ST'),
+ ('frmProductionReceipt', '成品入库', 'tb_Business', 'CR'),
+ ('frmProductionReturn', '成品退货', 'tb_Business', 'CT'),
+ ('frmCuttingBed', '裁床单', 'tb_CuttingBed', 'CB'),
+ ('Procedure', '工序工价', 'tb_Procedure', 'GX');
+
+-- Modify log (SystemLog.WriteLog): one row per changed field, or per added or deleted row; the
+-- rows of one save share LogGUID. Read by the modify history screen.
+CREATE TABLE sys_ModifyLog (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  LogGUID VARCHAR(32),
+  TableName VARCHAR(50),
+  KeyFieldName VARCHAR(50),
+  KeyValue VARCHAR(50),
+  IsMaster INTEGER,
+  Action VARCHAR(10),
+  FieldName VARCHAR(50),
+  OldValue TEXT,
+  NewValue TEXT,
+  LogUser VARCHAR(20),
+  LogDate DATETIME
+);
+
+-- Version history: the stored document (a DataSet as XML) as it was before each version change.
+CREATE TABLE sys_BusinessLog (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  DocNo VARCHAR(20),
+  VerNo VARCHAR(10),
+  TableName VARCHAR(50),
+  LogUser VARCHAR(20),
+  LogDate DATETIME,
+  Data TEXT
+);
+
+-- Notices to a document's creator that someone changed it (bllBaseBusiness.NotifyUser).
+CREATE TABLE sys_Message (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  Receiver VARCHAR(20),
+  Sender VARCHAR(20),
+  DocNo VARCHAR(20),
+  Content VARCHAR(200),
+  SendDate DATETIME
+);
+
+-- Business documents. Stock on hand of a goods in a warehouse is the sum over tb_Business /
+-- tb_BusinessDetail of Qty * IsAddStock where WarehouseID is that warehouse, less the same sum
+-- where FromWarehouseID is (a transfer moves Qty from FromWarehouseID to WarehouseID).
+CREATE TABLE tb_Business (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  ConnectedID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  Salesman VARCHAR(20),
+  WarehouseID VARCHAR(20),
+  FromWarehouseID VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  Profit DECIMAL(18,4) DEFAULT 0,
+  Rate DECIMAL(18,4) DEFAULT 0,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  PayType VARCHAR(20),
+  PayAccount VARCHAR(20),
+  FinishingData DATETIME,
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_BusinessDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Color VARCHAR(20),
+  Unit VARCHAR(10),
+  Price DECIMAL(18,4) DEFAULT 0,
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  buyqty DECIMAL(18,4) DEFAULT 0,
+  stknum DECIMAL(18,4) DEFAULT 0,
+  discount DECIMAL(18,4) DEFAULT 0,
+  Giveaway INTEGER DEFAULT 0,
+  InOrderID VARCHAR(20),
+  ToWarehouseID VARCHAR(20),
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_BusinessSizeDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  Qty DECIMAL(18,4) DEFAULT 0
+);
+CREATE TABLE tb_BusinessReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+
+-- 裁床单
+CREATE TABLE tb_CuttingBed (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  GoodsID VARCHAR(20),
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_CuttingBedDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  Color VARCHAR(20),
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_CuttingBedReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+
+-- 工序工价
+CREATE TABLE tb_Procedure (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  GoodsID VARCHAR(20),
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_ProcedureDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ProcedureID VARCHAR(20),
+  Price DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_ProcedureReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+
+-- Goods (IsGoodsOrMaterial: 成品档案 or 材料档案), goods categories, pay types
+CREATE TABLE tb_Goods (
+  GoodsID VARCHAR(20) PRIMARY KEY,
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Color VARCHAR(20),
+  Unit VARCHAR(10),
+  Barcode VARCHAR(30),
+  SellPrice DECIMAL(18,4) DEFAULT 0,
+  discount DECIMAL(18,4) DEFAULT 0,
+  CategoryID VARCHAR(20),
+  IsGoodsOrMaterial VARCHAR(10)
+);
+CREATE TABLE tb_GoodsCategory (
+  CategoryID VARCHAR(20) PRIMARY KEY,
+  CategoryName VARCHAR(50)
+);
+CREATE TABLE tb_PayType (
+  PayTypeID VARCHAR(20) PRIMARY KEY,
+  PayTypeName VARCHAR(50)
+);
+
+-- Attachments of a document (DocID = its number), loaded with the document.
+CREATE TABLE tb_AttachFile (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  DocID VARCHAR(20),
+  FileTitle VARCHAR(100),
+  FileName VARCHAR(200),
+  FileExt VARCHAR(10),
+  FileSize INTEGER DEFAULT 0,
+  FileBody BLOB,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME
+);
