@@ -269,3 +269,9 @@ CREATE TABLE tb_AttachFile (
   CreatedBy VARCHAR(20),
   CreationDate DATETIME
 );
+
+-- A few finished goods to enter on documents until the product form has made some.
+INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGoodsOrMaterial) VALUES
+ ('Goods01', 'T恤', 'M', '白色', '件', 59, '成品档案'),
+ ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
+ ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');

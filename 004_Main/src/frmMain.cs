@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Core.Interfaces;
@@ -12,13 +14,17 @@ namespace Main
     public class frmMain : Form, IMdiForm
     {
         private readonly string _startForm;
+        /// <summary>
+        /// The main menu, holding the module menus. It is not the form's MainMenuStrip, so that
+        /// activating a child window doesn't undo the modules' merge into it.
+        /// </summary>
+        private readonly MenuStrip menuMain = new MenuStrip();
 
         public frmMain(string startForm)
         {
             _startForm = startForm;
             IsMdiContainer = true;
-            MainMenuStrip = new MenuStrip();
-            Controls.Add(MainMenuStrip);
+            Controls.Add(menuMain);
             Text = "ERP";
             Bounds = Screen.PrimaryScreen.WorkingArea;
             Load += frmMain_Load;
@@ -30,13 +36,26 @@ namespace Main
         }
 
         /// <summary>
+        /// Shows a module screen as a child window with its buttons, merges its menu into the main
+        /// menu and applies the signed-in user's rights to both.
+        /// </summary>
+        private void LoadModule(frmModuleBase module)
+        {
+            module.MdiParent = this;
+            module.Show();
+            ToolStripManager.Merge(module.GetModuleMenu(), menuMain);
+            module.SetSecurity(menuMain);
+        }
+
+        /// <summary>
         /// The form class named by its full or short name, in this program or the parts it uses.
         /// </summary>
         public static Type FindForm(string name)
         {
-            Assembly main = typeof(frmMain).Assembly;
-            foreach (AssemblyName an in main.GetReferencedAssemblies())
-                Assembly.Load(an);
+            LoadReferences(typeof(frmMain).Assembly, new HashSet<string>());
+            // FormModule: no code of Main names one of its types, so it is not among the references.
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "FormModule.dll"))
+                Assembly.LoadFrom(file);
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;
@@ -47,6 +66,16 @@ namespace Main
                         return t;
             }
             throw new ArgumentException("没有这个窗体: " + name);
+        }
+
+        /// <summary>
+        /// Loads the program's own assemblies (those beside it) that a uses, and the ones they use.
+        /// </summary>
+        private static void LoadReferences(Assembly a, HashSet<string> loaded)
+        {
+            foreach (AssemblyName an in a.GetReferencedAssemblies())
+                if (File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, an.Name + ".dll")) && loaded.Add(an.Name))
+                    LoadReferences(Assembly.Load(an), loaded);
         }
     }
 }

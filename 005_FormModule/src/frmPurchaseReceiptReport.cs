@@ -114,7 +114,7 @@ namespace FormModule
             this.pnlSummary.SuspendLayout();
             this.gcNavigator.BeginInit();
             this.gcNavigator.SuspendLayout();
-            this.pictureBox1.BeginInit();
+            ((ISupportInitialize) this.pictureBox1).BeginInit();
             this.pivotGridControl1.BeginInit();
             this.panelControl3.BeginInit();
             this.panelControl3.SuspendLayout();
@@ -122,7 +122,7 @@ namespace FormModule
             this.txt_GoodsDateTo.Properties.BeginInit();
             this.txt_GoodsDateFrom.Properties.VistaTimeProperties.BeginInit();
             this.txt_GoodsDateFrom.Properties.BeginInit();
-            this.pictureBox3.BeginInit();
+            ((ISupportInitialize) this.pictureBox3).BeginInit();
             this.txt_Find.Properties.BeginInit();
             base.SuspendLayout();
             this.pnlSummary.Controls.Add(this.pivotGridControl1);
@@ -302,7 +302,7 @@ namespace FormModule
             this.gcNavigator.EndInit();
             this.gcNavigator.ResumeLayout(false);
             this.gcNavigator.PerformLayout();
-            this.pictureBox1.EndInit();
+            ((ISupportInitialize) this.pictureBox1).EndInit();
             this.pivotGridControl1.EndInit();
             this.panelControl3.EndInit();
             this.panelControl3.ResumeLayout(false);
@@ -311,7 +311,7 @@ namespace FormModule
             this.txt_GoodsDateTo.Properties.EndInit();
             this.txt_GoodsDateFrom.Properties.VistaTimeProperties.EndInit();
             this.txt_GoodsDateFrom.Properties.EndInit();
-            this.pictureBox3.EndInit();
+            ((ISupportInitialize) this.pictureBox3).EndInit();
             this.txt_Find.Properties.EndInit();
             base.ResumeLayout(false);
             base.PerformLayout();

@@ -13,15 +13,8 @@ namespace FormModule
     using System.ComponentModel;
     using System.Drawing;
     using Core.Interfaces;
-    using DevExpress.XtraEditors.Container;
     using DevExpress.XtraEditors.Controls;
-    using DevExpress.XtraEditors.Drawing;
     using DevExpress.XtraEditors.Repository;
-    using DevExpress.XtraEditors.ViewInfo;
-    using DevExpress.XtraPageViewer;
-    using DevExpress.XtraPivotGrid.Customization;
-    using DevExpress.XtraPivotGrid.Data;
-    using DevExpress.XtraPivotGrid.ViewInfo;
     using System.Drawing.Printing;
 
     //零售退货单明细表

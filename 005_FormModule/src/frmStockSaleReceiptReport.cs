@@ -3,7 +3,6 @@ namespace FormModule
     using Common;
     using Core;
     using Core.Interfaces;
-    using DevExpress.Data.Filtering;
     using DevExpress.Utils;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;

@@ -11,17 +11,13 @@ using DevExpress.XtraGrid.Views.Grid;
 using Core.Interfaces;
 using Server.DataAccess;
 using Models;
-using CustomControl;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Repository;
 using System.IO;
 using DevExpress.XtraGrid.Views.Base;
 using grproLib;
-using Common.QueryService;
 using Library.UserControls;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using System.ComponentModel;
-using Library.FormModule.Codes;
 using System.Diagnostics;
 using GridLookUpEdit_MultiAutoSearch;
 
@@ -243,7 +239,7 @@ namespace FormModule
                     if (Common.SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
                         //编辑
-                        if (ButtonAuthorized((int)AuthorityClass.Authority.ctEdit))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(button);
                         }
@@ -523,7 +519,7 @@ namespace FormModule
             if (ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_BusinessDetail.__TableName]) == false) return;
             if (ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_BusinessReceiveNote.__TableName]) == false) return;
             // The change log is written only for an ordinary update. A version change skips it.
-            if (_UpdateType == UpdateType.ctUpdate && !_BLL.OnChangeVersion)
+            if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion)
                 _BLL.WriteLog();
             //Save data;
             DataSet dataSet = _BLL.CreateSaveData(_BLL.CurrentBusiness, _UpdateType);
@@ -535,8 +531,8 @@ namespace FormModule
                 PostAttachFiles(ucAttachment1.StorateStrategy.AttachmentStorage, result.DocNo);
 
                 //bind back keyno
-                if (_UpdateType == UpdateType.ctAdd) _BLL.DataBindRow[tb_Business.__KeyName] = result.DocNo;
-                if (_UpdateType == UpdateType.ctUpdate) _BLL.NotifyUser();
+                if (_UpdateType == UpdateType.Add) _BLL.DataBindRow[tb_Business.__KeyName] = result.DocNo;
+                if (_UpdateType == UpdateType.Modify) _BLL.NotifyUser();
                 if (_BLL.OnChangeVersion)
                 {
                     // For a version change the new version number comes back in result.Tag, and
@@ -551,7 +547,7 @@ namespace FormModule
                 this.UpdateSummaryRow(_BLL.DataBindRow);
                 DoBindingSummaryEditor(_BLL.DataBinder);
                 // A newly added document is the last summary row, so focus moves to it.
-                if (_UpdateType == UpdateType.ctAdd) gvSummary.MoveLast();
+                if (_UpdateType == UpdateType.Add) gvSummary.MoveLast();
                 // The base save step runs only after a successful save.
                 base.DoSave(sender);
                 Msg.ShowInformation("保存成功!");

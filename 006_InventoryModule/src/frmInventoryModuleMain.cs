@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Library;
 using Core.Interfaces;
 using DevExpress.XtraEditors;
-using Core.Data;
 using Common;
 
 

@@ -545,6 +545,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 Hook(grid);
                 if (Columns.Count == 0 && data != null)
                     foreach (DataColumn c in data.Table.Columns) Columns.Add(new GridColumn { FieldName = c.ColumnName, Caption = c.Caption, Visible = true });
+                // Mono's DataGridView can keep as current a cell of rows its data source has removed,
+                // and fails leaving it when the source changes: the current cell is dropped first.
+                typeof(DataGridView).GetField("currentCell", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(grid, null);
+                typeof(DataGridView).GetField("currentCellAddress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(grid, new Point(-1, -1));
                 grid.DataSource = null;
                 grid.Columns.Clear();
                 foreach (GridColumn c in VisibleColumns)
@@ -780,6 +784,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override void ApplyOptions(DataGridView grid)
         {
             grid.ReadOnly = !OptionsBehavior.Editable;
+            // Mono's DataGridView leaves the rows it had read-only when ReadOnly goes back to false.
+            if (!grid.ReadOnly) foreach (DataGridViewRow r in grid.Rows) r.ReadOnly = false;
             grid.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
             grid.RowHeadersWidth = Math.Max(_indicatorWidth, 4);
             foreach (DataGridViewColumn c in grid.Columns)
