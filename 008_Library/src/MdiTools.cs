@@ -16,7 +16,7 @@ namespace Library
 
         /// <summary>
         /// Brings the open window of this class to the front, or creates and shows one. The menu
-        /// item, when given, names the window.
+        /// item, when given, names the window, and its tag sets the user's rights on it.
         /// </summary>
         public static Form OpenChildForm(IMdiForm mdi, Type formType, ToolStripMenuItem menuItem)
         {
@@ -34,6 +34,8 @@ namespace Library
             }
             Form form = (Form)Activator.CreateInstance(formType);
             if (menuItem != null && form.Text == "") form.Text = menuItem.Text;
+            if (menuItem != null && menuItem.Tag is MenuItemTag && form is frmBaseDataForm)
+                ((frmBaseDataForm)form).FormAuthorities = frmModuleBase.UserAuthorities((MenuItemTag)menuItem.Tag);
             form.MdiParent = mdi as Form;
             form.Show();
             form.Activate();

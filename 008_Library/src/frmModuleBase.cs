@@ -42,15 +42,25 @@ namespace Library
             if (strip != null) SetItemsSecurity(strip.Items);
         }
 
+        /// <summary>
+        /// The signed-in user's authorities (BUTTON_* values added up) on the function a menu item
+        /// opens: all of them for privilege 0, else the user's sys_UserRights row, or none.
+        /// </summary>
+        public static int UserAuthorities(MenuItemTag tag)
+        {
+            if (tag.MenuPrivilege == 0) return frmBaseDataForm.BUTTON_ALL;
+            return Convert.ToInt32(DataProvider.ExecuteScalar(
+                "SELECT IFNULL(MAX(Authorities), 0) FROM sys_UserRights WHERE Account=@p0 AND ModuleID=@p1 AND PrivilegeNo=@p2",
+                Loginer.CurrentUser.Account, tag.ModuleID, tag.MenuPrivilege));
+        }
+
         private static void SetItemsSecurity(ToolStripItemCollection items)
         {
             foreach (ToolStripItem item in items)
             {
                 MenuItemTag tag = item.Tag as MenuItemTag;
                 if (tag != null)
-                    item.Enabled = tag.MenuPrivilege == 0 || Convert.ToInt32(DataProvider.ExecuteScalar(
-                        "SELECT COUNT(*) FROM sys_UserRights WHERE Account=@p0 AND ModuleID=@p1 AND PrivilegeNo=@p2 AND Authorities<>0",
-                        Loginer.CurrentUser.Account, tag.ModuleID, tag.MenuPrivilege)) > 0;
+                    item.Enabled = UserAuthorities(tag) != 0;
                 if (item is ToolStripMenuItem)
                     SetItemsSecurity(((ToolStripMenuItem)item).DropDownItems);
             }

@@ -92,8 +92,8 @@ namespace Server.DataAccess
         /// <summary>
         /// Writes the changed rows of data into the table: added rows are inserted, modified rows
         /// updated and deleted rows deleted by their original key. Only columns the table has are
-        /// written; an empty key of an added row is left to the database (isid autoincrement)
-        /// and the row gets the key the database gave.
+        /// written; an empty value of an added row, the key (isid autoincrement) among them, is left
+        /// to the database's default, and the row gets the key the database gave.
         /// </summary>
         public static void SaveTable(SqliteConnection conn, SqliteTransaction tran, DataTable data, string tableName, string keyName)
         {
@@ -111,7 +111,7 @@ namespace Server.DataAccess
                     List<string> names = new List<string>(), marks = new List<string>();
                     foreach (string c in columns)
                     {
-                        if (c == keyName && row[c] == DBNull.Value) continue;
+                        if (row[c] == DBNull.Value) continue;
                         names.Add(c);
                         marks.Add("@p" + args.Count);
                         args.Add(row[c]);
