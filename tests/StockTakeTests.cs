@@ -16,8 +16,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job I1 (库存盘点单 frmStockTake) through the form and its business object, and the document
-    /// rules of the base form (P2): a saved new document gets its number, approval locks it.
+    /// Jobs I1 (库存盘点单 frmStockTake) and I2 (仓库调拨单 frmStockAllocate) through the form and its
+    /// business object, and the document rules of the base form (P2): a saved new document gets its
+    /// number, approval locks it.
     /// </summary>
     [Collection("Database")]
     public class StockTakeTests : IDisposable
@@ -109,6 +110,27 @@ namespace Tests
             Assert.Equal(2, saved.Tables["tb_BusinessDetail"].Rows.Count);
             Assert.Equal(10m, Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", "Goods01", "01").Rows[0]["stknum"]));
             Assert.Equal(5m, Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", "Goods02", "01").Rows[0]["stknum"]));
+        }
+
+        [Fact]
+        public void StockAllocateMovesStockFromOneWarehouseToTheOther()
+        {
+            using (frmStockAllocate allocate = new frmStockAllocate())
+            {
+                allocate.Show();
+                Func<string, object> field = name => typeof(frmStockAllocate).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(allocate);
+                GridView lines = (GridView)field("gvDetail");
+                allocate.DoAdd(null);
+                ((BaseEdit)field("txtFromWarehouseID")).EditValue = "01";
+                ((BaseEdit)field("txtToWarehouseID")).EditValue = "02";
+                typeof(frmStockAllocate).GetMethod("OnStockCode_Validating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(allocate, new object[] { new ButtonEdit { Text = "Goods01" }, new CancelEventArgs() });
+                lines.SetRowCellValue(0, lines.Columns["Qty"], 4m);
+                allocate.DoSave(null);
+                Assert.StartsWith("DB", ((TextEdit)field("txtSONO")).Text);
+            }
+            dalProduct stock = new dalProduct(Common.Loginer.CurrentUser);
+            Assert.Equal(8m, Convert.ToDecimal(stock.SearchBy("成品档案", "Goods01", "01").Rows[0]["stknum"]));
+            Assert.Equal(4m, Convert.ToDecimal(stock.SearchBy("成品档案", "Goods01", "02").Rows[0]["stknum"]));
         }
 
         [Fact]

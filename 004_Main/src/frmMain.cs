@@ -32,6 +32,7 @@ namespace Main
 
         private void frmMain_Load(object sender, EventArgs e)
         {
+            LoadModule(new InventoryModule.frmInventoryModuleMain());
             if (_startForm != null) MdiTools.OpenChildForm(this, FindForm(_startForm));
         }
 

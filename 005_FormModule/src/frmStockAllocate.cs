@@ -165,7 +165,7 @@ namespace FormModule
 
         private void frmSO_Load(object sender, EventArgs e)
         {
-            base.InitializeForm();
+            InitializeForm();
         }
         /// <summary>
         /// Walks the visible columns from the right and stops at the first editable one. It returns

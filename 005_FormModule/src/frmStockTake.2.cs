@@ -123,14 +123,6 @@ namespace FormModule
         }
 
         /// <summary>
-        /// 验证单头表的各字段的合法性
-        /// </summary>
-        private bool ValidatingSummaryData(DataTable summary)
-        {
-            return true;
-        }
-
-        /// <summary>
         /// 验证明细表的各字段的合法性
         /// </summary>
         private bool ValidatingDetailData(DataTable detail)
@@ -157,14 +149,6 @@ namespace FormModule
         }
 
         /// <summary>
-        /// 验证签收记录的各字段的合法性
-        /// </summary>
-        private bool ValidatingDetailData1(DataTable detail)
-        {
-            return true;
-        }
-
-        /// <summary>
         /// 查询表头数据
         /// </summary>
         protected override bool DoSearchSummary()
@@ -186,16 +170,6 @@ namespace FormModule
 
             this.gcReceiveNote.DataSource = null;
             this.gcReceiveNote.DataSource = dataSource.Tables[tb_BusinessReceiveNote.__TableName];
-        }
-
-        private void ucAttachment1_OnPostAttachmentData(object data)
-        {
-            // A new document has no number yet; DoSave posts its attachments with the number.
-            if (_UpdateType == UpdateType.Add) return;
-            AssertFocusedRow();
-
-            string docNo = GetSummaryFieldValue(tb_Business.__KeyName);
-            PostAttachFiles(data as DataTable, docNo);
         }
     }
 }

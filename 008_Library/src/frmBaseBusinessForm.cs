@@ -359,7 +359,36 @@ namespace Library
         public virtual void DoCopy(IButtonInfo sender) { }
         #endregion
 
+        #region 验证
+        /// <summary>
+        /// 验证单头表的各字段的合法性
+        /// </summary>
+        protected bool ValidatingSummaryData(DataTable summary)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// 验证签收记录的各字段的合法性
+        /// </summary>
+        protected bool ValidatingDetailData1(DataTable detail)
+        {
+            return true;
+        }
+        #endregion
+
         #region 附件
+        /// <summary>Posts the attachments of a saved document; a new one posts them in its save.</summary>
+        protected void ucAttachment1_OnPostAttachmentData(object data)
+        {
+            // A new document has no number yet; DoSave posts its attachments with the number.
+            if (_UpdateType == UpdateType.Add) return;
+            AssertFocusedRow();
+
+            string docNo = GetSummaryFieldValue(Models.tb_Business.__KeyName);
+            PostAttachFiles(data as DataTable, docNo);
+        }
+
         /// <summary>
         /// Saves the attachment rows added since the last post under the document number; without
         /// a number nothing is saved.

@@ -15,6 +15,7 @@ namespace Models
         public const string CustomerID = "CustomerID";
         public const string Salesman = "Salesman";
         public const string WarehouseID = "WarehouseID";
+        public const string FromWarehouseID = "FromWarehouseID";
         public const string IsAddStock = "IsAddStock";
         public const string Amount = "Amount";
         public const string Profit = "Profit";
