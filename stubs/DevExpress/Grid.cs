@@ -545,10 +545,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 Hook(grid);
                 if (Columns.Count == 0 && data != null)
                     foreach (DataColumn c in data.Table.Columns) Columns.Add(new GridColumn { FieldName = c.ColumnName, Caption = c.Caption, Visible = true });
-                // Mono's DataGridView can keep as current a cell of rows its data source has removed,
-                // and fails leaving it when the source changes: the current cell is dropped first.
-                typeof(DataGridView).GetField("currentCell", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(grid, null);
-                typeof(DataGridView).GetField("currentCellAddress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(grid, new Point(-1, -1));
+                DropCurrentCell(grid);
                 grid.DataSource = null;
                 grid.Columns.Clear();
                 foreach (GridColumn c in VisibleColumns)
@@ -572,7 +569,23 @@ namespace DevExpress.XtraGrid.Views.Base
             ShowFooter();
         }
 
-        private void DataListChanged(object sender, ListChangedEventArgs e) { ShowFooter(); }
+        private void DataListChanged(object sender, ListChangedEventArgs e)
+        {
+            DataGridView grid = Shown;
+            if (e.ListChangedType == ListChangedType.ItemDeleted && grid != null && grid.CurrentCell != null && grid.CurrentCell.RowIndex >= e.NewIndex)
+                DropCurrentCell(grid);
+            ShowFooter();
+        }
+
+        /// <summary>
+        /// Mono's DataGridView keeps as current a cell of a row its data source has removed, and
+        /// fails when it leaves that cell (losing focus, or a new data source): it is dropped.
+        /// </summary>
+        private static void DropCurrentCell(DataGridView grid)
+        {
+            typeof(DataGridView).GetField("currentCell", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(grid, null);
+            typeof(DataGridView).GetField("currentCellAddress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(grid, new Point(-1, -1));
+        }
 
         internal virtual void ApplyOptions(DataGridView grid) { }
 
