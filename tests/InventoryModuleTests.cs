@@ -40,7 +40,7 @@ namespace Tests
 
         private static T Field<T>(object form, string name)
         {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return (T)typeof(frmStockReport).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         /// <summary>Opens the report form, queries as its export button does, and returns the lines.</summary>

@@ -1,51 +1,25 @@
 namespace FormModule
 {
-    using Common;
-    using Core.Interfaces;
-    using Library;
-    using Server.DataAccess;
-    using System;
-    using System.Data;
-    using System.Windows.Forms;
+    using DevExpress.XtraPivotGrid;
 
     /// <summary>
-    /// 仓库调拨单明细表: the pivot grid of the report lines that ReportSearch gives for this caption.
+    /// 仓库调拨单明细表: the lines of the transfers between warehouses.
     /// </summary>
-    public partial class frmStockAllocateReport : frmBaseBusinessFormForQuery
+    public class frmStockAllocateReport : frmStockReport
     {
         public frmStockAllocateReport()
         {
-            this.InitializeComponent();
-        }
-
-        private void frmReportStockDetail_Load(object sender, EventArgs e)
-        {
-            base.InitializeForm();
-            this.btnQuery.Enabled = base._buttons.GetButtonByName("btnExport").Enable;
-            this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
-            this.txt_GoodsDateFrom.DateTime = DateTime.Now.AddMonths(-12);
-            this.txt_GoodsDateTo.DateTime = DateTime.Now;
-        }
-
-        public override void DoExport(IButtonInfo button)
-        {
-            this.btnQuery_Click(this.btnQuery, null);
-        }
-
-        protected override void frmBaseBusinessFormForQuery_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            this.pivotGridControl1.SaveLayoutToXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
-        }
-
-        private void btnQuery_Click(object sender, EventArgs e)
-        {
-            DataTable da = new dalReport(Loginer.CurrentUser).ReportSearch(this.Text, "", "", "", "", this.txt_Find.Text, this.txt_Find.Text, this.txt_Find.Text, this.txt_Find.Text, this.txt_GoodsDateFrom.DateTime, this.txt_GoodsDateTo.DateTime);
-            this.pivotGridControl1.DataSource = da;
-        }
-
-        public override void DoPrint(IButtonInfo button)
-        {
-            this.pivotGridControl1.ShowPrintPreview();
+            this.Name = "frmStockAllocateReport";
+            this.Text = "仓库调拨单明细表";
+            AddField(PivotArea.RowArea, "单据编号", "OrderID");
+            AddField(PivotArea.RowArea, "单据日期", "CreationDate");
+            AddField(PivotArea.RowArea, "调出仓库", "FromWarehouseID");
+            AddField(PivotArea.RowArea, "调入仓库", "WarehouseID");
+            AddField(PivotArea.RowArea, "商品编号", "GoodsID");
+            AddField(PivotArea.RowArea, "品名", "GoodsName");
+            AddField(PivotArea.RowArea, "颜色", "ColorID");
+            AddField(PivotArea.DataArea, "数量", "Qty");
+            AddField(PivotArea.FilterArea, "制单人", "CreatedBy");
         }
     }
 }

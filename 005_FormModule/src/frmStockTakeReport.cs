@@ -1,51 +1,26 @@
 namespace FormModule
 {
-    using Common;
-    using Core.Interfaces;
-    using Library;
-    using Server.DataAccess;
-    using System;
-    using System.Data;
-    using System.Windows.Forms;
+    using DevExpress.XtraPivotGrid;
 
     /// <summary>
-    /// 库存盘点单明细表: the pivot grid of the report lines that ReportSearch gives for this caption.
+    /// 库存盘点单明细表: the lines of the stock takes.
     /// </summary>
-    public partial class frmStockTakeReport : frmBaseBusinessFormForQuery
+    public class frmStockTakeReport : frmStockReport
     {
         public frmStockTakeReport()
         {
-            this.InitializeComponent();
-        }
-
-        private void frmReportStockDetail_Load(object sender, EventArgs e)
-        {
-            base.InitializeForm();
-            this.btnQuery.Enabled = base._buttons.GetButtonByName("btnExport").Enable;
-            this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
-            this.txt_GoodsDateFrom.DateTime = DateTime.Now.AddMonths(-12);
-            this.txt_GoodsDateTo.DateTime = DateTime.Now;
-        }
-
-        public override void DoExport(IButtonInfo button)
-        {
-            this.btnQuery_Click(this.btnQuery, null);
-        }
-
-        protected override void frmBaseBusinessFormForQuery_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            this.pivotGridControl1.SaveLayoutToXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
-        }
-
-        private void btnQuery_Click(object sender, EventArgs e)
-        {
-            DataTable da = new dalReport(Loginer.CurrentUser).ReportSearch(this.Text, "", "", "", "", this.txt_Find.Text, this.txt_Find.Text, this.txt_Find.Text, this.txt_Find.Text, this.txt_GoodsDateFrom.DateTime, this.txt_GoodsDateTo.DateTime);
-            this.pivotGridControl1.DataSource = da;
-        }
-
-        public override void DoPrint(IButtonInfo button)
-        {
-            this.pivotGridControl1.ShowPrintPreview();
+            this.Name = "frmStockTakeReport";
+            this.Text = "库存盘点单明细表";
+            AddField(PivotArea.RowArea, "单据编号", "OrderID");
+            AddField(PivotArea.RowArea, "单据日期", "CreationDate");
+            AddField(PivotArea.RowArea, "盘点仓库", "WarehouseID");
+            AddField(PivotArea.RowArea, "商品编号", "GoodsID");
+            AddField(PivotArea.RowArea, "品名", "GoodsName");
+            AddField(PivotArea.RowArea, "颜色", "ColorID");
+            AddField(PivotArea.DataArea, "库存数量", "stknum");
+            AddField(PivotArea.DataArea, "盘点数量", "buyqty");
+            AddField(PivotArea.DataArea, "盈亏数量", "Qty");
+            AddField(PivotArea.FilterArea, "制单人", "CreatedBy");
         }
     }
 }

@@ -8,7 +8,7 @@ namespace FormModule
     using DevExpress.XtraEditors;
     using DevExpress.XtraPivotGrid;
 
-    partial class frmStockTakeReport
+    partial class frmStockReport
     {
         private IContainer components = null;
         private PivotGridControl pivotGridControl1;
@@ -20,16 +20,6 @@ namespace FormModule
         private LabelControl labelControl26;
         private TextEdit txt_Find;
         private LabelControl labelControl27;
-        private PivotGridField pivotGridField1;
-        private PivotGridField pivotGridField2;
-        private PivotGridField pivotGridField3;
-        private PivotGridField pivotGridField4;
-        private PivotGridField pivotGridField5;
-        private PivotGridField pivotGridField6;
-        private PivotGridField pivotGridField7;
-        private PivotGridField pivotGridField8;
-        private PivotGridField pivotGridField9;
-        private PivotGridField pivotGridField10;
 
         protected override void Dispose(bool disposing)
         {
@@ -43,16 +33,6 @@ namespace FormModule
         private void InitializeComponent()
         {
             this.pivotGridControl1 = new DevExpress.XtraPivotGrid.PivotGridControl();
-            this.pivotGridField1 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField2 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField3 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField4 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField5 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField6 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField7 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField8 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField9 = new DevExpress.XtraPivotGrid.PivotGridField();
-            this.pivotGridField10 = new DevExpress.XtraPivotGrid.PivotGridField();
             this.panelControl3 = new DevExpress.XtraEditors.PanelControl();
             this.txt_GoodsDateTo = new DevExpress.XtraEditors.DateEdit();
             this.txt_GoodsDateFrom = new DevExpress.XtraEditors.DateEdit();
@@ -77,94 +57,11 @@ namespace FormModule
             // pivotGridControl1
             // 
             this.pivotGridControl1.Dock = DockStyle.Fill;
-            this.pivotGridControl1.Fields.AddRange(new PivotGridField[] { this.pivotGridField1, this.pivotGridField2, this.pivotGridField3, this.pivotGridField4, this.pivotGridField5, this.pivotGridField6, this.pivotGridField7, this.pivotGridField8, this.pivotGridField9, this.pivotGridField10 });
             this.pivotGridControl1.Name = "pivotGridControl1";
             this.pivotGridControl1.OptionsDataField.Area = PivotDataArea.ColumnArea;
             this.pivotGridControl1.OptionsPrint.PageSettings.Margins = new Margins(30, 30, 50, 50);
             this.pivotGridControl1.OptionsPrint.PrintHorzLines = DefaultBoolean.True;
             this.pivotGridControl1.TabIndex = 15;
-            // 
-            // pivotGridField1
-            // 
-            this.pivotGridField1.Area = PivotArea.RowArea;
-            this.pivotGridField1.AreaIndex = 0;
-            this.pivotGridField1.Caption = "单据编号";
-            this.pivotGridField1.FieldName = "OrderID";
-            this.pivotGridField1.Name = "pivotGridField1";
-            // 
-            // pivotGridField2
-            // 
-            this.pivotGridField2.Area = PivotArea.RowArea;
-            this.pivotGridField2.AreaIndex = 1;
-            this.pivotGridField2.Caption = "单据日期";
-            this.pivotGridField2.FieldName = "CreationDate";
-            this.pivotGridField2.Name = "pivotGridField2";
-            // 
-            // pivotGridField3
-            // 
-            this.pivotGridField3.Area = PivotArea.RowArea;
-            this.pivotGridField3.AreaIndex = 2;
-            this.pivotGridField3.Caption = "盘点仓库";
-            this.pivotGridField3.FieldName = "WarehouseID";
-            this.pivotGridField3.Name = "pivotGridField3";
-            // 
-            // pivotGridField4
-            // 
-            this.pivotGridField4.Area = PivotArea.RowArea;
-            this.pivotGridField4.AreaIndex = 3;
-            this.pivotGridField4.Caption = "商品编号";
-            this.pivotGridField4.FieldName = "GoodsID";
-            this.pivotGridField4.Name = "pivotGridField4";
-            // 
-            // pivotGridField5
-            // 
-            this.pivotGridField5.Area = PivotArea.RowArea;
-            this.pivotGridField5.AreaIndex = 4;
-            this.pivotGridField5.Caption = "品名";
-            this.pivotGridField5.FieldName = "GoodsName";
-            this.pivotGridField5.Name = "pivotGridField5";
-            // 
-            // pivotGridField6
-            // 
-            this.pivotGridField6.Area = PivotArea.RowArea;
-            this.pivotGridField6.AreaIndex = 5;
-            this.pivotGridField6.Caption = "颜色";
-            this.pivotGridField6.FieldName = "ColorID";
-            this.pivotGridField6.Name = "pivotGridField6";
-            // 
-            // pivotGridField7
-            // 
-            this.pivotGridField7.Area = PivotArea.DataArea;
-            this.pivotGridField7.AreaIndex = 0;
-            this.pivotGridField7.Caption = "库存数量";
-            this.pivotGridField7.CellFormat.FormatType = FormatType.Numeric;
-            this.pivotGridField7.FieldName = "stknum";
-            this.pivotGridField7.Name = "pivotGridField7";
-            // 
-            // pivotGridField8
-            // 
-            this.pivotGridField8.Area = PivotArea.DataArea;
-            this.pivotGridField8.AreaIndex = 1;
-            this.pivotGridField8.Caption = "盘点数量";
-            this.pivotGridField8.CellFormat.FormatType = FormatType.Numeric;
-            this.pivotGridField8.FieldName = "buyqty";
-            this.pivotGridField8.Name = "pivotGridField8";
-            // 
-            // pivotGridField9
-            // 
-            this.pivotGridField9.Area = PivotArea.DataArea;
-            this.pivotGridField9.AreaIndex = 2;
-            this.pivotGridField9.Caption = "盈亏数量";
-            this.pivotGridField9.CellFormat.FormatType = FormatType.Numeric;
-            this.pivotGridField9.FieldName = "Qty";
-            this.pivotGridField9.Name = "pivotGridField9";
-            // 
-            // pivotGridField10
-            // 
-            this.pivotGridField10.AreaIndex = 0;
-            this.pivotGridField10.Caption = "制单人";
-            this.pivotGridField10.FieldName = "CreatedBy";
-            this.pivotGridField10.Name = "pivotGridField10";
             // 
             // panelControl3
             // 
@@ -228,12 +125,10 @@ namespace FormModule
             this.labelControl27.Name = "labelControl27";
             this.labelControl27.Text = "输入查询内容：";
             // 
-            // frmStockTakeReport
+            // frmStockReport
             // 
             this.AutoScaleDimensions = new SizeF(7F, 14F);
             this.ClientSize = new Size(938, 621);
-            this.Name = "frmStockTakeReport";
-            this.Text = "库存盘点单明细表";
             this.Load += new System.EventHandler(this.frmReportStockDetail_Load);
             this.pnlSummary.ResumeLayout(false);
             this.panelControl3.ResumeLayout(false);
