@@ -54,9 +54,6 @@ namespace Main
         public static Type FindForm(string name)
         {
             LoadReferences(typeof(frmMain).Assembly, new HashSet<string>());
-            // FormModule: no code of Main names one of its types, so it is not among the references.
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "FormModule.dll"))
-                Assembly.LoadFrom(file);
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;
