@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using Common;
 using Core;
 using Library;
-using CustomControl;
 using Business;
 
 namespace FormModule

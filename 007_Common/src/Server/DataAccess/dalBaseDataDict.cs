@@ -85,4 +85,13 @@ namespace Server.DataAccess
             _KeyName = "PayTypeID";
         }
     }
+
+    public class dalParameter : dalBaseDataDict
+    {
+        public dalParameter(Loginer loginer) : base(loginer)
+        {
+            _TableName = "tb_Parameter";
+            _KeyName = "ParameterName";
+        }
+    }
 }

@@ -23,6 +23,16 @@ namespace Server.DataAccess
         }
 
         /// <summary>
+        /// 选货: goods whose number or name contains content, under the headings the pick dialog
+        /// hands on (货品编号, 货品名称, 规格, 颜色, 单位, 单价).
+        /// </summary>
+        public DataTable SelectGoods(string content)
+        {
+            return DataProvider.GetTable("SELECT GoodsID AS 货品编号, GoodsName AS 货品名称, Standard AS 规格, Color AS 颜色, Unit AS 单位, SellPrice AS 单价 FROM tb_Goods"
+                + " WHERE GoodsID LIKE @p0 OR GoodsName LIKE @p0 ORDER BY GoodsID", "%" + content + "%");
+        }
+
+        /// <summary>
         /// Finished goods (成品档案) whose number, name or barcode contains content.
         /// </summary>
         public DataTable SalesSearch(string content)
