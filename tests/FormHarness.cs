@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Core.Interfaces;
+using Library;
+using Server.DataAccess;
+
+namespace Tests
+{
+    /// <summary>
+    /// A fresh database in a temporary folder and one form of type T shown on it; message boxes
+    /// are closed as they come up and their captions and texts kept in Messages.
+    /// </summary>
+    public class FormHarness<T> : IDisposable where T : Form, new()
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly Timer closer = new Timer { Interval = 50 };
+        public readonly List<string> Messages = new List<string>();
+        public T Form;
+
+        public FormHarness(params string[] seedSql)
+        {
+            Directory.CreateDirectory(dir);
+            DataProvider.Start(Path.Combine(dir, "erp.db"), "admin");
+            foreach (string sql in seedSql) DataProvider.ExecuteNonQuery(sql, DateTime.Today);
+            closer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal && f.GetType().Name.Contains("MessageBox"))
+                    {
+                        Messages.Add(f.Text);
+                        foreach (Control c in f.Controls) Messages.Add(c.Text);
+                        f.Close();
+                        break;
+                    }
+            };
+            closer.Start();
+            Form = new T();
+            Form.Show();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            Form.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>The document button of that name (btnAdd, btnSave, ...).</summary>
+        public IButtonInfo Button(string name)
+        {
+            var buttons = (ButtonInfoCollection)typeof(frmBaseDataForm).GetField("_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            return buttons.GetButtonByName(name);
+        }
+
+        /// <summary>A control or other field of the form, by its name.</summary>
+        public X Field<X>(string name)
+        {
+            for (Type t = typeof(T); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (X)f.GetValue(Form);
+            }
+            throw new MissingFieldException(typeof(T).Name, name);
+        }
+
+        /// <summary>Calls a method of the form (a handler such as OnStockCode_Validating) by its name.</summary>
+        public object Call(string method, params object[] args)
+        {
+            for (Type t = typeof(T); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(Form, args);
+            }
+            throw new MissingMethodException(typeof(T).Name, method);
+        }
+    }
+}
