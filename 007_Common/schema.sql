@@ -275,3 +275,51 @@ INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGo
  ('Goods01', 'T恤', 'M', '白色', '件', 59, '成品档案'),
  ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
  ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');
+
+-- 基础资料 dictionaries (frmCustomer, frmTrader, frmBranch, frmUnit, frmType, frmBrand, frmPerson,
+-- frmAccounting, frmCommonDataDict): one table each, keyed by the code.
+CREATE TABLE tb_Customer (
+  CustomerID VARCHAR(20) PRIMARY KEY,
+  CustomerName VARCHAR(100),
+  Contact VARCHAR(50),
+  Phone VARCHAR(50),
+  Address VARCHAR(200)
+);
+CREATE TABLE tb_Trader (
+  TraderID VARCHAR(20) PRIMARY KEY,
+  TraderName VARCHAR(100),
+  Contact VARCHAR(50),
+  Phone VARCHAR(50),
+  Address VARCHAR(200)
+);
+CREATE TABLE tb_Branch (
+  BranchID VARCHAR(20) PRIMARY KEY,
+  BranchName VARCHAR(50),
+  IsWarehouse BOOLEAN DEFAULT 0
+);
+CREATE TABLE tb_Unit (
+  UnitID VARCHAR(20) PRIMARY KEY,
+  UnitName VARCHAR(50)
+);
+CREATE TABLE tb_Type (
+  TypeID VARCHAR(20) PRIMARY KEY,
+  TypeName VARCHAR(50)
+);
+CREATE TABLE tb_Brand (
+  BrandID VARCHAR(20) PRIMARY KEY,
+  BrandName VARCHAR(50)
+);
+CREATE TABLE tb_Person (
+  PersonID VARCHAR(20) PRIMARY KEY,
+  PersonName VARCHAR(50)
+);
+CREATE TABLE tb_Accounting (
+  AccountingID VARCHAR(20) PRIMARY KEY,
+  AccountingName VARCHAR(50),
+  ParentID VARCHAR(20)
+);
+CREATE TABLE tb_CommonDataDict (
+  DataCode VARCHAR(20) PRIMARY KEY,
+  DataName VARCHAR(50),
+  DataType VARCHAR(50)
+);

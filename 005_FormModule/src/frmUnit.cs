@@ -1,0 +1,21 @@
+namespace FormModule
+{
+    using Business;
+    using Library;
+    using Models;
+
+    /// <summary>
+    /// 单位档案: units (tb_Unit).
+    /// </summary>
+    public class frmUnit : frmBaseDataDictionary
+    {
+        public frmUnit()
+        {
+            this.Name = "frmUnit";
+            this.Text = "单位档案";
+            _BLL = new bllUnit();
+            AddField(tb_Unit.UnitID, "单位编号");
+            AddField(tb_Unit.UnitName, "单位名称");
+        }
+    }
+}
