@@ -19,6 +19,8 @@ namespace Tests
         private readonly Timer closer = new Timer { Interval = 50 };
         public readonly List<string> Messages = new List<string>();
         public T Form;
+        /// <summary>When set, the answer given to the message boxes (Yes to a question) instead of closing them.</summary>
+        public DialogResult Answer = DialogResult.None;
 
         public FormHarness(params string[] seedSql)
         {
@@ -32,7 +34,10 @@ namespace Tests
                     {
                         Messages.Add(f.Text);
                         foreach (Control c in f.Controls) Messages.Add(c.Text);
-                        f.Close();
+                        // Mono's message box paints its text rather than showing it in a control.
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (text != null) Messages.Add((string)text.GetValue(f));
+                        if (Answer == DialogResult.None) f.Close(); else f.DialogResult = Answer;
                         break;
                     }
             };
