@@ -571,7 +571,7 @@ namespace FormModule
                     {
                         // Double-click enters edit mode only when authority value 4 is granted.
                         // Without it, nothing happens.
-                        if (this.ButtonAuthorized(4))
+                        if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             this.DoEdit(button);
                             return;

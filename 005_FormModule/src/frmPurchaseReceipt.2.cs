@@ -23,11 +23,21 @@ namespace FormModule
 	/// </summary>
 	public partial class frmPurchaseReceipt : Library.frmBaseBusinessForm
 	{
-		private System.ComponentModel.IContainer components = null;
-
 		public frmPurchaseReceipt()
 		{
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// The form's business object (采购收货 documents in tb_Business), its summary list and its
+		/// detail panel, then the common preparation.
+		/// </summary>
+		protected override void InitializeForm()
+		{
+			_BLL = new bllBusiness(this.Name);
+			_SummaryView = gvSummary;
+			_DetailGroupControl = panelDetailPage;
+			base.InitializeForm();
 		}
 
 		#region events 
@@ -105,7 +115,7 @@ namespace FormModule
 					// permission, and read-only viewing.
 					if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
 					{
-						if(this.ButtonAuthorized((int)Library.BaseButton.Edit))//修改
+						if(this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))//修改
 						{
 							this.DoEdit(btnEdit);
 						}

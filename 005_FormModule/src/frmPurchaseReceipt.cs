@@ -6,18 +6,10 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using Library;
 using Business;
-using Library.Utils;
-using Library.MessageBox;
 using Server.DataAccess;
 using Server;
-using ServerFactory;
-using Server.Processing;
 using Common;
-using Common.ExportExcel;
-using Common.UtilsApp;
 using Library.UserControls;
-using DevExpress.XtraEditors.DXErrorProvider;
-using FormModule.frmDialogForm;
 namespace FormModule
 {
     public partial class frmPurchaseReceipt : Library.frmBaseBusinessForm

@@ -33,6 +33,18 @@ namespace FormModule
             this.InitializeForm();
         }
 
+        /// <summary>
+        /// The form's business object (采购退货 documents in tb_Business), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
+        }
+
 
 
         /// <summary>
@@ -94,7 +106,7 @@ namespace FormModule
                     {
                         // Edit mode opens only when the authorization check passes; otherwise the
                         // double-click does nothing.
-                        if (ButtonAuthorized(4))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(btnEditcorder);
                         }
@@ -130,7 +142,7 @@ namespace FormModule
         }
         protected override void gvDetailFocusedRowChanged()
         {
-            base.gvDetailFocusedRowChanged();
+            this.gvDetailFocusedRowChanged();
             // Single quotes in GoodsID are doubled so the value stays inside the SQL literal. Rows
             // for the fixed code Goods02 always pass the filter.
             gvDetail.FilterSqlPart = " And (货号 ='" + Convert.ToString(gvDetail.GetRowCellValue(gvDetail.FocusedRowHandle, "GoodsID")).Replace("'", "''") + "' or 货号='Goods02') ";
@@ -274,8 +286,8 @@ namespace FormModule
             this.CreateOneDetail(gvReceiveNote, 0);
             this.CreateOneDetail(gvReceiveNote, 0);
             this.CreateOneDetail(gvReceiveNote, 0);
-            base.gvReceiveNote.FocusedRowHandle = 0;
-            base.gvDetail.FocusedRowHandle=0;
+            this.gvReceiveNote.FocusedRowHandle = 0;
+            this.gvDetail.FocusedRowHandle=0;
         }
 
         public override void DoEdit(IButtonInfo sender)
@@ -299,8 +311,8 @@ namespace FormModule
             this.CreateOneDetail(gvReceiveNote, 0);
             this.CreateOneDetail(gvReceiveNote, 0);
             this.CreateOneDetail(gvReceiveNote, 0);
-            base.gvReceiveNote.FocusedRowHandle =0;
-            base.gvDetail.FocusedRowHandle=0;
+            this.gvReceiveNote.FocusedRowHandle =0;
+            this.gvDetail.FocusedRowHandle=0;
             
         }
 
@@ -346,7 +358,7 @@ namespace FormModule
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_BusinessReceiveNote.__TableName])) return;
 
             // The modify log is written only for a plain update, not for a version change.
-            if (_UpdateType == UpdateType.Update && !_BLL.OnChangeVersion)
+            if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion)
                 _BLL.WriteLog(); //在修改的情况下写日志
 
             DataSet dataToSave = _BLL.CreateSaveData(_BLL.CurrentBusiness, _UpdateType);
@@ -356,8 +368,8 @@ namespace FormModule
                 // Attachments are posted only after a successful save, keyed by the document
                 // number the save returned.
                 PostAttachFiles(ucAttachment1.StorateStrategy.AttachmentStorage, ret.DocNo);
-                if (_UpdateType == UpdateType.AddNew) _BLL.DataBindRow[tb_Business.__KeyName] = ret.DocNo;
-                if (_UpdateType == UpdateType.Update) _BLL.NotifyUser();
+                if (_UpdateType == UpdateType.Add) _BLL.DataBindRow[tb_Business.__KeyName] = ret.DocNo;
+                if (_UpdateType == UpdateType.Modify) _BLL.NotifyUser();
 
                 //回写新版本信息
                 if (_BLL.OnChangeVersion)
@@ -369,7 +381,7 @@ namespace FormModule
                 }
                 this.UpdateSummaryRow(_BLL.DataBindRow);//全部写入DataTable
                 this.DoBindingSummaryEditor(_BLL.DataBinder);
-                if (_UpdateType == UpdateType.AddNew) this.gvSummary.MoveLast();
+                if (_UpdateType == UpdateType.Add) this.gvSummary.MoveLast();
                 base.DoSave(sender);
                 Common.Msg.ShowInformation("保存成功!");
             }
@@ -593,5 +605,17 @@ namespace FormModule
             return dt != null && dt.Rows.Count > 0;
         }
 
+        protected override void DoBindingDetailGrid(DataSet dataSource)
+        {
+            this.gcDetail.DataSource = null;
+            this.gcDetail.DataSource = dataSource.Tables[tb_BusinessDetail.__TableName];
+
+            DataTable attachments = dataSource.Tables[tb_AttachFile.__TableName];
+            ucAttachment1.StorateStrategy.AttachmentStorage = attachments;
+            ucAttachment1.DoBindDataSource();
+
+            this.gcReceiveNote.DataSource = null;
+            this.gcReceiveNote.DataSource = dataSource.Tables[tb_BusinessReceiveNote.__TableName];
+        }
     }
 }
