@@ -142,7 +142,7 @@ namespace FormModule
         }
         protected override void gvDetailFocusedRowChanged()
         {
-            this.gvDetailFocusedRowChanged();
+            base.gvDetailFocusedRowChanged();
             // Single quotes in GoodsID are doubled so the value stays inside the SQL literal. Rows
             // for the fixed code Goods02 always pass the filter.
             gvDetail.FilterSqlPart = " And (货号 ='" + Convert.ToString(gvDetail.GetRowCellValue(gvDetail.FocusedRowHandle, "GoodsID")).Replace("'", "''") + "' or 货号='Goods02') ";
