@@ -32,6 +32,9 @@ namespace Tests
                     {
                         Messages.Add(f.Text);
                         foreach (Control c in f.Controls) Messages.Add(c.Text);
+                        // Mono's message box paints its text itself, from this field.
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (text != null) Messages.Add((string)text.GetValue(f));
                         f.Close();
                         break;
                     }
