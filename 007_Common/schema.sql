@@ -275,3 +275,62 @@ INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGo
  ('Goods01', 'T恤', 'M', '白色', '件', 59, '成品档案'),
  ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
  ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');
+
+-- 促销与特价 (issue 12): 时段促销 frmTimePromotion, 时段特价 frmTimeSpecial, 商品特价 frmGoodsSpecial.
+-- A document's time range (datefrom, dateto), its special price (price), multiple (Rate) and
+-- discount points (Profit); its goods lines carry their special price (Price).
+CREATE TABLE tb_Promotion (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ConnectedID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  Salesman VARCHAR(20),
+  WarehouseID VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  Profit DECIMAL(18,4) DEFAULT 0,
+  Rate DECIMAL(18,4) DEFAULT 0,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  datefrom DATETIME,
+  dateto DATETIME,
+  price DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_PromotionDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Color VARCHAR(20),
+  Unit VARCHAR(10),
+  Price DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_PromotionReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmTimePromotion', '时段促销', 'tb_Promotion', 'SC'),
+ ('frmTimeSpecial', '时段特价', 'tb_Promotion', 'SJ'),
+ ('frmGoodsSpecial', '商品特价', 'tb_Promotion', 'TJ');

@@ -8,7 +8,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using Core.Interfaces;
 using Core.BLL_Base;
-using Core.DAL_Base;
 using Common;
 using Library;
 using Business;
@@ -227,7 +226,7 @@ namespace FormModule
                 // detail editors are locked after the record is shown.
                 if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                 {
-                    if (this.ButtonAuthorized(frmBaseChild.AUTHORITY_EDIT))
+                    if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         this.DoEdit(button1);
                 }
                 else
@@ -288,9 +287,9 @@ namespace FormModule
 
             string strStockCode = (sender as DevExpress.XtraEditors.ButtonEdit).Text.Trim();
 
-            for (int i = 0; i < _BLL.CurrentBusiness.Tables[tb_BusinessDetail.__TableName].Rows.Count; i++)
+            for (int i = 0; i < _BLL.CurrentBusiness.Tables[tb_PromotionDetail.__TableName].Rows.Count; i++)
             {
-                DataRow row = _BLL.CurrentBusiness.Tables[tb_BusinessDetail.__TableName].Rows[i];
+                DataRow row = _BLL.CurrentBusiness.Tables[tb_PromotionDetail.__TableName].Rows[i];
                 if (row.RowState == DataRowState.Deleted)
                 {
                     continue;
@@ -485,7 +484,7 @@ namespace FormModule
                 PostAttachFiles(this.ucAttachment1.StorateStrategy.AttachmentStorage, Result.DocNo);
                 // A new record gets its document number only from the save result, so the bound
                 // row's key is filled in here.
-                if (_UpdateType == UpdateType.AddNew)
+                if (_UpdateType == UpdateType.Add)
                     _BLL.DataBindRow[tb_Promotion.__KeyName] = Result.DocNo;
                 if (_UpdateType == UpdateType.Modify)
                     _BLL.NotifyUser();//新增不通知
@@ -503,7 +502,7 @@ namespace FormModule
                 // the record was added.
                 this.UpdateSummaryRow(_BLL.DataBindRow);          //更新摘要区
                 DoBindingSummaryEditor(_BLL.DataBinder);     //绑定当前记录
-                if (_UpdateType == UpdateType.AddNew)
+                if (_UpdateType == UpdateType.Add)
                     gvSummary.MoveLast();//跳转到末条
 
                 // The base save runs only after the form's own bookkeeping has finished.

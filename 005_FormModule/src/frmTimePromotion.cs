@@ -13,8 +13,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
 using Core.Interfaces;
-using Core.Reports;
-using Core.SqlBuilder;
 
 using Common;
 using Library;
@@ -243,14 +241,14 @@ namespace FormModule
 
 
 
-                IButtonInfo editButton = _buttons.GetButtonByName(Core.ButtonInfo.ButtonTypes.btnEdit);
+                IButtonInfo editButton = _buttons.GetButtonByName("btnEdit");
 
                 // The configuration decides whether a double-click edits or only views. Edit mode
                 // also needs the edit permission; without it nothing happens.
                 if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                 {
                     //双击进入编辑模式
-                    if (ButtonAuthorized(ButtonAuthorityFlags.EditAuthorized))
+                    if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         this.DoEdit(editButton);
                 }
                 else
@@ -486,7 +484,7 @@ namespace FormModule
                 // number the save returns.
                 PostAttachFiles(ucAttachment1.StorateStrategy.AttachmentStorage, saveResult.DocNo);
                 //保存单据号
-                if (_UpdateType == Common.UpdateType.AddNew)
+                if (_UpdateType == Common.UpdateType.Add)
                 {
                     // A new document only gets its number from the save result. The bound row then
                     // carries it as its key.
@@ -511,7 +509,7 @@ namespace FormModule
 
                 // A newly saved document is shown as the last summary row, so the grid moves
                 // there.
-                if (_UpdateType == Common.UpdateType.AddNew)
+                if (_UpdateType == Common.UpdateType.Add)
                     this.gvSummary.MoveLast();
 
                 //表示单据新增状态, 改为单据浏览状态

@@ -7,11 +7,9 @@ namespace FormModule
 	using DevExpress.XtraGrid;
 	using DevExpress.XtraGrid.Columns;
 	using DevExpress.XtraGrid.Views.Grid;
-	using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 	using DevExpress.XtraGrid.Views.Base;
 	using System.Data.SqlClient;
 	using Library;
-	using Library.GridPrintHelper;
 	using Core.Interfaces;
 	using Common;
 	using Models;
@@ -19,7 +17,6 @@ namespace FormModule
 	using System.IO;
 	using Core.BLL_Base;
 	using DevExpress.XtraEditors.Controls;
-	using CustomControl.导航;
 
 
     /// <summary>
@@ -39,6 +36,18 @@ namespace FormModule
         private void frmSO_Load(object sender, System.EventArgs e)
         {
             InitializeForm();
+        }
+
+        /// <summary>
+        /// The form's business object (时段特价 documents in tb_Promotion), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllPromotion(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
         }
 
         private static bool IsLastEditableColumn(GridView view, GridColumn focusedColumn)
@@ -94,7 +103,7 @@ namespace FormModule
                     // disabled.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (this.ButtonAuthorized(SYS_BUTTON.Edit))
+                        if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(button);
                         }
@@ -148,9 +157,9 @@ namespace FormModule
             if (string.IsNullOrEmpty((sender as DevExpress.XtraEditors.ButtonEdit).Text)) return;
 
             string keyValue = (sender as DevExpress.XtraEditors.ButtonEdit).Text.Trim();
-            for (int i = 0; i < _BLL.CurrentBusiness.Tables[Models.tb_BusinessDetail.__TableName].Rows.Count; i++)
+            for (int i = 0; i < _BLL.CurrentBusiness.Tables[Models.tb_PromotionDetail.__TableName].Rows.Count; i++)
             {
-                DataRow curRow = _BLL.CurrentBusiness.Tables[Models.tb_BusinessDetail.__TableName].Rows[i];
+                DataRow curRow = _BLL.CurrentBusiness.Tables[Models.tb_PromotionDetail.__TableName].Rows[i];
                 if (curRow.RowState == DataRowState.Deleted) continue;
             }
 
@@ -322,9 +331,9 @@ namespace FormModule
 
 
 
-            // The log is written before the save, and only for a delete that is not part of a
+            // The log is written before the save, and only for a modify that is not part of a
             // version change.
-            if (_UpdateType == UpdateType.Delete && !_BLL.OnChangeVersion)
+            if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion)
                 _BLL.WriteLog();
 
             DataSet postData = _BLL.CreateSaveData(_BLL.CurrentBusiness, _UpdateType);
@@ -342,7 +351,7 @@ namespace FormModule
                 if (_UpdateType == UpdateType.Add)
                     _BLL.DataBindRow[Models.tb_Promotion.__KeyName] = result.DocNo;
 
-                if (_UpdateType == UpdateType.Delete)
+                if (_UpdateType == UpdateType.Modify)
                     _BLL.NotifyUser();//发送消息通知
 
                 // A version change takes its new version number from result.Tag. Clearing the flag
@@ -413,13 +422,13 @@ namespace FormModule
         {
 
 
-            // The grids and detail editors are editable only while the business object reports
-            // changed data.
-            SetDetailEditorsAccessable(panelDetailPage, _BLL.DataChanged);
-            SetGridCustomButtonAccessable(gcDetail, _BLL.DataChanged);
-            SetGridCustomButtonAccessable(gcReceiveNote, _BLL.DataChanged);
-            gvDetail.OptionsBehavior.Editable = _BLL.DataChanged;
-            gvReceiveNote.OptionsBehavior.Editable = _BLL.DataChanged;
+            // The grids and detail editors are editable only while a document is being added or
+            // edited.
+            SetDetailEditorsAccessable(panelDetailPage, DataChanged);
+            SetGridCustomButtonAccessable(gcDetail, DataChanged);
+            SetGridCustomButtonAccessable(gcReceiveNote, DataChanged);
+            gvDetail.OptionsBehavior.Editable = DataChanged;
+            gvReceiveNote.OptionsBehavior.Editable = DataChanged;
 
             // These fields stay read-only in every state, since they are filled by the system or
             // the save.
@@ -716,6 +725,27 @@ namespace FormModule
         {
                 FormModule.frmSelectGoods.Execute(sender as DevExpress.XtraEditors.ButtonEdit, _BLL as ISelectBusinessDetailable, new BusinessDetailCallBack(BusinessDetailCallBack), this.Text);
 
+        }
+
+        /// <summary>
+        /// 选货回调 (after frmBusinessProduct1's): each goods picked in frmSelectGoods is inserted as
+        /// a line at the focused position with its code, name, standard, colour and unit.
+        /// </summary>
+        private void BusinessDetailCallBack(DataTable resultDataTable)
+        {
+            if (resultDataTable == null || resultDataTable.Rows.Count == 0) return;
+            for (int i = 0; i < resultDataTable.Rows.Count; i++)
+            {
+                DataRow resultRow = resultDataTable.Rows[i];
+                CreateOneDetail(gvDetail, 1);
+                int rowHandle = gvDetail.FocusedRowHandle;
+                gvDetail.SetRowCellValue(rowHandle, colD_StockCode, resultRow["货品编号"]);
+                gvDetail.SetRowCellValue(rowHandle, colD_StockName, resultRow["货品名称"]);
+                gvDetail.SetRowCellValue(rowHandle, colD_Standard, resultRow["规格"]);
+                gvDetail.SetRowCellValue(rowHandle, ColD_Color, resultRow["颜色"]);
+                gvDetail.SetRowCellValue(rowHandle, ColD_Unit, resultRow["单位"]);
+                gvDetail.UpdateCurrentRow();
+            }
         }
         #endregion
     }

@@ -1,0 +1,36 @@
+namespace Models
+{
+    /// <summary>
+    /// 促销/特价单主表 (tb_Promotion): 时段促销, 时段特价 and 商品特价, one kind per form
+    /// </summary>
+    public class tb_Promotion
+    {
+        public const string __TableName = "tb_Promotion";
+        public const string __KeyName = "OrderID";
+        public const string OrderID = "OrderID";
+        public const string HappenDay = "HappenDay";
+        public const string VerNo = "VerNo";
+        public const string ConnectedID = "ConnectedID";
+        public const string CustomerID = "CustomerID";
+        public const string Salesman = "Salesman";
+        public const string WarehouseID = "WarehouseID";
+        public const string IsAddStock = "IsAddStock";
+        public const string Amount = "Amount";
+        public const string Profit = "Profit";
+        public const string Rate = "Rate";
+        public const string GoodsID = "GoodsID";
+        public const string GoodsName = "GoodsName";
+        public const string Standard = "Standard";
+        public const string datefrom = "datefrom";
+        public const string dateto = "dateto";
+        public const string price = "price";
+        public const string Remark = "Remark";
+        public const string FlagApp = "FlagApp";
+        public const string AppUser = "AppUser";
+        public const string AppDate = "AppDate";
+        public const string CreatedBy = "CreatedBy";
+        public const string CreationDate = "CreationDate";
+        public const string LastUpdatedBy = "LastUpdatedBy";
+        public const string LastUpdateDate = "LastUpdateDate";
+    }
+}
