@@ -275,3 +275,59 @@ INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGo
  ('Goods01', 'T恤', 'M', '白色', '件', 59, '成品档案'),
  ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
  ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');
+
+-- Issue 9 (i9b): 配货收货单 (frmStockPurchaseReceipt, adds stock) and 配货订单 (frmStockOrder,
+-- leaves stock) in tb_Business; 采购计划 (frmPurchaseArrange) in its own tables. The goods row
+-- carries its supplier (CustomerName), which 采购计划 copies onto a line (Models.tb_TraderSearch).
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmStockPurchaseReceipt', '配货收货单', 'tb_Business', 'SH'),
+ ('frmStockOrder', '配货订单', 'tb_Business', 'DH'),
+ ('frmPurchaseArrange', '采购计划', 'tb_PurchaseArrange', 'JH');
+ALTER TABLE tb_Goods ADD COLUMN CustomerName VARCHAR(50);
+CREATE TABLE tb_PurchaseArrange (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  Salesman VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  Profit DECIMAL(18,4) DEFAULT 0,
+  Rate DECIMAL(18,4) DEFAULT 0,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_PurchaseArrangeDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  TraderGoodsID VARCHAR(50),
+  Price DECIMAL(18,4) DEFAULT 0,
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  DeliveryDay DATETIME,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_PurchaseArrangeReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);

@@ -39,6 +39,18 @@ namespace FormModule
             InitializeForm();
         }
 
+        /// <summary>
+        /// The form's business object (配货收货单 documents in tb_Business), its summary list and
+        /// its detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
+        }
+
         #region Methods
 
         /// <summary>
@@ -97,9 +109,9 @@ namespace FormModule
                     IButtonInfo button = _buttons.GetButtonByName("btnEdit");
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        // Edit mode is entered only if ButtonAuthorized(4) passes; otherwise the
+                        // Edit mode is entered only if ButtonAuthorized(BUTTON_EDIT) passes; otherwise the
                         // double click does nothing.
-                        if (ButtonAuthorized(4))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(button);
                         }
@@ -437,7 +449,7 @@ namespace FormModule
                 return;
             // The change log is written only for ordinary updates, not when a new version is being
             // saved.
-            if ((_UpdateType == UpdateType.Update) && !(_BLL as Business.bllBusiness).OnChangeVersion)
+            if ((_UpdateType == UpdateType.Modify) && !(_BLL as Business.bllBusiness).OnChangeVersion)
                 _BLL.WriteLog();//保存修改日志
 
             #endregion
@@ -456,7 +468,7 @@ namespace FormModule
                 if (_UpdateType == UpdateType.Add)
                     _BLL.DataBindRow[tb_Business.__KeyName] = result.DocNo;
 
-                if (_UpdateType == UpdateType.Update)
+                if (_UpdateType == UpdateType.Modify)
                     _BLL.NotifyUser();
 
                 // The saved version number comes back in result.Tag. The flag is cleared so the

@@ -8,7 +8,6 @@ namespace FormModule
     using DevExpress.XtraTab;
     using GridLookUpEdit_MultiAutoSearch;
     using Library;
-    using Server.Models;
 	using Library.UserControls;
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraGrid.Views.Base;
