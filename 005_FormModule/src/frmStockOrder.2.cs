@@ -24,7 +24,7 @@ namespace FormModule
     /// </summary>
     public partial class frmStockOrder : frmBaseBusinessForm
     {
-        GridppReport Report = new GridppReport();
+        GridppReport Report = new GridppReportClass();
         public frmStockOrder()
         {
             InitializeComponent();
@@ -33,6 +33,18 @@ namespace FormModule
         private void frmSO_Load(object sender, EventArgs e)
         {
             InitializeForm();
+        }
+
+        /// <summary>
+        /// The form's business object (配货订单 documents in tb_Business), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
         }
 
        
@@ -116,11 +128,11 @@ namespace FormModule
                         return;
 
                     IButtonInfo editButton = _buttons.GetButtonByName("btnEdit");
-                    // Double-click enters edit mode only with authority 4. Otherwise the order
+                    // Double-click enters edit mode only with the edit right. Otherwise the order
                     // opens read-only with the detail editors locked.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (ButtonAuthorized(4))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(editButton);
                         }
@@ -364,8 +376,8 @@ namespace FormModule
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_BusinessReceiveNote.__TableName]))
                 return;
 
-            // For a version change, the log is written before saving.
-            if (_UpdateType == UpdateType.ChangeVersion && _BLL.OnChangeVersion)
+            // For an ordinary update, not a version change, the log is written before saving.
+            if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion)
                 _BLL.WriteLog();
 
             DataSet saveDataSet = _BLL.CreateSaveData(_BLL.CurrentBusiness, _UpdateType);
@@ -381,7 +393,7 @@ namespace FormModule
                 if (_UpdateType == UpdateType.Add)
                     _BLL.DataBindRow[tb_Business.__KeyName] = value.DocNo;
 
-                if (_UpdateType == UpdateType.ChangeVersion)
+                if (_UpdateType == UpdateType.Modify)
                     _BLL.NotifyUser();
 
                 if (_BLL.OnChangeVersion)
