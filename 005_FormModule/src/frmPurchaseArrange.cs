@@ -120,16 +120,16 @@ namespace FormModule
 
             // Since ButtonAuthorized in this form returns false for authDelete and authUNDO,
             // btnDelete and btnUNDO end up disabled whatever the row state.
-            _buttons.GetButtonByName("btnDelete").Enable = hasCurrentRow && !flagUnApp && _AllowDataOperate && ButtonAuthorized(authDelete);
-            _buttons.GetButtonByName("btnEdit").Enable = hasCurrentRow && !flagUnApp && _AllowDataOperate && ButtonAuthorized(authEdit);
-            _buttons.GetButtonByName("btnApproval").Enable = hasCurrentRow && !flagUnApp && _AllowDataOperate && ButtonAuthorized(authApproval);
-            _buttons.GetButtonByName("btnUNDO").Enable = hasCurrentRow && flagUnApp == true && _AllowDataOperate && ButtonAuthorized(authUNDO);
-            _buttons.GetButtonByName("btnChangeVersion").Enable = hasCurrentRow && flagUnApp == true && _AllowDataOperate && ButtonAuthorized(authChangeVersion);
+            _buttons.GetButtonByName("btnDelete").Enable = hasCurrentRow && !flagUnApp && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_DELETE);
+            _buttons.GetButtonByName("btnEdit").Enable = hasCurrentRow && !flagUnApp && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT);
+            _buttons.GetButtonByName("btnApproval").Enable = hasCurrentRow && !flagUnApp && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_APPROVAL);
+            _buttons.GetButtonByName("btnUNDO").Enable = hasCurrentRow && flagUnApp == true && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_UNDO);
+            _buttons.GetButtonByName("btnChangeVersion").Enable = hasCurrentRow && flagUnApp == true && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_CHANGE_VERSION);
             // Void and the two history buttons depend only on having a row, the data-operate flag
             // and authority, not on approval.
-            _buttons.GetButtonByName("btnVoid").Enable = hasCurrentRow && _AllowDataOperate && ButtonAuthorized(authVoid);
-            _buttons.GetButtonByName("btnShowModifyHistory").Enable = hasCurrentRow && _AllowDataOperate && ButtonAuthorized(authShowModifyHistory);
-            _buttons.GetButtonByName("btnShowVersionHistory").Enable = hasCurrentRow && _AllowDataOperate && ButtonAuthorized(authShowVersionHistory);
+            _buttons.GetButtonByName("btnVoid").Enable = hasCurrentRow && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_VOID);
+            _buttons.GetButtonByName("btnShowModifyHistory").Enable = hasCurrentRow && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_SHOW_MODIFY_HISTORY);
+            _buttons.GetButtonByName("btnShowVersionHistory").Enable = hasCurrentRow && _AllowDataOperate && ButtonAuthorized(frmBaseDataForm.BUTTON_SHOW_VERSION_HISTORY);
 
             // These two buttons are enabled unconditionally, even with no current row.
             _buttons.GetButtonByName("btnViewSalary").Enable = true;
@@ -305,8 +305,8 @@ namespace FormModule
             if(this.ValidatingDetailData(this._BLL.CurrentBusiness.Tables[Models.tb_PurchaseArrangeDetail.__TableName]) == false) return;
             if(this.ValidatingDetailData1(this._BLL.CurrentBusiness.Tables[Models.tb_PurchaseArrangeReceiveNote.__TableName]) == false) return;
 
-            //如果是跟进变更，则执行修改日志
-            if(_UpdateType == Common.UpdateType.ChangeVersion && _BLL.OnChangeVersion == false)
+            //如果是修改（不是变更），则执行修改日志
+            if(_UpdateType == Common.UpdateType.Modify && _BLL.OnChangeVersion == false)
                 _BLL.WriteLog();
 
             // The save data is built after the blank rows are removed and the total is recomputed,
@@ -323,7 +323,7 @@ namespace FormModule
                 if(_UpdateType == Common.UpdateType.Add)
                     _BLL.DataBindRow[Models.tb_PurchaseArrange.__KeyName] = result.DocNo;     //自动生成编号
                 //更新当前主数据行
-                if(_UpdateType == Common.UpdateType.ChangeVersion)
+                if(_UpdateType == Common.UpdateType.Modify)
                     this._BLL.NotifyUser();
                 if(_BLL.OnChangeVersion == true)
                 {
@@ -408,13 +408,13 @@ namespace FormModule
         public override bool ButtonAuthorized(int authorityValue)
         {
            //凭证管理员可以操作,未做特殊处理
-            if(authorityValue == authDelete)
+            if(authorityValue == frmBaseDataForm.BUTTON_DELETE)
                 return false;	//即使是管理员也不能删除单据，超级管理员可以执行删除操作
-            if(authorityValue == authApprovalRev)
+            if(authorityValue == frmBaseDataForm.BUTTON_APPROVAL_REV)
                 return false;
-            if(authorityValue == authUNDO)
+            if(authorityValue == frmBaseDataForm.BUTTON_UNDO)
                 return false;
-            if(authorityValue == authDelete)
+            if(authorityValue == frmBaseDataForm.BUTTON_DELETE)
                 return false;	//即使是管理员也不能删除单据，超级管理员可以执行删除操作
 
             return base.ButtonAuthorized(authorityValue);

@@ -481,6 +481,7 @@ namespace FormModule
             this.gcDetail.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.CustomGridLookUpEditGoodsID, this.CustomGridLookUpEditColor });
             this.gvDetail.OptionsView.ShowFooter = true;
             this.gvDetail.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnCellValueChanged);
+            this.gvDetail.KeyDown += new System.Windows.Forms.KeyEventHandler(frmStockOrder.OnDetailGridViewKeyDown);
             this.CustomGridLookUpEditGoodsID.Name = "CustomGridLookUpEditGoodsID";
             this.CustomGridLookUpEditGoodsID.View = this.repositoryItemCustomGridLookUpEdit1View;
             this.CustomGridLookUpEditGoodsID.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
