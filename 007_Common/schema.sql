@@ -284,6 +284,7 @@ INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALU
  ('frmStockOrder', '配货订单', 'tb_Business', 'DH'),
  ('frmPurchaseArrange', '采购计划', 'tb_PurchaseArrange', 'JH');
 ALTER TABLE tb_Goods ADD COLUMN CustomerName VARCHAR(50);
+UPDATE tb_Goods SET CustomerName = CASE GoodsID WHEN 'Goods03' THEN '华东服装厂' ELSE '广州纺织公司' END;
 CREATE TABLE tb_PurchaseArrange (
   OrderID VARCHAR(20) PRIMARY KEY,
   FormName VARCHAR(50),

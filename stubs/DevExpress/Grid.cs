@@ -662,10 +662,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 GridColumn column = ColumnAt(grid, e.ColumnIndex);
                 if (GridControl.MainView != this || column == null || column.ColumnEdit == null || !grid.IsCurrentCellInEditMode) return;
                 if (Convert.ToString(e.FormattedValue) == Convert.ToString(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].FormattedValue)) return;
+                // A Validating handler that posts the row (UpdateCurrentRow) ends this same edit
+                // again; that inner commit is not validated a second time.
+                if (_validatingCell) return;
                 BaseEdit editor = column.ColumnEdit.CreateEditor();
                 editor.Text = Convert.ToString(e.FormattedValue);
                 CancelEventArgs cancel = new CancelEventArgs();
-                column.ColumnEdit.RaiseValidating(editor, cancel);
+                _validatingCell = true;
+                try { column.ColumnEdit.RaiseValidating(editor, cancel); }
+                finally { _validatingCell = false; }
                 e.Cancel = cancel.Cancel;
             };
             grid.CellDoubleClick += (s, e) =>
@@ -701,6 +706,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void OnCellFormatting(DataGridViewCellFormattingEventArgs e) { }
         internal virtual void HookMore(DataGridView grid) { }
+
+        /// <summary>True while a cell's editor runs its Validating handlers.</summary>
+        private bool _validatingCell;
     }
 }
 
