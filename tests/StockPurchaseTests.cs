@@ -17,7 +17,8 @@ namespace Tests
     [Collection("Database")]
     public class StockPurchaseTests
     {
-        /// <summary>Types a goods code into line row, as the goods cell does, then its quantity and price.</summary>
+        /// <summary>Types a goods code into line row, as the goods cell does (its Validating handler, then
+        /// the typed code kept in the cell), then its quantity and price.</summary>
         private static CancelEventArgs EnterLine<T>(FormHarness<T> h, int row, string goodsID, decimal qty, decimal price) where T : System.Windows.Forms.Form, new()
         {
             GridView view = h.Field<GridView>("gvDetail");
@@ -25,6 +26,7 @@ namespace Tests
             CancelEventArgs e = new CancelEventArgs();
             h.Call("OnStockCode_Validating", new ButtonEdit { Text = goodsID }, e);
             if (e.Cancel) return e;
+            view.SetRowCellValue(row, view.Columns["GoodsID"], goodsID);
             view.SetRowCellValue(row, view.Columns["Qty"], qty);
             view.SetRowCellValue(row, view.Columns["Price"], price);
             return e;
@@ -112,6 +114,7 @@ namespace Tests
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.StartsWith("JH", docNo);
                 Assert.Equal(6000m, Convert.ToDecimal(Find(h, docNo).Rows[0]["Amount"]));
+                Assert.Equal("华东服装厂", DataProvider.ExecuteScalar("SELECT TraderGoodsID FROM tb_PurchaseArrangeDetail WHERE OrderID=@p0 AND GoodsID='Goods03'", docNo));
 
                 // Unapproved: edit and approve, never delete.
                 Assert.True(h.Button("btnEdit").Enable);
