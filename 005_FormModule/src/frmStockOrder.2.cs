@@ -128,7 +128,7 @@ namespace FormModule
                         return;
 
                     IButtonInfo editButton = _buttons.GetButtonByName("btnEdit");
-                    // Double-click enters edit mode only with the edit right. Otherwise the order
+                    // Double-click enters edit mode only with authority 4. Otherwise the order
                     // opens read-only with the detail editors locked.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {

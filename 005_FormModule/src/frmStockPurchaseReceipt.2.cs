@@ -109,7 +109,7 @@ namespace FormModule
                     IButtonInfo button = _buttons.GetButtonByName("btnEdit");
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        // Edit mode is entered only if ButtonAuthorized(BUTTON_EDIT) passes; otherwise the
+                        // Edit mode is entered only if ButtonAuthorized(4) passes; otherwise the
                         // double click does nothing.
                         if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
