@@ -327,6 +327,16 @@ CREATE TABLE tb_CommonDataDict (
 -- A document's time range (datefrom, dateto), its special price (price), multiple (Rate) and
 -- discount points (Profit); its goods lines carry their special price (Price).
 CREATE TABLE tb_Promotion (
+-- Issue 9 (i9b): 配货收货单 (frmStockPurchaseReceipt, adds stock) and 配货订单 (frmStockOrder,
+-- leaves stock) in tb_Business; 采购计划 (frmPurchaseArrange) in its own tables. The goods row
+-- carries its supplier (CustomerName), which 采购计划 copies onto a line (Models.tb_TraderSearch).
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmStockPurchaseReceipt', '配货收货单', 'tb_Business', 'SH'),
+ ('frmStockOrder', '配货订单', 'tb_Business', 'DH'),
+ ('frmPurchaseArrange', '采购计划', 'tb_PurchaseArrange', 'JH');
+ALTER TABLE tb_Goods ADD COLUMN CustomerName VARCHAR(50);
+UPDATE tb_Goods SET CustomerName = CASE GoodsID WHEN 'Goods03' THEN '华东服装厂' ELSE '广州纺织公司' END;
+CREATE TABLE tb_PurchaseArrange (
   OrderID VARCHAR(20) PRIMARY KEY,
   FormName VARCHAR(50),
   HappenDay DATETIME,
@@ -335,6 +345,9 @@ CREATE TABLE tb_Promotion (
   CustomerID VARCHAR(20),
   Salesman VARCHAR(20),
   WarehouseID VARCHAR(20),
+  ContractID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  Salesman VARCHAR(20),
   IsAddStock INTEGER DEFAULT 0,
   Amount DECIMAL(18,4) DEFAULT 0,
   Profit DECIMAL(18,4) DEFAULT 0,
@@ -357,6 +370,7 @@ CREATE TABLE tb_Promotion (
   LastUpdateDate DATETIME
 );
 CREATE TABLE tb_PromotionDetail (
+CREATE TABLE tb_PurchaseArrangeDetail (
   isid INTEGER PRIMARY KEY AUTOINCREMENT,
   OrderID VARCHAR(20),
   Queue INTEGER,
@@ -369,6 +383,14 @@ CREATE TABLE tb_PromotionDetail (
   Remark VARCHAR(200)
 );
 CREATE TABLE tb_PromotionReceiveNote (
+  TraderGoodsID VARCHAR(50),
+  Price DECIMAL(18,4) DEFAULT 0,
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  DeliveryDay DATETIME,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_PurchaseArrangeReceiveNote (
   isid INTEGER PRIMARY KEY AUTOINCREMENT,
   OrderID VARCHAR(20),
   Queue INTEGER,
