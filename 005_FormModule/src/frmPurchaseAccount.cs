@@ -11,12 +11,9 @@ using DevExpress.XtraEditors.Repository;
 
 using Core;
 using Core.Interfaces;
-using Core.Enums;
-using Core.SystemSetting;
 using Core.BLL_Base;
 
 using Library;
-using Library.DataAccess;
 
 using Common;
 using Business;
@@ -251,7 +248,7 @@ namespace FormModule
                     // nothing.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (ButtonAuthorized(FunctionID.EDIT) == true)
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT) == true)
                         {
                             DoEdit(editButton);
                             return;
@@ -525,9 +522,8 @@ namespace FormModule
             // DoEdit never fail validation.
             if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_AccountDetail.__TableName])) return;
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_AccountReceiveNote.__TableName])) return;
-            // The log is written only when a version change is being saved and the BLL flag is not
-            // already set.
-            if (_UpdateType == UpdateType.ChangeVersion && !_BLL.OnChangeVersion)
+            // The log is written only for a plain modification, not a version change.
+            if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion)
                 _BLL.WriteLog();
             DataSet data = _BLL.CreateSaveData(_BLL.CurrentBusiness, _UpdateType);
             Common.SaveResult eResult = _BLL.Save(
@@ -541,11 +537,11 @@ namespace FormModule
                 PostAttachFiles(this.ucAttachment1.StorateStrategy.AttachmentStorage, eResult.DocNo);
 
                 //实体业务模式下，希望在添加记录后可以看到新纪录，所以，如下设置：
-                if (_UpdateType == UpdateType.Insert)
+                if (_UpdateType == UpdateType.Add)
                     _BLL.DataBindRow[tb_Account.__KeyName] = eResult.DocNo;
 
                 //实体业务模式下，希望在修改完当前记录的版本号后回到提交之前的位置，所以如下设置：
-                if (_UpdateType == UpdateType.ChangeVersion)
+                if (_UpdateType == UpdateType.Modify)
                     _BLL.NotifyUser();
 
                 if (_BLL.OnChangeVersion)
@@ -563,7 +559,7 @@ namespace FormModule
                 //让输入控件脱离绑定模式
                 DoBindingSummaryEditor(_BLL.DataBinder);
                 //把刚刚编辑的记录显示出来
-                if (_UpdateType == UpdateType.Insert)
+                if (_UpdateType == UpdateType.Add)
                     gvSummary.MoveLast();
 
                 //保存完当前BLL中对应单据的数据后，必须要调用本方法修改界面的状态。

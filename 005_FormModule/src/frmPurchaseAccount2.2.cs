@@ -28,7 +28,6 @@ namespace FormModule
 
         #endregion
 
-        private System.ComponentModel.IContainer components = null;
 
         #region 事件处理
 
@@ -613,12 +612,46 @@ namespace FormModule
                 this.txtCustomer.Focus();
                 return;
             }
-            frmSelectGoods.Execute(sender as DevExpress.XtraEditors.ButtonEdit, _BLL as ISelectBusinessDetailable, 
+            frmSelectBusinessDetail.Execute(sender as DevExpress.XtraEditors.ButtonEdit, _BLL as ISelectBusinessDetailable, 
                 new BusinessDetailCallBack(BusinessCallBack), "付款单据");
         }
         private void colD_StockCode_DoubleClick(object sender, EventArgs e)
         {
             txtConnectedID_ButtonClick(this.txtCustomer, null);
+        }
+
+        /// <summary>
+        /// The form's business object (付款单 documents in tb_Business), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
+        }
+
+        /// <summary>
+        /// 选择单据回调函数: the supplier, contract and document picked go to the header; the
+        /// document becomes one payment line of the amount of the lines picked.
+        /// </summary>
+        private void BusinessCallBack(DataTable resultDataTable)
+        {
+            if (resultDataTable == null || resultDataTable.Rows.Count == 0) return;
+            object orderID = resultDataTable.Rows[0][tb_BusinessDetail.OrderID];
+            SetEditorBindingValue(this.txtConnectedID, orderID);
+            SetEditorBindingValue(this.txtCustomer, frmSelectBusinessDetail.CustomerID);
+            SetEditorBindingValue(this.txtContractID, frmSelectBusinessDetail.ContractID);
+            decimal amount = 0;
+            foreach (DataRow dataRow in resultDataTable.Rows)
+                amount += ConvertEx.ToDecimal(dataRow["Amount"]);
+            CreateOneDetail(gvDetail, 1);
+            int row = gvDetail.FocusedRowHandle;
+            gvDetail.SetRowCellValue(row, colD_OrderID, orderID);
+            gvDetail.SetRowCellValue(row, colD_Amount, amount);
+            gvDetail.UpdateCurrentRow();
+            UpdateTotalAmount();
         }
     }
 }

@@ -5,7 +5,6 @@ using DevExpress.XtraEditors.Repository;
 
 using Library;
 using Business;
-using Common.Business;
 using Models;
 using GridLookUpEdit_MultiAutoSearch;
 

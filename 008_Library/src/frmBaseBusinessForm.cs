@@ -402,5 +402,11 @@ namespace Library
             files.AcceptChanges();
         }
         #endregion
+
+        /// <summary>Adds a line at the end of the detail grid (CreateOneDetail with buttonIndex 0).</summary>
+        protected void CreateOneDetail(GridView gridView)
+        {
+            CreateOneDetail(gridView, 0);
+        }
     }
 }
