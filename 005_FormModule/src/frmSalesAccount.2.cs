@@ -15,6 +15,18 @@ namespace FormModule
 {
     public partial class frmSalesAccount : frmBaseBusinessForm
     {
+        /// <summary>
+        /// The form's business object (销售对账 accounts in tb_Account), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new Business.bllAccount(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
+        }
+
 
         #region 汇总区自定义函数
         // 使颜色为红色
@@ -117,8 +129,8 @@ namespace FormModule
         {
             #region
             // The header is set before the empty check, so an empty selection still updates
-            // customer and contract. txtConnectedID and txtCustomer both receive CustomerID.
-            this.SetEditorBindingValue(this.txtConnectedID, frmSelectBusinessDetail.CustomerID);
+            // customer and contract. txtConnectedID receives the picked document's number.
+            this.SetEditorBindingValue(this.txtConnectedID, frmSelectBusinessDetail.OrderID);
             this.SetEditorBindingValue(this.txtCustomer, frmSelectBusinessDetail.CustomerID);
             this.SetEditorBindingValue(this.txtContractID, frmSelectBusinessDetail.ContractID);
 

@@ -420,7 +420,8 @@ namespace FormModule
             DataBinder.BindingTextEdit(txtCreatedBy, dataSource, tb_Account.CreatedBy);
             DataBinder.BindingTextEdit(txtCreationDate, dataSource, tb_Account.CreationDate);
             DataBinder.BindingTextEdit(txtContractID, dataSource, tb_Account.ContractID);
-            DataBinder.BindingTextEdit(txtConnectedID, dataSource, tb_Account.CustomerID); 
+            DataBinder.BindingTextEdit(txtCustomer, dataSource, tb_Account.CustomerID);
+            DataBinder.BindingTextEdit(txtConnectedID, dataSource, tb_Account.ConnectedID); 
             DataBinder.BindingTextEdit(txtSONO, dataSource, tb_Account.OrderID);  
             DataBinder.BindingTextEdit(txtRemark, dataSource, tb_Account.Remark);
             DataBinder.BindingTextEdit(txtSalesman, dataSource, tb_Account.Salesman);

@@ -27,6 +27,8 @@ namespace FormModule
         private DataTable _Business;
         private DataTable _Detail;
 
+        /// <summary>The number of the document picked last.</summary>
+        public static string OrderID;
         /// <summary>The customer of the document picked last.</summary>
         public static string CustomerID;
         /// <summary>The contract of the document picked last.</summary>
@@ -129,6 +131,7 @@ namespace FormModule
             {
                 if (form.ShowDialog() != DialogResult.OK) return;
                 DataRow business = form.CurrentBusiness;
+                OrderID = business == null ? null : ConvertEx.ToString(business["OrderID"]);
                 CustomerID = business == null ? null : ConvertEx.ToString(business["CustomerID"]);
                 ContractID = business == null ? null : ConvertEx.ToString(business["ContractID"]);
                 callBack(form.SelectedRows);
