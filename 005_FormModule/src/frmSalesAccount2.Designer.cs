@@ -579,6 +579,7 @@ namespace FormModule
             this.gcDetail.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.gvDetail });
             this.gvDetail.Name = "gvDetail";
             this.gvDetail.GridControl = this.gcDetail;
+            this.gvDetail.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.colD_Queue, this.colD_OrderID, this.colD_Amount, this.colD_Remark });
             this.colD_Queue.Name = "colD_Queue";
             this.colD_Queue.FieldName = "Queue";
             this.colD_Queue.Caption = "#";
