@@ -12,7 +12,7 @@ namespace Tests
         [Fact]
         public void Probe()
         {
-            using (var h = new FormHarness<frmSalesAccount>())
+            using (var h = new FormHarness<frmPurchaseAccount>())
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
             }

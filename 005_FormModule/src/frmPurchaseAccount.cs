@@ -190,7 +190,7 @@ namespace FormModule
         private void frmSO_Load(object sender, System.EventArgs e)
         {
             //调用父类方法InitializeForm，实现通用的初始化逻辑。
-            base.InitializeForm();           
+            InitializeForm();
         }
 
         private static bool IsLastEditableColumn(DevExpress.XtraGrid.Views.Grid.GridView view, DevExpress.XtraGrid.Columns.GridColumn focusedColumn)
