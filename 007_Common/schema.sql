@@ -337,6 +337,11 @@ INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALU
 ALTER TABLE tb_Goods ADD COLUMN CustomerName VARCHAR(50);
 UPDATE tb_Goods SET CustomerName = CASE GoodsID WHEN 'Goods03' THEN '华东服装厂' ELSE '广州纺织公司' END;
 CREATE TABLE tb_PurchaseArrange (
+-- 往来账 (issues 10 and 14, bllAccount): statements, payments and accounts. The statements and
+-- accounts are kept in tb_Account; their lines name the document picked (InOrderID, InDate) with
+-- its quantity and amount, what was open (WQty, WAmount) and what this account settles (YQty,
+-- YAmount). The payments (付款单, 收款单) are tb_Business documents.
+CREATE TABLE tb_Account (
   OrderID VARCHAR(20) PRIMARY KEY,
   FormName VARCHAR(50),
   HappenDay DATETIME,
@@ -346,6 +351,8 @@ CREATE TABLE tb_PurchaseArrange (
   Salesman VARCHAR(20),
   WarehouseID VARCHAR(20),
   ContractID VARCHAR(20),
+  ContractID VARCHAR(20),
+  ConnectedID VARCHAR(20),
   CustomerID VARCHAR(20),
   Salesman VARCHAR(20),
   IsAddStock INTEGER DEFAULT 0,
@@ -371,6 +378,7 @@ CREATE TABLE tb_PurchaseArrange (
 );
 CREATE TABLE tb_PromotionDetail (
 CREATE TABLE tb_PurchaseArrangeDetail (
+CREATE TABLE tb_AccountDetail (
   isid INTEGER PRIMARY KEY AUTOINCREMENT,
   OrderID VARCHAR(20),
   Queue INTEGER,
@@ -391,6 +399,17 @@ CREATE TABLE tb_PromotionReceiveNote (
   Remark VARCHAR(200)
 );
 CREATE TABLE tb_PurchaseArrangeReceiveNote (
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  InOrderID VARCHAR(20),
+  InDate DATETIME,
+  WQty DECIMAL(18,4) DEFAULT 0,
+  WAmount DECIMAL(18,4) DEFAULT 0,
+  YQty DECIMAL(18,4) DEFAULT 0,
+  YAmount DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_AccountReceiveNote (
   isid INTEGER PRIMARY KEY AUTOINCREMENT,
   OrderID VARCHAR(20),
   Queue INTEGER,
@@ -403,3 +422,11 @@ INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALU
  ('frmTimePromotion', '时段促销', 'tb_Promotion', 'SC'),
  ('frmTimeSpecial', '时段特价', 'tb_Promotion', 'SJ'),
  ('frmGoodsSpecial', '商品特价', 'tb_Promotion', 'TJ');
+ ('frmPurchaseAccount', '供应商对账', 'tb_Account', 'GD'),
+ ('frmPurchaseAccount2', '付款单', 'tb_Business', 'FK'),
+ ('frmSalesAccount', '销售对账', 'tb_Account', 'XD'),
+ ('frmSalesAccount2', '收款单', 'tb_Business', 'SK'),
+ ('frmCapitalBusinessAccount', '资金账', 'tb_Account', 'ZJ'),
+ ('frmCashBusinessAccount', '现金银行账', 'tb_Account', 'XJ'),
+ ('frmOtherBusinessAccount', '其他账', 'tb_Account', 'QT'),
+ ('frmOutlayBusinessAccount', '费用账', 'tb_Account', 'FY');
