@@ -323,25 +323,11 @@ CREATE TABLE tb_CommonDataDict (
   DataName VARCHAR(50),
   DataType VARCHAR(50)
 );
+
 -- 促销与特价 (issue 12): 时段促销 frmTimePromotion, 时段特价 frmTimeSpecial, 商品特价 frmGoodsSpecial.
 -- A document's time range (datefrom, dateto), its special price (price), multiple (Rate) and
 -- discount points (Profit); its goods lines carry their special price (Price).
 CREATE TABLE tb_Promotion (
--- Issue 9 (i9b): 配货收货单 (frmStockPurchaseReceipt, adds stock) and 配货订单 (frmStockOrder,
--- leaves stock) in tb_Business; 采购计划 (frmPurchaseArrange) in its own tables. The goods row
--- carries its supplier (CustomerName), which 采购计划 copies onto a line (Models.tb_TraderSearch).
-INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
- ('frmStockPurchaseReceipt', '配货收货单', 'tb_Business', 'SH'),
- ('frmStockOrder', '配货订单', 'tb_Business', 'DH'),
- ('frmPurchaseArrange', '采购计划', 'tb_PurchaseArrange', 'JH');
-ALTER TABLE tb_Goods ADD COLUMN CustomerName VARCHAR(50);
-UPDATE tb_Goods SET CustomerName = CASE GoodsID WHEN 'Goods03' THEN '华东服装厂' ELSE '广州纺织公司' END;
-CREATE TABLE tb_PurchaseArrange (
--- 往来账 (issues 10 and 14, bllAccount): statements, payments and accounts. The statements and
--- accounts are kept in tb_Account; their lines name the document picked (InOrderID, InDate) with
--- its quantity and amount, what was open (WQty, WAmount) and what this account settles (YQty,
--- YAmount). The payments (付款单, 收款单) are tb_Business documents.
-CREATE TABLE tb_Account (
   OrderID VARCHAR(20) PRIMARY KEY,
   FormName VARCHAR(50),
   HappenDay DATETIME,
@@ -350,11 +336,6 @@ CREATE TABLE tb_Account (
   CustomerID VARCHAR(20),
   Salesman VARCHAR(20),
   WarehouseID VARCHAR(20),
-  ContractID VARCHAR(20),
-  ContractID VARCHAR(20),
-  ConnectedID VARCHAR(20),
-  CustomerID VARCHAR(20),
-  Salesman VARCHAR(20),
   IsAddStock INTEGER DEFAULT 0,
   Amount DECIMAL(18,4) DEFAULT 0,
   Profit DECIMAL(18,4) DEFAULT 0,
@@ -377,8 +358,6 @@ CREATE TABLE tb_Account (
   LastUpdateDate DATETIME
 );
 CREATE TABLE tb_PromotionDetail (
-CREATE TABLE tb_PurchaseArrangeDetail (
-CREATE TABLE tb_AccountDetail (
   isid INTEGER PRIMARY KEY AUTOINCREMENT,
   OrderID VARCHAR(20),
   Queue INTEGER,
@@ -391,6 +370,59 @@ CREATE TABLE tb_AccountDetail (
   Remark VARCHAR(200)
 );
 CREATE TABLE tb_PromotionReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmTimePromotion', '时段促销', 'tb_Promotion', 'SC'),
+ ('frmTimeSpecial', '时段特价', 'tb_Promotion', 'SJ'),
+ ('frmGoodsSpecial', '商品特价', 'tb_Promotion', 'TJ');
+
+-- Issue 9 (i9b): 配货收货单 (frmStockPurchaseReceipt, adds stock) and 配货订单 (frmStockOrder,
+-- leaves stock) in tb_Business; 采购计划 (frmPurchaseArrange) in its own tables. The goods row
+-- carries its supplier (CustomerName), which 采购计划 copies onto a line (Models.tb_TraderSearch).
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmStockPurchaseReceipt', '配货收货单', 'tb_Business', 'SH'),
+ ('frmStockOrder', '配货订单', 'tb_Business', 'DH'),
+ ('frmPurchaseArrange', '采购计划', 'tb_PurchaseArrange', 'JH');
+ALTER TABLE tb_Goods ADD COLUMN CustomerName VARCHAR(50);
+UPDATE tb_Goods SET CustomerName = CASE GoodsID WHEN 'Goods03' THEN '华东服装厂' ELSE '广州纺织公司' END;
+CREATE TABLE tb_PurchaseArrange (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  Salesman VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  Profit DECIMAL(18,4) DEFAULT 0,
+  Rate DECIMAL(18,4) DEFAULT 0,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_PurchaseArrangeDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
   TraderGoodsID VARCHAR(50),
   Price DECIMAL(18,4) DEFAULT 0,
   Qty DECIMAL(18,4) DEFAULT 0,
@@ -399,6 +431,56 @@ CREATE TABLE tb_PromotionReceiveNote (
   Remark VARCHAR(200)
 );
 CREATE TABLE tb_PurchaseArrangeReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+
+-- 往来账 (issues 10 and 14, bllAccount): statements, payments and accounts. The statements and
+-- accounts are kept in tb_Account; their lines name the document picked (InOrderID, InDate) with
+-- its quantity and amount, what was open (WQty, WAmount) and what this account settles (YQty,
+-- YAmount). The payments (付款单, 收款单) are tb_Business documents.
+CREATE TABLE tb_Account (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  ConnectedID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  Salesman VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  Profit DECIMAL(18,4) DEFAULT 0,
+  Rate DECIMAL(18,4) DEFAULT 0,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_AccountDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Color VARCHAR(20),
+  Unit VARCHAR(10),
+  Price DECIMAL(18,4) DEFAULT 0,
   Qty DECIMAL(18,4) DEFAULT 0,
   Amount DECIMAL(18,4) DEFAULT 0,
   InOrderID VARCHAR(20),
@@ -419,9 +501,6 @@ CREATE TABLE tb_AccountReceiveNote (
   Remark VARCHAR(200)
 );
 INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
- ('frmTimePromotion', '时段促销', 'tb_Promotion', 'SC'),
- ('frmTimeSpecial', '时段特价', 'tb_Promotion', 'SJ'),
- ('frmGoodsSpecial', '商品特价', 'tb_Promotion', 'TJ');
  ('frmPurchaseAccount', '供应商对账', 'tb_Account', 'GD'),
  ('frmPurchaseAccount2', '付款单', 'tb_Business', 'FK'),
  ('frmSalesAccount', '销售对账', 'tb_Account', 'XD'),

@@ -60,7 +60,7 @@ namespace Tests
                 EnterLine(h, 1, "Goods02", 3, 129);
                 // An unknown goods code is refused with the form's warning (货品编号不存在！).
                 Assert.True(EnterLine(h, 2, "NOPE", 1, 1).Cancel);
-                Assert.Equal(new[] { "警告", "OK" }, h.Messages);
+                Assert.Equal(new[] { "警告", "OK", "货品编号不存在！" }, h.Messages);
                 form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.Equal("SH" + DateTime.Today.ToString("yyyyMMdd") + "001", docNo);
