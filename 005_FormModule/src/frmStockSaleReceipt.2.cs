@@ -22,7 +22,6 @@ namespace FormModule
 {
     public partial class frmStockSaleReceipt : frmBaseBusinessForm
     {
-        private System.ComponentModel.IContainer components = null;
  
         #region 构造和初始化
         public frmStockSaleReceipt()
@@ -86,10 +85,10 @@ namespace FormModule
               {
                 if (SystemConfig.CurrentConfig == null) return;
                 if (!HasData()) return;
-                IButtonInfo button = this._buttons.GetButtonByName(NameDefineButton.编辑);
+                IButtonInfo button = this._buttons.GetButtonByName("btnEdit");
                 if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                 {
-                    if (ButtonAuthorized(button.BusinessValue))
+                    if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         DoEdit(button);
                 }
                 else
@@ -409,8 +408,8 @@ namespace FormModule
         {
             // Print rights are looked up by this form's type name; all other buttons use the base
             // check.
-            if (authorityValue == NameDefine.Print)
-                return NameDefine.IsAuthorized(authorityValue, this.GetType().Name);
+            if (authorityValue == frmBaseDataForm.BUTTON_PRINT)
+                return base.ButtonAuthorized(authorityValue);
             return base.ButtonAuthorized(authorityValue);
         }
 
@@ -563,5 +562,30 @@ namespace FormModule
         }
         #endregion
         #endregion
+
+        /// <summary>
+        /// The form's business object (配货发货单 documents in tb_Business), its summary list and
+        /// its detail panel, then the common preparation; written after frmStockTake.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
+        }
+
+        protected override void DoBindingDetailGrid(DataSet dataSource)
+        {
+            this.gcDetail.DataSource = null;
+            this.gcDetail.DataSource = dataSource.Tables[tb_BusinessDetail.__TableName];
+
+            DataTable attachments = dataSource.Tables[tb_AttachFile.__TableName];
+            ucAttachment1.StorateStrategy.AttachmentStorage = attachments;
+            ucAttachment1.DoBindDataSource();
+
+            this.gcReceiveNote.DataSource = null;
+            this.gcReceiveNote.DataSource = dataSource.Tables[tb_BusinessReceiveNote.__TableName];
+        }
     }
 }
