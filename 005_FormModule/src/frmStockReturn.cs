@@ -12,17 +12,12 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.Utils.Controls;
 using DevExpress.Utils;
 
 using Core.Interfaces;
 using Core.BLL_Base;
 using Library;
-using Library.DataControls;
 using Common;
-using Common.OAClient;
-using Server.DataAccess.DataModel;
 
 using Models;
 
@@ -250,7 +245,7 @@ namespace FormModule
                     // for btnEdit. Otherwise, show the document with the detail editors locked.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (this.ButtonAuthorized(button) == true)
+                        if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT) == true)
                         {
                             DoEdit(button);
                         }
@@ -531,7 +526,7 @@ namespace FormModule
             //判断是否存在信息被修改如果存在那么产生变更日志行。
 
 
-            if (_UpdateType == Common.UpdateType.ChangeVersion && !_BLL.OnChangeVersion)
+            if (_UpdateType == Common.UpdateType.Modify && !_BLL.OnChangeVersion)
                 _BLL.WriteLog();
 
             // The save set is built after the blank rows are dropped and the change log is
@@ -548,9 +543,9 @@ namespace FormModule
 
                 #region more
                 // A new document takes the number assigned by Save as its key.
-                if (_UpdateType == Common.UpdateType.AddNew)
+                if (_UpdateType == Common.UpdateType.Add)
                     _BLL.DataBindRow[tb_Business.__KeyName] = result.DocNo;
-                if (_UpdateType == Common.UpdateType.ChangeVersion)
+                if (_UpdateType == Common.UpdateType.Modify)
                     _BLL.NotifyUser();
 
                 // After a version change, the new version number comes back in result.Tag. The
@@ -567,7 +562,7 @@ namespace FormModule
                 UpdateSummaryRow(_BLL.DataBindRow);
                 DoBindingSummaryEditor(_BLL.DataBinder);
                 // A new document sits at the end of the summary grid, so focus moves there.
-                if (_UpdateType == Common.UpdateType.AddNew)
+                if (_UpdateType == Common.UpdateType.Add)
                     gvSummary.MoveLast();
                 base.DoSave(sender);
                 Msg.ShowInformation("保存成功!");
