@@ -6,13 +6,11 @@ using Core.Interfaces;
 using Common;
 using System.Data;
 using Core.BLL_Base;
-using CustomControl;
 using Business;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using Server.DataAccess;
-using Common.Styles;
 using Models;
 using grproLib;
 
@@ -108,7 +106,7 @@ namespace FormModule
                     // editing, which also needs edit authority, or only shows it.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (ButtonAuthorized(UserAuthority.Edit))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(info);
                         }
@@ -711,6 +709,18 @@ namespace FormModule
 
             string busiID = GetSummaryFieldValue(tb_Business.__KeyName);
             PostAttachFiles(data as DataTable, busiID);
+        }
+
+        /// <summary>
+        /// The form's business object (销售退货 documents in tb_Business), its summary list and
+        /// its detail panel, then the common preparation; written after frmStockTake.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
         }
 
 
