@@ -239,7 +239,7 @@ namespace FormModule
 					// chosen but the edit button is not authorised, nothing happens.
 					if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
 					{
-						if (ButtonAuthorized((int)SystemButtonFunction.btnEdit))
+						if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
 						{
 							DoEdit(btn);
 						}
@@ -500,8 +500,8 @@ namespace FormModule
 			if (!this.ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_BusinessReceiveNote.__TableName]))
 				return;
 			//	变更特殊处理	
-			if (this._UpdateType == UpdateType.ChangeVersion
-				&& !_BLL.OnChangeVersion)			//如果是变更记录新的日志
+			if (this._UpdateType == UpdateType.Modify
+				&& !_BLL.OnChangeVersion)			//如果是修改记录新的日志
 				this._BLL.WriteLog();
 			// The save data is built from the current business set and the update type.
 			System.Data.DataSet data = this._BLL.CreateSaveData(this._BLL.CurrentBusiness, this._UpdateType);
@@ -515,7 +515,7 @@ namespace FormModule
 					_BLL.DataBindRow[tb_Business.__KeyName] = result.DocNo;
 				//在单据提交后，通知使用者INBOX
 
-				if (this._UpdateType == UpdateType.ChangeVersion)
+				if (this._UpdateType == UpdateType.Modify)
 					this._BLL.NotifyUser();
 				//变更后的版本号
 				if (this._BLL.OnChangeVersion)
