@@ -7,16 +7,11 @@ namespace FormModule
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
-    using DevExpress.XtraGrid.Repository;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
-    using DevExpress.XtraGrid.Views.Grid.ViewInfo;
     using DevExpress.XtraPivotGrid;
     using DevExpress.XtraTab;
-    using FormModule.Business;
-    using FormModule.Properties;
     using GridLookUpEdit_MultiAutoSearch;
-    using GridLookUpEditor;
     using Library;
     using Library.UserControls;
     using Server.DataAccess;
@@ -176,7 +171,7 @@ namespace FormModule
             this.tpDetail.SuspendLayout();
             this.gcNavigator.BeginInit();
             this.gcNavigator.SuspendLayout();
-            this.pictureBox1.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this.pictureBox1).BeginInit();
             this.gcSummary.BeginInit();
             this.gvSummary.BeginInit();
             this.repositoryItemLookUpEdit11.BeginInit();
@@ -185,7 +180,7 @@ namespace FormModule
             this.txt_DocDateTo.Properties.VistaTimeProperties.BeginInit();
             this.txt_DocDateTo.Properties.BeginInit();
             this.txt_DocNoTo.Properties.BeginInit();
-            this.pictureBox3.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this.pictureBox3).BeginInit();
             this.txt_DocDateFrom.Properties.VistaTimeProperties.BeginInit();
             this.txt_DocDateFrom.Properties.BeginInit();
             this.txt_DocNoFrom.Properties.BeginInit();
@@ -453,7 +448,7 @@ namespace FormModule
             this.txt_DocNoTo.Size = new System.Drawing.Size(100, 0x15);
             this.txt_DocNoTo.TabIndex = 1;
             this.txt_DocNoTo.Visible = false;
-            this.pictureBox3.Image = Resources.find50x50;
+            this.pictureBox3.Image = (Image) resources.GetObject("pictureBox3.Image");
             this.pictureBox3.Location = new System.Drawing.Point(5, 3);
             this.pictureBox3.Name = "pictureBox3";
             this.pictureBox3.Size = new System.Drawing.Size(50, 50);
@@ -1109,7 +1104,6 @@ namespace FormModule
             this.ucAttachment1.Name = "ucAttachment1";
             this.ucAttachment1.Padding = new System.Windows.Forms.Padding(2);
             this.ucAttachment1.Size = new System.Drawing.Size(0xe9, 0x7e);
-            this.ucAttachment1.StorateStrategy = null;
             this.ucAttachment1.TabIndex = 0;
             this.txtIsAddStock.EditValue = "-1";
             this.txtIsAddStock.Location = new System.Drawing.Point(0x31, 0x33);
@@ -1141,10 +1135,6 @@ namespace FormModule
             this.labelControl4.Visible = false;
             this.imageList1.ImageStream = (ImageListStreamer) resources.GetObject("imageList1.ImageStream");
             this.imageList1.TransparentColor = Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, "258-2.ico");
-            this.imageList1.Images.SetKeyName(1, "393.ico");
-            this.imageList1.Images.SetKeyName(2, "1403.ico");
-            this.imageList1.Images.SetKeyName(3, "211.ico");
             this.panelDetailPage.BorderStyle = BorderStyles.NoBorder;
             this.panelDetailPage.Controls.Add(this.panelControl6);
             this.panelDetailPage.Controls.Add(this.pcEdit);
@@ -1189,7 +1179,7 @@ namespace FormModule
             this.gcNavigator.EndInit();
             this.gcNavigator.ResumeLayout(false);
             this.gcNavigator.PerformLayout();
-            this.pictureBox1.EndInit();
+            ((System.ComponentModel.ISupportInitialize)this.pictureBox1).EndInit();
             this.gcSummary.EndInit();
             this.gvSummary.EndInit();
             this.repositoryItemLookUpEdit11.EndInit();
@@ -1199,7 +1189,7 @@ namespace FormModule
             this.txt_DocDateTo.Properties.VistaTimeProperties.EndInit();
             this.txt_DocDateTo.Properties.EndInit();
             this.txt_DocNoTo.Properties.EndInit();
-            this.pictureBox3.EndInit();
+            ((System.ComponentModel.ISupportInitialize)this.pictureBox3).EndInit();
             this.txt_DocDateFrom.Properties.VistaTimeProperties.EndInit();
             this.txt_DocDateFrom.Properties.EndInit();
             this.txt_DocNoFrom.Properties.EndInit();

@@ -24,7 +24,6 @@ namespace FormModule
     /// </summary>
     public partial class frmRetailReceipt : Library.frmBaseBusinessForm
     {
-        private System.ComponentModel.IContainer components = null;
         private GridppReport Report = new GridppReportClass();//打印报表接口
 
         public frmRetailReceipt()
@@ -96,7 +95,7 @@ namespace FormModule
                     // editing (subject to the button authority check) or only shows it read-only.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (this.ButtonAuthorized(4))
+                        if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(button);
                         }
@@ -594,5 +593,116 @@ namespace FormModule
             return true;
         }//保存前判断表头数据的正确性
 
+        #region the parts its code calls but does not define, written after frmStockTake and frmSalesAccount
+        /// <summary>
+        /// The form's business object (零售开单 documents in tb_Business), its summary list and
+        /// its detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new Business.bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
+        }
+
+        /// <summary>
+        /// 验证明细表的各字段的合法性
+        /// </summary>
+        private bool ValidatingDetailData(DataTable detail)
+        {
+            //记录检查的行数
+            int inspectedRowsCount = 0;
+
+            foreach (DataRow r in detail.Rows)
+            {
+                //已删除的行不需验证
+                if (r.RowState == DataRowState.Deleted)
+                    continue;
+                if (ConvertEx.ToString(r[tb_BusinessDetail.GoodsID]) == string.Empty)
+                {
+                    this.gcDetail.Focus();
+                    this.gvDetail.FocusedRowHandle = inspectedRowsCount;
+                    this.gvDetail.FocusedColumn = this.colD_StockCode;
+                    Msg.Warning("货品编号不能为空!");
+                    return false;
+                }
+                inspectedRowsCount++;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 查询表头数据
+        /// </summary>
+        protected override bool DoSearchSummary()
+        {
+            DataTable dtSearchResult = (_BLL as Business.bllBusiness).GetSummaryByParam(this.txt_DocNoFrom.Text, this.txt_DocNoTo.Text, this.txt_DocDateFrom.DateTime, this.txt_DocDateTo.DateTime);
+            DoBindingSummaryGrid(dtSearchResult);
+            ShowSummaryPage(true);
+            return (dtSearchResult != null && dtSearchResult.Rows.Count > 0);
+        }
+
+        protected override void DoBindingDetailGrid(DataSet dataSource)
+        {
+            this.gcDetail.DataSource = null;
+            this.gcDetail.DataSource = dataSource.Tables[tb_BusinessDetail.__TableName];
+
+            DataTable attachments = dataSource.Tables[tb_AttachFile.__TableName];
+            ucAttachment1.StorateStrategy.AttachmentStorage = attachments;
+            ucAttachment1.DoBindDataSource();
+
+            this.gcReceiveNote.DataSource = null;
+            this.gcReceiveNote.DataSource = dataSource.Tables[tb_BusinessReceiveNote.__TableName];
+        }
+
+        // 使颜色为红色
+        private void gvSummary_RowStyle(object sender, RowStyleEventArgs e)
+        {
+            GridView view = sender as GridView;
+            if (e.RowHandle >= 0)
+            {
+                string flagApp = view.GetRowCellDisplayText(e.RowHandle, view.Columns["FlagApp"]);
+                if (flagApp == "N")
+                {
+                    e.Appearance.ForeColor = Color.Red;
+                }
+            }
+        }
+
+        // 增加一个ID栏
+        private void gvSummary_CustomDrawRowIndicator(object sender, DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventArgs e)
+        {
+            if (e.Info.IsRowIndicator && e.RowHandle >= 0)
+            {
+                e.Info.DisplayText = (e.RowHandle + 1).ToString();
+                GridView view = sender as GridView;
+                if (e.RowHandle < 100) view.IndicatorWidth = 30;
+                if (e.RowHandle >= 100) view.IndicatorWidth = 35;
+                if (e.RowHandle >= 1000) view.IndicatorWidth = 40;
+                if (e.RowHandle >= 10000) view.IndicatorWidth = 50;
+            }
+        }
+
+        private void gcSummary_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnQuery_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void gcDetail_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void txtConnectedID_EditValueChanged(object sender, EventArgs e)
+        {
+
+        }
+        #endregion
     }
 }

@@ -227,5 +227,8 @@ namespace Library
                 CommitEditors(control);
             }
         }
+
+        /// <summary>The navigator of the summary list (frmRetailReceipt sets its buttons).</summary>
+        protected ControlNavigator controlNavigatorSummary = new ControlNavigator { Name = "controlNavigatorSummary" };
     }
 }
