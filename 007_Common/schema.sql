@@ -275,3 +275,8 @@ INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGo
  ('Goods01', 'T恤', 'M', '白色', '件', 59, '成品档案'),
  ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
  ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');
+
+-- Sales and retail documents (issue 11): the collected amount and barcode of a retail sale's lines
+-- (frmRetailReceipt); the document kinds of these forms are among the rows of sys_BusinessTables above.
+ALTER TABLE tb_BusinessDetail ADD COLUMN CollectAmount DECIMAL(18,4) DEFAULT 0;
+ALTER TABLE tb_BusinessDetail ADD COLUMN Barcode VARCHAR(30);

@@ -509,6 +509,7 @@ namespace FormModule
             this.gvDetail.OptionsView.ShowFooter = true;
             this.gvDetail.OptionsView.ShowGroupPanel = false;
             this.gvDetail.CustomDrawRowIndicator += new RowIndicatorCustomDrawEventHandler(this.gvSummary_CustomDrawRowIndicator);
+            this.gvDetail.CellValueChanged += new CellValueChangedEventHandler(this.OnCellValueChanged);
             this.colD_Queue.Caption = "#";
             this.colD_Queue.FieldName = "Queue";
             this.colD_Queue.Name = "colD_Queue";
@@ -530,13 +531,15 @@ namespace FormModule
             this.CustomGridLookUpEditGoodsID.NullText = "";
             this.CustomGridLookUpEditGoodsID.TextEditStyle = TextEditStyles.Standard;
             this.CustomGridLookUpEditGoodsID.View = this.repositoryItemCustomGridLookUpEdit1View;
+            this.CustomGridLookUpEditGoodsID.ButtonClick += new ButtonPressedEventHandler(this.OnStockCode_ButtonClick);
+            this.CustomGridLookUpEditGoodsID.Validating += new CancelEventHandler(this.OnStockCode_Validating);
             this.repositoryItemCustomGridLookUpEdit1View.FilterSqlPart = "";
             this.repositoryItemCustomGridLookUpEdit1View.FocusRectStyle = DrawFocusRectStyle.RowFocus;
             this.repositoryItemCustomGridLookUpEdit1View.Name = "repositoryItemCustomGridLookUpEdit1View";
             this.repositoryItemCustomGridLookUpEdit1View.OptionsSelection.EnableAppearanceFocusedCell = false;
             this.repositoryItemCustomGridLookUpEdit1View.OptionsView.ShowGroupPanel = false;
             this.colD_StockName.Caption = "品名";
-            this.colD_StockName.FieldName = "StockName";
+            this.colD_StockName.FieldName = "GoodsName";
             this.colD_StockName.Name = "colD_StockName";
             this.colD_StockName.OptionsColumn.AllowEdit = false;
             this.colD_StockName.OptionsColumn.AllowFocus = false;
@@ -552,7 +555,7 @@ namespace FormModule
             this.colD_Standard.Visible = true;
             this.colD_Standard.VisibleIndex = 2;
             this.ColD_Color.Caption = "颜色";
-            this.ColD_Color.FieldName = "ColorID";
+            this.ColD_Color.FieldName = "Color";
             this.ColD_Color.Name = "ColD_Color";
             this.ColD_Color.Visible = true;
             this.ColD_Color.VisibleIndex = 3;
