@@ -32,6 +32,9 @@ namespace Tests
                     {
                         Messages.Add(f.Text);
                         foreach (Control c in f.Controls) Messages.Add(c.Text);
+                        // Mono's message box paints its text rather than showing it in a control.
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (text != null) Messages.Add(Convert.ToString(text.GetValue(f)));
                         f.Close();
                         break;
                     }
