@@ -509,3 +509,8 @@ INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALU
  ('frmCashBusinessAccount', '现金银行账', 'tb_Account', 'XJ'),
  ('frmOtherBusinessAccount', '其他账', 'tb_Account', 'QT'),
  ('frmOutlayBusinessAccount', '费用账', 'tb_Account', 'FY');
+
+-- Sales and retail documents (issue 11): the collected amount and barcode of a retail sale's lines
+-- (frmRetailReceipt); the document kinds of these forms are among the rows of sys_BusinessTables above.
+ALTER TABLE tb_BusinessDetail ADD COLUMN CollectAmount DECIMAL(18,4) DEFAULT 0;
+ALTER TABLE tb_BusinessDetail ADD COLUMN Barcode VARCHAR(30);
