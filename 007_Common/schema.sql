@@ -275,3 +275,141 @@ INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGo
  ('Goods01', 'T恤', 'M', '白色', '件', 59, '成品档案'),
  ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
  ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');
+
+-- Production (issue 13): 工序工价 (Procedure) header and line columns, 计件产量 (Output),
+-- 固定工资 (frmFixedSalary) and the workers they name (tb_Workers).
+ALTER TABLE tb_Procedure ADD COLUMN CustomerID VARCHAR(20);
+ALTER TABLE tb_Procedure ADD COLUMN GoodsName VARCHAR(50);
+ALTER TABLE tb_Procedure ADD COLUMN Standard VARCHAR(50);
+ALTER TABLE tb_Procedure ADD COLUMN Salesman VARCHAR(20);
+ALTER TABLE tb_Procedure ADD COLUMN IsAddStock INTEGER DEFAULT 0;
+ALTER TABLE tb_Procedure ADD COLUMN Qty DECIMAL(18,4) DEFAULT 0;
+ALTER TABLE tb_Procedure ADD COLUMN DetailAmount DECIMAL(18,4) DEFAULT 0;
+ALTER TABLE tb_Procedure ADD COLUMN ReceiveNoteAmount DECIMAL(18,4) DEFAULT 0;
+ALTER TABLE tb_Procedure ADD COLUMN IsPrint VARCHAR(10);
+ALTER TABLE tb_Procedure ADD COLUMN PrintQty INTEGER DEFAULT 0;
+ALTER TABLE tb_ProcedureDetail ADD COLUMN ProcedureName VARCHAR(50);
+ALTER TABLE tb_ProcedureReceiveNote ADD COLUMN Amount DECIMAL(18,4) DEFAULT 0;
+-- bllProcedure gives a new sheet no HappenDay: it takes the day it was made, so the date range finds it.
+CREATE TRIGGER tb_Procedure_HappenDay AFTER INSERT ON tb_Procedure WHEN NEW.HappenDay IS NULL
+BEGIN
+  UPDATE tb_Procedure SET HappenDay = NEW.CreationDate WHERE OrderID = NEW.OrderID;
+END;
+
+CREATE TABLE tb_Workers (
+  CustomerID VARCHAR(20) PRIMARY KEY,
+  CustomerName VARCHAR(50),
+  Organization VARCHAR(50)
+);
+INSERT INTO tb_Workers (CustomerID, CustomerName, Organization) VALUES
+ ('W001', '张三', '裁剪组'),
+ ('W002', '李四', '车缝组'),
+ ('W003', '王五', '整烫组');
+
+CREATE TABLE tb_Output (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Salesman VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Qty DECIMAL(18,4) DEFAULT 0,
+  DetailAmount DECIMAL(18,4) DEFAULT 0,
+  ReceiveNoteAmount DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+-- ProduceDate and BalanceDate are text: the form copies them from the line above as text.
+CREATE TABLE tb_OutputDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  WorkersID VARCHAR(20),
+  WorkersName VARCHAR(50),
+  Organization VARCHAR(50),
+  GoodsID VARCHAR(20),
+  ContractID VARCHAR(20),
+  ProcedureOrderID VARCHAR(20),
+  ProcedureID VARCHAR(20),
+  ProcedureName VARCHAR(50),
+  ProcedureQty DECIMAL(18,4) DEFAULT 0,
+  OutPutfQty DECIMAL(18,4) DEFAULT 0,
+  OutPutDiffQty DECIMAL(18,4) DEFAULT 0,
+  Price DECIMAL(18,4) DEFAULT 0,
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ProduceDate VARCHAR(20),
+  BalanceDate VARCHAR(20),
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_OutputReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+
+CREATE TABLE tb_FixedSalary (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Salesman VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Qty DECIMAL(18,4) DEFAULT 0,
+  DetailAmount DECIMAL(18,4) DEFAULT 0,
+  ReceiveNoteAmount DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_FixedSalaryDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  WorkersID VARCHAR(20),
+  WorkersName VARCHAR(50),
+  Organization VARCHAR(50),
+  FixedSalary DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_FixedSalaryReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('Output', '计件产量', 'tb_Output', 'JJ'),
+ ('frmFixedSalary', '固定工资', 'tb_FixedSalary', 'GZ');

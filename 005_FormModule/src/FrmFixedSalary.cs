@@ -7,7 +7,6 @@ using Library;
 using Core.Interfaces;
 using Common;
 using Core.BLL_Base;
-using Server.DataAccess.SqlFactory;
 using GridLookUpEdit_MultiAutoSearch;
 
 using grproLib;
@@ -25,7 +24,6 @@ using Models;
 
 using System.Data.SqlClient;
 using DevExpress.XtraGrid.Views.Base;
-using Server.DataAccess.Common;
 
 namespace FormModule
 {
@@ -289,6 +287,7 @@ namespace FormModule
             // The receive-note total comes from the grid footer summary of colD_Amount1, not from
             // the data table. It is only as current as that summary.
             SetEditorBindingValue(txtReceiveNoteAmount, Common.ConvertEx.ToDecimal(colD_Amount1.SummaryItem.SummaryValue));
+            SetEditorBindingValue(txtDetailAmount, Common.ConvertEx.ToDecimal(colD_FixedSalary.SummaryItem.SummaryValue));
         }
         private void UpdateProcedureID()
         {
@@ -369,9 +368,9 @@ namespace FormModule
             // fail it.
             if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_FixedSalaryDetail.__TableName])) return;
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_FixedSalaryReceiveNote.__TableName])) return;
-            // The change log is written only for a version change that is not already flagged by
+            // The change log is written only for a change (Modify) that is not already flagged by
             // OnChangeVersion.
-            if (_UpdateType == UpdateType.ChangeVersion && !_BLL.OnChangeVersion) _BLL.WriteLog();
+            if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion) _BLL.WriteLog();
             DataSet ds = _BLL.CreateSaveData(_BLL.CurrentBusiness, _UpdateType);
             SaveResult result = _BLL.Save(ds);
             if (result.Success)
@@ -381,7 +380,7 @@ namespace FormModule
                 PostAttachFiles(ucAttachment1.StorateStrategy.AttachmentStorage, result.DocNo);
                 if (_UpdateType == UpdateType.Add)
                     _BLL.DataBindRow[tb_FixedSalary.__KeyName] = result.DocNo;
-                if (_UpdateType == UpdateType.ChangeVersion)
+                if (_UpdateType == UpdateType.Modify)
                     _BLL.NotifyUser();
                 if (_BLL.OnChangeVersion)
                 {

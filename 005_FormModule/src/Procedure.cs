@@ -11,7 +11,6 @@ using Models;
 using Core;
 using Core.BLL_Base;
 using Core.Interfaces;
-using Core.DataAccess;
 using Common;
 using Business;
 
@@ -164,7 +163,7 @@ namespace FormModule
 
 		private void frmSO_Load(object sender, System.EventArgs e)
 		{
-			base.InitializeForm();
+			InitializeForm();
 		}
 
 

@@ -10,11 +10,8 @@ using Models;
 using Common;
 using Business;
 using Core;
-using Server.DataAccess.Resource;
-using Server.DataAccess.Maintenance;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
@@ -33,6 +30,18 @@ namespace FormModule
         {
             
             InitializeForm();
+        }
+
+        /// <summary>
+        /// The form's business object (成品入库 documents in tb_Business), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusiness(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
         }
 
         /// <summary>
@@ -101,7 +110,7 @@ namespace FormModule
                     {
                         // Edit mode is entered only when the user holds update authority. Without
                         // it, the double click does nothing.
-                        if (this.ButtonAuthorized((int)EnumButtonAuthority.Update))
+                        if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             this.DoEdit(button);
                         }
@@ -376,9 +385,9 @@ namespace FormModule
             if (this.ValidatingDetailData1(this._BLL.CurrentBusiness.Tables[tb_BusinessReceiveNote.__TableName]) == false)
                 return;
 
-            // On a version change, a log is written before saving, unless the BLL's
+            // On a change (Modify), a log is written before saving, unless the BLL's
             // OnChangeVersion is already set.
-            if (this._UpdateType == UpdateType.ChangeVersion && !this._BLL.OnChangeVersion)
+            if (this._UpdateType == UpdateType.Modify && !this._BLL.OnChangeVersion)
                 this._BLL.WriteLog();
 
             DataSet saveData = this._BLL.CreateSaveData(this._BLL.CurrentBusiness, this._UpdateType);
@@ -392,7 +401,7 @@ namespace FormModule
                 // grid then moves to it.
                 if (this._UpdateType == UpdateType.Add)
                     this._BLL.DataBindRow[tb_Business.__KeyName] = result.DocNo;
-                if (this._UpdateType == UpdateType.ChangeVersion)
+                if (this._UpdateType == UpdateType.Modify)
                     this._BLL.NotifyUser();
                 if (this._BLL.OnChangeVersion)
                 {

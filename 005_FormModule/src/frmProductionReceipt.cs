@@ -8,7 +8,6 @@ using DevExpress.XtraPivotGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Controls;
 using Library.UserControls;
-using utrpro;
 using GridLookUpEdit_MultiAutoSearch;
 
 #endregion

@@ -235,7 +235,7 @@ namespace FormModule
 					if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
 					{
 						//检查可编辑权限
-						if (this.ButtonAuthorized(4))
+						if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
 						{
 							this.DoEdit(btnEdit);
 						}
@@ -491,9 +491,9 @@ namespace FormModule
 			if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_BusinessDetail.__TableName])) return;
 			if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_BusinessReceiveNote.__TableName])) return;
 
-			// The log is written only for a version change while the change-version flag is not
+			// The log is written only for a change (Modify) while the change-version flag is not
 			// set.
-			if (_UpdateType == UpdateType.ChangeVersion && !_BLL.OnChangeVersion) _BLL.WriteLog();
+			if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion) _BLL.WriteLog();
 			DataSet saveData = _BLL.CreateSaveData(_BLL.CurrentBusiness, _UpdateType);
 			SaveResult result = _BLL.Save(saveData);
 
@@ -508,7 +508,7 @@ namespace FormModule
 					// On add, the key is taken from the save result.
 					_BLL.DataBindRow[tb_Business.__KeyName] = result.DocNo;
 				}
-				if (_UpdateType == UpdateType.ChangeVersion) _BLL.NotifyUser();
+				if (_UpdateType == UpdateType.Modify) _BLL.NotifyUser();
 
 				if (_BLL.OnChangeVersion)
 				{

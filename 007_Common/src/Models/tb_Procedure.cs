@@ -15,5 +15,18 @@ namespace Models
         public const string CreationDate = "CreationDate";
         public const string LastUpdatedBy = "LastUpdatedBy";
         public const string LastUpdateDate = "LastUpdateDate";
+        public const string HappenDay = "HappenDay";
+        public const string CustomerID = "CustomerID";
+        public const string GoodsName = "GoodsName";
+        public const string Standard = "Standard";
+        public const string Salesman = "Salesman";
+        public const string IsAddStock = "IsAddStock";
+        public const string Qty = "Qty";
+        public const string DetailAmount = "DetailAmount";
+        public const string ReceiveNoteAmount = "ReceiveNoteAmount";
+        public const string Remark = "Remark";
+        public const string FlagApp = "FlagApp";
+        public const string AppUser = "AppUser";
+        public const string AppDate = "AppDate";
     }
 }

@@ -10,5 +10,8 @@ namespace Models
         public const string isid = "isid";
         public const string OrderID = "OrderID";
         public const string ProcedureID = "ProcedureID";
+        public const string Queue = "Queue";
+        public const string ProcedureName = "ProcedureName";
+        public const string Price = "Price";
     }
 }

@@ -10,5 +10,6 @@ namespace Models
         public const string isid = "isid";
         public const string OrderID = "OrderID";
         public const string ReceiveUser = "ReceiveUser";
+        public const string Queue = "Queue";
     }
 }

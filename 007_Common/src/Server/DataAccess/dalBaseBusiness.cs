@@ -271,5 +271,18 @@ namespace Server.DataAccess
             _DetailTableNames = new string[] { "tb_ProcedureDetail", "tb_ProcedureReceiveNote" };
             _DocCode = "GX";
         }
+
+        /// <summary>
+        /// The line procedureID of 工序工价单 orderID with its piece rate (Price), the sheet's
+        /// quantity (Qty), the quantity already entered on 计件产量 lines (OutPutfQty) and what
+        /// remains (OutPutDiffQty).
+        /// </summary>
+        public DataTable SelectProcedure(string orderID, string procedureID)
+        {
+            return DataProvider.GetTable("SELECT d.ProcedureID, d.ProcedureName, d.Price, p.Qty, o.OutPutfQty, p.Qty - o.OutPutfQty AS OutPutDiffQty"
+                + " FROM tb_ProcedureDetail d JOIN tb_Procedure p ON p.OrderID = d.OrderID,"
+                + " (SELECT IFNULL(SUM(Qty), 0) AS OutPutfQty FROM tb_OutputDetail WHERE ProcedureOrderID = @p0 AND ProcedureID = @p1) o"
+                + " WHERE d.OrderID = @p0 AND d.ProcedureID = @p1", orderID, procedureID);
+        }
     }
 }

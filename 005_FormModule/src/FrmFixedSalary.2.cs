@@ -1,0 +1,148 @@
+using System.Data;
+using System.Windows.Forms;
+using Business;
+using Common;
+using Core.Interfaces;
+using DevExpress.XtraGrid.Views.Grid;
+using Library;
+using Models;
+
+namespace FormModule
+{
+    /// <summary>
+    /// The parts of 固定工资 its code calls but does not define, written after frmStockAllocate and Procedure.
+    /// </summary>
+    public partial class frmFixedSalary
+    {
+        /// <summary>
+        /// The form's business object (固定工资 documents in tb_FixedSalary), its summary list and its detail panel, then the
+        /// common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllFixedSalary(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
+        }
+
+        /// <summary>
+        /// 绑定单头表的编辑控件的数据源
+        /// </summary>
+        protected override void DoBindingSummaryEditor(DataTable dataSource)
+        {
+            if (dataSource == null)
+                return;
+
+            DataBinder.BindingTextEdit(txtSONO, dataSource, tb_FixedSalary.OrderID);
+            DataBinder.BindingTextEdit(txtVerNo, dataSource, tb_FixedSalary.VerNo);
+            DataBinder.BindingTextEdit(txtSalesman, dataSource, tb_FixedSalary.Salesman);
+            DataBinder.BindingTextEdit(txtDetailAmount, dataSource, tb_FixedSalary.DetailAmount);
+            DataBinder.BindingTextEdit(txtReceiveNoteAmount, dataSource, tb_FixedSalary.ReceiveNoteAmount);
+            DataBinder.BindingTextEdit(txtRemark, dataSource, tb_FixedSalary.Remark);
+            DataBinder.BindingTextEdit(txtCreatedBy, dataSource, tb_FixedSalary.CreatedBy);
+            DataBinder.BindingTextEdit(txtCreationDate, dataSource, tb_FixedSalary.CreationDate);
+            DataBinder.BindingTextEdit(txtAppUser, dataSource, tb_FixedSalary.AppUser);
+            DataBinder.BindingTextEdit(txtAppDate, dataSource, tb_FixedSalary.AppDate);
+            DataBinder.BindingTextEdit(txtIsAddStock, dataSource, tb_FixedSalary.IsAddStock);
+        }
+
+        protected override void CreateOneDetail(GridView gridView, int buttonIndex)
+        {
+            if (buttonIndex == 0)
+                this.gvDetail.MoveLast();
+
+            //缺省为在最后插入一行
+            if (this.gvDetail.RowCount == 0)
+                buttonIndex = 0;
+
+            if (gridView == gvDetail)
+            {
+                DataRow insertRow = _BLL.CurrentBusiness.Tables[tb_FixedSalaryDetail.__TableName].NewRow();
+                string tempValue = new Library.GenerateSortID().Generate(gvDetail, colD_Queue);
+                insertRow[tb_FixedSalaryDetail.Queue] = tempValue;
+                if (buttonIndex == 0)
+                {
+                    _BLL.CurrentBusiness.Tables[tb_FixedSalaryDetail.__TableName].Rows.Add(insertRow);
+                    gcDetail.RefreshDataSource();
+                    this.gvDetail.FocusedRowHandle = this.gvDetail.RowCount - 1;
+                }
+                else if (buttonIndex == 1)
+                {
+                    //在当前活动行前插入一行
+                    _BLL.CurrentBusiness.Tables[tb_FixedSalaryDetail.__TableName].Rows.InsertAt(insertRow, this.gvDetail.FocusedRowHandle);
+                    this.gvDetail.FocusedRowHandle = this.gvDetail.FocusedRowHandle - 1;
+                }
+                this.gvDetail.FocusedColumn = this.gvDetail.VisibleColumns[0];
+            }
+            if (gridView == gvReceiveNote)
+            {
+                DataRow insertRow = _BLL.CurrentBusiness.Tables[tb_FixedSalaryReceiveNote.__TableName].NewRow();
+                string tempValue = new Library.GenerateSortID().Generate(gvReceiveNote, colD_Queue1);
+                insertRow[tb_FixedSalaryReceiveNote.Queue] = tempValue;
+                if (buttonIndex == 0)
+                {
+                    _BLL.CurrentBusiness.Tables[tb_FixedSalaryReceiveNote.__TableName].Rows.Add(insertRow);
+                    gcReceiveNote.RefreshDataSource();
+                    this.gvReceiveNote.FocusedRowHandle = this.gvReceiveNote.RowCount - 1;
+                }
+                else if (buttonIndex == 1)
+                {
+                    _BLL.CurrentBusiness.Tables[tb_FixedSalaryReceiveNote.__TableName].Rows.InsertAt(insertRow, this.gvReceiveNote.FocusedRowHandle);
+                    this.gvReceiveNote.FocusedRowHandle = this.gvReceiveNote.FocusedRowHandle - 1;
+                }
+                this.gvReceiveNote.FocusedColumn = this.gvReceiveNote.VisibleColumns[0];
+            }
+        }
+
+        /// <summary>
+        /// 查询表头数据
+        /// </summary>
+        protected override bool DoSearchSummary()
+        {
+            DataTable dtSearchResult = (_BLL as bllFixedSalary).GetSummaryByParam(this.txt_DocNoFrom.Text, this.txt_DocNoTo.Text, this.txt_DocDateFrom.DateTime, this.txt_DocDateTo.DateTime);
+            DoBindingSummaryGrid(dtSearchResult);
+            ShowSummaryPage(true);
+            return (dtSearchResult != null && dtSearchResult.Rows.Count > 0);
+        }
+
+        protected override void DoBindingDetailGrid(DataSet dataSource)
+        {
+            this.gcDetail.DataSource = null;
+            this.gcDetail.DataSource = dataSource.Tables[tb_FixedSalaryDetail.__TableName];
+
+            DataTable attachments = dataSource.Tables[tb_AttachFile.__TableName];
+            ucAttachment1.StorateStrategy.AttachmentStorage = attachments;
+            ucAttachment1.DoBindDataSource();
+
+            this.gcReceiveNote.DataSource = null;
+            this.gcReceiveNote.DataSource = dataSource.Tables[tb_FixedSalaryReceiveNote.__TableName];
+        }
+
+        /// <summary>
+        /// 验证明细表的各字段的合法性
+        /// </summary>
+        private bool ValidatingDetailData(DataTable detail)
+        {
+            //记录检查的行数
+            int inspectedRowsCount = 0;
+
+            foreach (DataRow r in detail.Rows)
+            {
+                //已删除的行不需验证
+                if (r.RowState == DataRowState.Deleted)
+                    continue;
+                if (ConvertEx.ToString(r[tb_FixedSalaryDetail.WorkersID]) == string.Empty)
+                {
+                    this.gcDetail.Focus();
+                    this.gvDetail.FocusedRowHandle = inspectedRowsCount;
+                    this.gvDetail.FocusedColumn = this.colD_WorkersID;
+                    Msg.Warning("员工编号不能为空!");
+                    return false;
+                }
+                inspectedRowsCount++;
+            }
+            return true;
+        }
+    }
+}
