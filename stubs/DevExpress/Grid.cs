@@ -509,7 +509,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Saves the value of the cell being edited.</summary>
-        public void PostEditor() { if (Shown != null && Shown.IsCurrentCellInEditMode) Shown.EndEdit(); }
+        public void PostEditor() { if (Shown != null && Shown.IsCurrentCellInEditMode && !_committingEdit) Shown.EndEdit(); }
 
         public void MoveLast() { FocusedRowHandle = RowCount - 1; }
 
@@ -611,6 +611,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         private DataGridView _hooked;
+        private bool _committingEdit;
 
         /// <summary>Joins the DataGridView's events to the view's.</summary>
         private void Hook(DataGridView grid)
@@ -637,7 +638,10 @@ namespace DevExpress.XtraGrid.Views.Base
                     try { Data[e.RowIndex][column.FieldName] = value = parsed; }
                     finally { _binding = false; }
                 }
-                OnCellValueChanged(new CellValueChangedEventArgs(e.RowIndex, column, value));
+                // The edit is being committed: an UpdateCurrentRow in the handlers must not commit it again.
+                _committingEdit = true;
+                try { OnCellValueChanged(new CellValueChangedEventArgs(e.RowIndex, column, value)); }
+                finally { _committingEdit = false; }
             };
             grid.CellFormatting += (s, e) =>
             {
