@@ -323,3 +323,72 @@ CREATE TABLE tb_CommonDataDict (
   DataName VARCHAR(50),
   DataType VARCHAR(50)
 );
+-- 往来账 (issues 10 and 14, bllAccount): statements, payments and accounts. The statements and
+-- accounts are kept in tb_Account; their lines name the document picked (InOrderID, InDate) with
+-- its quantity and amount, what was open (WQty, WAmount) and what this account settles (YQty,
+-- YAmount). The payments (付款单, 收款单) are tb_Business documents.
+CREATE TABLE tb_Account (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  ContractID VARCHAR(20),
+  ConnectedID VARCHAR(20),
+  CustomerID VARCHAR(20),
+  Salesman VARCHAR(20),
+  IsAddStock INTEGER DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  Profit DECIMAL(18,4) DEFAULT 0,
+  Rate DECIMAL(18,4) DEFAULT 0,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_AccountDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  Standard VARCHAR(50),
+  Color VARCHAR(20),
+  Unit VARCHAR(10),
+  Price DECIMAL(18,4) DEFAULT 0,
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Amount DECIMAL(18,4) DEFAULT 0,
+  InOrderID VARCHAR(20),
+  InDate DATETIME,
+  WQty DECIMAL(18,4) DEFAULT 0,
+  WAmount DECIMAL(18,4) DEFAULT 0,
+  YQty DECIMAL(18,4) DEFAULT 0,
+  YAmount DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_AccountReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  ReceiveUser VARCHAR(20),
+  Amount DECIMAL(18,4) DEFAULT 0,
+  ReceiveDate DATETIME,
+  Remark VARCHAR(200)
+);
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmPurchaseAccount', '供应商对账', 'tb_Account', 'GD'),
+ ('frmPurchaseAccount2', '付款单', 'tb_Business', 'FK'),
+ ('frmSalesAccount', '销售对账', 'tb_Account', 'XD'),
+ ('frmSalesAccount2', '收款单', 'tb_Business', 'SK'),
+ ('frmCapitalBusinessAccount', '资金账', 'tb_Account', 'ZJ'),
+ ('frmCashBusinessAccount', '现金银行账', 'tb_Account', 'XJ'),
+ ('frmOtherBusinessAccount', '其他账', 'tb_Account', 'QT'),
+ ('frmOutlayBusinessAccount', '费用账', 'tb_Account', 'FY');
