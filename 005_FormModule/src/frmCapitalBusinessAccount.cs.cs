@@ -6,6 +6,7 @@ using System.Collections;
 using System.Data;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 using System.ComponentModel;
@@ -16,7 +17,6 @@ using Common;
 using Library;
 
 using Business;
-using CustomControl;
 using Core.Interfaces;
 
 
@@ -38,6 +38,18 @@ namespace FormModule
 
         private void frmSO_Load(object sender, System.EventArgs e)
         {            
+            InitializeForm();
+        }
+
+        /// <summary>
+        /// The form's business object (资金账 accounts in tb_Account), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllAccount(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
             base.InitializeForm();
         }
 
@@ -91,7 +103,7 @@ namespace FormModule
                     // opens read-only, with detail editors locked.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (ButtonAuthorized(SysAuthority.Modify))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             this.DoEdit(editButton);
                         }

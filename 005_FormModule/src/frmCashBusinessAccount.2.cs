@@ -19,7 +19,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Library;
 using Models;
-using DevExpress.XtraGrid.Views.Card;
 
 #endregion
 
@@ -27,7 +26,6 @@ namespace FormModule
 {
     public partial class frmCashBusinessAccount : frmBaseBusinessForm
     {
-        private System.ComponentModel.IContainer components = null;
         private grproLib.GridppReport Report = new grproLib.GridppReportClass();
         #region 构造函数
         public frmCashBusinessAccount()
@@ -39,6 +37,18 @@ namespace FormModule
         #region 事件处理
         private void frmSO_Load(object sender, EventArgs e)
         {
+            InitializeForm();
+        }
+
+        /// <summary>
+        /// The form's business object (现金银行账 accounts in tb_Account), its summary list and its
+        /// detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllAccount(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
             base.InitializeForm();
         }
 
@@ -95,11 +105,11 @@ namespace FormModule
 
                     IButtonInfo editButton = _buttons.GetButtonByName("btnEdit");
                     // Double-clicking enters edit mode only if the config allows it and authority
-                    // value 4 is granted. Without that authority nothing happens. Otherwise the
+                    // authority is granted. Without that authority nothing happens. Otherwise the
                     // document opens read-only with the detail editors disabled.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (ButtonAuthorized(4))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(editButton);
                             return;
@@ -375,8 +385,8 @@ namespace FormModule
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_AccountReceiveNote.__TableName]))
                 return;
 
-            // A change-version save writes the log only when OnChangeVersion is not already set.
-            if (_UpdateType == UpdateType.ChangeVersion && !_BLL.OnChangeVersion)
+            // The modification log is written only for a plain modify, not during a version change.
+            if (_UpdateType == UpdateType.Modify && !_BLL.OnChangeVersion)
                 _BLL.WriteLog();
 
             DataSet saveData = _BLL.CreateSaveData(_BLL.CurrentBusiness, this._UpdateType);
@@ -389,7 +399,7 @@ namespace FormModule
                 if (_UpdateType == UpdateType.Add)
                     _BLL.DataBindRow[tb_Account.__KeyName] = result.DocNo;
 
-                if (_UpdateType == UpdateType.ChangeVersion)
+                if (_UpdateType == UpdateType.Modify)
                     _BLL.NotifyUser(); // 发送提示谁变更了本单据
 
                 if (_BLL.OnChangeVersion)

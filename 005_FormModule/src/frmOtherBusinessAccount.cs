@@ -223,7 +223,7 @@ namespace FormModule
                     Core.Interfaces.IButtonInfo button;
                     // With no form settings or no rows there is nothing to open, so the double
                     // click is ignored.
-                    if (this.CurrentFormSettingInfo == null)
+                    if (Common.SystemConfig.CurrentConfig == null)
                         return;
                     if (!this.HasData())
                         return;
@@ -232,7 +232,7 @@ namespace FormModule
                     // permission, edit mode is not entered and nothing else happens.
                     if (Common.SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     { // 双击进入编辑模式
-                        if (this.ButtonAuthorized(Common.Global.BUTTON_EDIT))
+                        if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                             DoEdit(button);
                     }
                     else

@@ -11,8 +11,6 @@ using Core.Interfaces;
 using Common;
 using Models;
 using Business;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.StyleFormatConditions;
 namespace FormModule
 {
     public partial class frmOutlayBusinessAccount : frmBaseBusinessForm
@@ -217,7 +215,7 @@ namespace FormModule
                     // which needs Edit permission, or read-only with the detail editors locked.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {
-                        if (ButtonAuthorized(ButtonID.Edit))
+                        if (ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                         {
                             DoEdit(editButton);
                         }
@@ -477,7 +475,7 @@ namespace FormModule
                 PostAttachFiles(ucAttachment1.StorateStrategy.AttachmentStorage, result.DocNo);
                 // A new document's binding row has no key until now. It takes the number returned
                 // by the save.
-                if (_UpdateType == UpdateType.AddNew) _BLL.DataBindRow[tb_Account.__KeyName] = result.DocNo;
+                if (_UpdateType == UpdateType.Add) _BLL.DataBindRow[tb_Account.__KeyName] = result.DocNo;
                 if (_UpdateType == UpdateType.Modify) _BLL.NotifyUser();
                 
                 if (_BLL.OnChangeVersion)
@@ -492,7 +490,7 @@ namespace FormModule
 
                 // New rows land at the end of the summary grid, so focus moves there to show the
                 // saved document.
-                if (_UpdateType == UpdateType.AddNew) gvSummary.MoveLast();
+                if (_UpdateType == UpdateType.Add) gvSummary.MoveLast();
                 base.DoSave(sender);
                 Msg.ShowInformation("保存成功!");
             }
