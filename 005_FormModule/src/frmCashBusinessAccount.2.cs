@@ -105,7 +105,7 @@ namespace FormModule
 
                     IButtonInfo editButton = _buttons.GetButtonByName("btnEdit");
                     // Double-clicking enters edit mode only if the config allows it and authority
-                    // authority is granted. Without that authority nothing happens. Otherwise the
+                    // to edit is granted. Without that authority nothing happens. Otherwise the
                     // document opens read-only with the detail editors disabled.
                     if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                     {

@@ -678,7 +678,9 @@ namespace DevExpress.XtraGrid.Views.Base
                     // Double-clicking a button-edit cell presses its button, as clicking it would.
                     ButtonEdit editor = (ButtonEdit)buttons.CreateEditor();
                     editor.Text = Convert.ToString(GetRowCellValue(e.RowIndex, column));
-                    buttons.RaiseButtonClick(editor, new ButtonPressedEventArgs(buttons.Buttons.Count > 0 ? buttons.Buttons[0] : new EditorButton()));
+                    // Pressed once the click is done with, so a dialog it opens and the value it
+                    // puts in the cell don't meet the cell's own edit mid-click.
+                    grid.BeginInvoke((MethodInvoker)delegate { buttons.RaiseButtonClick(editor, new ButtonPressedEventArgs(buttons.Buttons.Count > 0 ? buttons.Buttons[0] : new EditorButton())); });
                     return;
                 }
                 DoubleClick?.Invoke(this, EventArgs.Empty);

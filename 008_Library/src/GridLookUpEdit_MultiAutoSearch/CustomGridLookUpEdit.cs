@@ -30,9 +30,9 @@ namespace GridLookUpEdit_MultiAutoSearch
 
     /// <summary>
     /// The settings of a lookup editor: its button lists the rows of SqlText (a query ending in a
-    /// WHERE clause) with the FilterSqlPart of the grid view it edits in, or of its own View,
-    /// appended; the picked row's ValueMember column (the first column when empty) becomes the
-    /// value.
+    /// WHERE clause) with the FilterSqlPart of the CustomGridView it edits in, or of its own View
+    /// (in a plain GridView or an editor), appended; the picked row's ValueMember column (the
+    /// first column when empty) becomes the value.
     /// </summary>
     public class RepositoryItemCustomGridLookUpEdit : RepositoryItemButtonEdit
     {
@@ -59,9 +59,9 @@ namespace GridLookUpEdit_MultiAutoSearch
             if (string.IsNullOrEmpty(SqlText)) return;
             CustomGridLookUpEdit editor = sender as CustomGridLookUpEdit;
             GridColumn column = null;
-            CustomGridView hostView = editor == null ? FindHostView(out column) : null;
+            GridView hostView = editor == null ? FindHostView(out column) : null;
             if (editor == null && hostView == null) return;
-            string filter = hostView != null ? hostView.FilterSqlPart : View.FilterSqlPart;
+            string filter = hostView is CustomGridView ? (hostView as CustomGridView).FilterSqlPart : View.FilterSqlPart;
             DataRow picked = PickRow(GetLookUpData(filter));
             if (picked == null) return;
             object value = picked[string.IsNullOrEmpty(ValueMember) ? picked.Table.Columns[0].ColumnName : ValueMember];
@@ -69,29 +69,31 @@ namespace GridLookUpEdit_MultiAutoSearch
                 editor.EditValue = value;
             else
             {
+                // The cell's own edit ends first, so it does not write its text back over the pick.
+                hostView.PostEditor();
                 hostView.SetRowCellValue(hostView.FocusedRowHandle, column, value);
                 hostView.UpdateCurrentRow();
             }
         }
 
         /// <summary>The view of an open form with a column edited by this lookup.</summary>
-        private CustomGridView FindHostView(out GridColumn column)
+        private GridView FindHostView(out GridColumn column)
         {
             column = null;
             foreach (Form form in Application.OpenForms)
             {
-                CustomGridView view = FindHostView(form, out column);
+                GridView view = FindHostView(form, out column);
                 if (view != null) return view;
             }
             return null;
         }
 
-        private CustomGridView FindHostView(Control parent, out GridColumn column)
+        private GridView FindHostView(Control parent, out GridColumn column)
         {
             column = null;
             foreach (Control control in parent.Controls)
             {
-                CustomGridView view = control is GridControl ? (control as GridControl).MainView as CustomGridView : null;
+                GridView view = control is GridControl ? (control as GridControl).MainView as GridView : null;
                 if (view != null)
                 {
                     foreach (GridColumn c in view.Columns)
