@@ -510,7 +510,8 @@ namespace FormModule
             DataBinder.BindingTextEdit(this.txtCreatedBy, dataSource, tb_Account.CreatedBy);
             DataBinder.BindingTextEdit(this.txtCreationDate, dataSource, tb_Account.CreationDate);
             DataBinder.BindingTextEdit(this.txtContractID, dataSource, tb_Account.ContractID);
-            DataBinder.BindingTextEdit(this.txtConnectedID, dataSource, tb_Account.CustomerID);
+            DataBinder.BindingTextEdit(this.txtCustomer, dataSource, tb_Account.CustomerID);
+            DataBinder.BindingTextEdit(this.txtConnectedID, dataSource, tb_Account.ConnectedID);
             DataBinder.BindingTextEdit(this.txtSONO, dataSource, tb_Account.OrderID);
             DataBinder.BindingTextEdit(this.txtRemark, dataSource, tb_Account.Remark);
             DataBinder.BindingTextEdit(this.txtSalesman, dataSource, tb_Account.Salesman);
