@@ -301,6 +301,7 @@ namespace FormModule
             this.gcSummary.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.gvSummary });
             this.gvSummary.Name = "gvSummary";
             this.gvSummary.GridControl = this.gcSummary;
+            this.gvSummary.OptionsBehavior.Editable = false;
             this.gvSummary.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.colSONO, this.colCustomerName, this.colSalesman, this.colAmount, this.colFlagApp, this.colAppUser, this.colAppDate, this.colCreationDate, this.colCreatedBy, this.colRemark, this.colPrintQty, this.colPrint });
             this.colSONO.Name = "colSONO";
             this.colSONO.FieldName = "OrderID";
