@@ -380,6 +380,8 @@ namespace FormModule
                     i--;
                 }
             }
+            // The total again, over the lines left to be saved.
+            UpdateTotalAmount();
             if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_AccountDetail.__TableName]))
                 return;
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_AccountReceiveNote.__TableName]))

@@ -512,6 +512,8 @@ namespace FormModule
                 }
             }
 
+            // The total again, over the lines left to be saved.
+            UpdateTotalAmount();
             if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_AccountDetail.__TableName]))
                 return;
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_AccountReceiveNote.__TableName]))

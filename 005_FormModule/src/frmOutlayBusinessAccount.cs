@@ -456,6 +456,8 @@ namespace FormModule
                 }
             }
 
+            // The total again, over the lines left to be saved.
+            UpdateTotalAmount();
             //验证明细信息
             if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_AccountDetail.__TableName])) return;
             //验证明细信息
