@@ -11,28 +11,50 @@ namespace Business
 {
     /// <summary>
     /// 单据类BLL: the documents kept in tb_Business (detail and receive-note lines), one kind per
-    /// form; written after bllBusinessSize without the size table.
+    /// form; written after bllBusinessSize without the size table. A document kind kept in its own
+    /// summary, detail and receive-note tables (bllAccount, bllPromotion, ...) extends it, naming
+    /// its tables and its data access (Dal).
     /// </summary>
     public class bllBusiness : bllBaseBusiness, IBusinessLogBLL, IFuzzySearchSupportable, ISelectBusinessDetailable
     {
+        private readonly string _DetailTableName;
+        private readonly string _ReceiveNoteTableName;
+
         public bllBusiness(string CurrentFormName)
+            : this(CurrentFormName, tb_Business.__TableName, tb_BusinessDetail.__TableName, tb_BusinessReceiveNote.__TableName)
+        {
+        }
+
+        /// <summary>
+        /// Documents in the given tables, whose columns are named as tb_Business's and
+        /// tb_BusinessDetail's (summary keyed by OrderID, lines by isid).
+        /// </summary>
+        protected bllBusiness(string CurrentFormName, string summaryTableName, string detailTableName, string receiveNoteTableName)
         {
             this._KeyFieldName = tb_Business.__KeyName;
-            this._SummaryTableName = tb_Business.__TableName;
+            this._SummaryTableName = summaryTableName;
+            _DetailTableName = detailTableName;
+            _ReceiveNoteTableName = receiveNoteTableName;
 
             _CurrentFormName = CurrentFormName;
         }
 
+        /// <summary>
+        /// The data access of the document's tables.
+        /// </summary>
+        protected virtual dalBaseBusiness Dal
+        {
+            get { return new dalBusiness(Loginer.CurrentUser); }
+        }
+
         public override DataSet GetBusinessLog(string docNo, string verNo)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.GetBusinessLog(docNo, verNo);
+            return Dal.GetBusinessLog(docNo, verNo);
         }
 
         public override DataSet GetBusinessByKey(string keyValue, bool resetCurrent)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            DataSet ds = dac.GetBusinessByKey(keyValue);
+            DataSet ds = Dal.GetBusinessByKey(keyValue);
 
             SetNumericDefaultValue(ds);
 
@@ -43,19 +65,17 @@ namespace Business
 
         public override bool Delete(string keyValue)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.Delete(keyValue);
+            return Dal.Delete(keyValue);
         }
 
         public bool CheckNoExists(string keyValue)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.CheckNoExists(keyValue);
+            return Dal.CheckNoExists(keyValue);
         }
 
         public override void NewBusiness()
         {
-            DataTable dt = _CurrentBusiness.Tables[tb_Business.__TableName];
+            DataTable dt = _CurrentBusiness.Tables[_SummaryTableName];
             DataRow newRow = dt.Rows.Add();
 
             newRow[tb_Business.HappenDay] = DateTime.Today;
@@ -74,8 +94,7 @@ namespace Business
             summaryRow["FlagApp"] = "Y";
 
             string OrderID = ConvertEx.ToString(summaryRow[tb_Business.OrderID]);
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            dac.ApprovalBusiness(OrderID, "Y", Loginer.CurrentUser.Account, DateTime.Now);
+            Dal.ApprovalBusiness(OrderID, "Y", Loginer.CurrentUser.Account, DateTime.Now);
         }
 
         public override void UNDOBusiness(DataRow summaryRow)
@@ -85,30 +104,28 @@ namespace Business
             summaryRow["FlagApp"] = "N";
 
             string OrderID = ConvertEx.ToString(summaryRow[tb_Business.OrderID]);
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            dac.UNDOBusiness(OrderID, "N", Loginer.CurrentUser.Account, DateTime.Now);
+            Dal.UNDOBusiness(OrderID, "N", Loginer.CurrentUser.Account, DateTime.Now);
         }
 
         public override void ReportPrintEnd(string OrderID)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            dac.ReportPrintEnd(OrderID);
+            Dal.ReportPrintEnd(OrderID);
         }
 
         public override DataSet CreateSaveData(DataSet currentBusiness, UpdateType currentType)
         {
             UpdateSummaryRowState(this.DataBindRow, currentType);
 
-            DataSet ds = this.DoCreateTempData(currentBusiness, tb_Business.__TableName);
+            DataSet ds = this.DoCreateTempData(currentBusiness, _SummaryTableName);
 
             DataTable mainDT = ds.Tables[0];
             mainDT.Rows[0]["LastUpdateDate"] = DateTime.Now;
             mainDT.Rows[0]["LastUpdatedBy"] = Loginer.CurrentUser.Account;
 
-            DataTable itemDT = currentBusiness.Tables[tb_BusinessDetail.__TableName].Copy();
+            DataTable itemDT = currentBusiness.Tables[_DetailTableName].Copy();
             this.UpdateDetailCommonValue(itemDT);
 
-            DataTable bizreceivenote = currentBusiness.Tables[tb_BusinessReceiveNote.__TableName].Copy();
+            DataTable bizreceivenote = currentBusiness.Tables[_ReceiveNoteTableName].Copy();
 
             ds.Tables.Add(itemDT);
             ds.Tables.Add(bizreceivenote);
@@ -117,8 +134,7 @@ namespace Business
 
         public override SaveResult Save(DataSet saveData)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.Update(saveData, _CurrentFormName, base.OnChangeVersion);
+            return Dal.Update(saveData, _CurrentFormName, base.OnChangeVersion);
         }
 
         /// <summary>
@@ -126,8 +142,7 @@ namespace Business
         /// </summary>
         public DataTable GetSummaryByParam(string docNoFrom, string docNoTo, DateTime docDateFrom, DateTime docDateTo)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.GetSummaryByParam(this._CurrentFormName, Globals.RemoveInjection(docNoFrom, 20), Globals.RemoveInjection(docNoTo, 20), docDateFrom, docDateTo);
+            return Dal.GetSummaryByParam(this._CurrentFormName, Globals.RemoveInjection(docNoFrom, 20), Globals.RemoveInjection(docNoTo, 20), docDateFrom, docDateTo);
         }
 
         public string CurrentFormName
@@ -142,18 +157,12 @@ namespace Business
 
         public DataSet SearchBusinessLog(string docNo)
         {
-            if (docNo != string.Empty)
-            {
-                dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-                return dac.GetBusinessLogs(docNo);
-            }
-            return null;
+            return docNo != string.Empty ? Dal.GetBusinessLogs(docNo) : null;
         }
 
         public DataSet GetReportData(string DocNoFrom, string DocNoTo, DateTime DateFrom, DateTime DateTo)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.GetReportData(DocNoFrom, DocNoTo, DateFrom, DateTo);
+            return Dal.GetReportData(DocNoFrom, DocNoTo, DateFrom, DateTo);
         }
 
         /// <summary>
@@ -178,9 +187,9 @@ namespace Business
                 string logGuid = System.Guid.NewGuid().ToString().Replace("-", "");
 
                 SystemLog.WriteLog(logGuid, original.Tables[0], changes.Tables[0],
-                   tb_Business.__TableName, tb_Business.__KeyName, true);
+                   _SummaryTableName, tb_Business.__KeyName, true);
                 SystemLog.WriteLog(logGuid, original.Tables[1], changes.Tables[1],
-                    tb_BusinessDetail.__TableName, tb_BusinessDetail.__KeyName, false);
+                    _DetailTableName, tb_BusinessDetail.__KeyName, false);
             }
             catch
             {
@@ -199,16 +208,14 @@ namespace Business
             return dac.FuzzySearch(content);
         }
 
-        public DataTable SelectBusiness(string content, DateTime txtdatefrom, DateTime txtdateto, string CurrentBusinessFormName)
+        public virtual DataTable SelectBusiness(string content, DateTime txtdatefrom, DateTime txtdateto, string CurrentBusinessFormName)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.SelectBusiness(content, txtdatefrom, txtdateto, CurrentBusinessFormName);
+            return Dal.SelectBusiness(content, txtdatefrom, txtdateto, CurrentBusinessFormName);
         }
 
-        public DataTable SelectBusinessDetail(string OrderID, DateTime txtdatefrom, DateTime txtdateto, string CurrentBusinessFormName)
+        public virtual DataTable SelectBusinessDetail(string OrderID, DateTime txtdatefrom, DateTime txtdateto, string CurrentBusinessFormName)
         {
-            dalBusiness dac = new dalBusiness(Loginer.CurrentUser);
-            return dac.SelectBusinessDetail(OrderID, txtdatefrom, txtdateto, CurrentBusinessFormName);
+            return Dal.SelectBusinessDetail(OrderID, txtdatefrom, txtdateto, CurrentBusinessFormName);
         }
     }
 }
