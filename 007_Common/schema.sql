@@ -529,11 +529,6 @@ ALTER TABLE tb_Procedure ADD COLUMN IsPrint VARCHAR(10);
 ALTER TABLE tb_Procedure ADD COLUMN PrintQty INTEGER DEFAULT 0;
 ALTER TABLE tb_ProcedureDetail ADD COLUMN ProcedureName VARCHAR(50);
 ALTER TABLE tb_ProcedureReceiveNote ADD COLUMN Amount DECIMAL(18,4) DEFAULT 0;
--- bllProcedure gives a new sheet no HappenDay: it takes the day it was made, so the date range finds it.
-CREATE TRIGGER tb_Procedure_HappenDay AFTER INSERT ON tb_Procedure WHEN NEW.HappenDay IS NULL
-BEGIN
-  UPDATE tb_Procedure SET HappenDay = NEW.CreationDate WHERE OrderID = NEW.OrderID;
-END;
 
 CREATE TABLE tb_Workers (
   CustomerID VARCHAR(20) PRIMARY KEY,

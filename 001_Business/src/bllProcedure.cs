@@ -84,10 +84,11 @@ namespace Business
         public override void NewBusiness()
         {
             // Precondition: _CurrentBusiness must already contain the procedure summary table.
-            // Unlike the size order, no HappenDay is set here.
+            // The form has no date editor: a new sheet is dated today, so the date range finds it.
             DataTable dt = _CurrentBusiness.Tables[tb_Procedure.__TableName];
             DataRow newRow = dt.Rows.Add();
 
+            newRow[tb_Procedure.HappenDay] = DateTime.Today;
             newRow[tb_Procedure.OrderID] = "*自动生成*";
             newRow[tb_Procedure.VerNo] = "01";
             newRow[tb_Procedure.CreatedBy] = Loginer.CurrentUser.Account;
