@@ -275,3 +275,69 @@ INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGo
  ('Goods01', 'T恤', 'M', '白色', '件', 59, '成品档案'),
  ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
  ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');
+
+-- 基础资料 (issue 8, i8a): 商品资料 / 材料资料 records (frmBusinessProduct, frmBusinessProduct1):
+-- the product with its goods lines and supplier lines; a saved record is also the tb_Goods row
+-- of its code. The module's menu entries check privilege 131175 in module 1.
+CREATE TABLE tb_BusinessProduct (
+  OrderID VARCHAR(20) PRIMARY KEY,
+  FormName VARCHAR(50),
+  HappenDay DATETIME,
+  VerNo VARCHAR(10),
+  GoodsID VARCHAR(20),
+  GoodsName VARCHAR(50),
+  IsGoodsOrMaterial VARCHAR(10),
+  Barcode VARCHAR(30),
+  MnemonicCode VARCHAR(20),
+  Brand VARCHAR(20),
+  PlaceOrigin VARCHAR(50),
+  Type VARCHAR(20),
+  ColorID VARCHAR(20),
+  Standard VARCHAR(50),
+  Unit VARCHAR(10),
+  Unit1 VARCHAR(10),
+  formula1 DECIMAL(18,4) DEFAULT 0,
+  Unit2 VARCHAR(10),
+  formula2 DECIMAL(18,4) DEFAULT 0,
+  Loss DECIMAL(18,4) DEFAULT 0,
+  Loss1 DECIMAL(18,4) DEFAULT 0,
+  Loss2 DECIMAL(18,4) DEFAULT 0,
+  SellPrice DECIMAL(18,4) DEFAULT 0,
+  CostPrice DECIMAL(18,4) DEFAULT 0,
+  Supplier VARCHAR(50),
+  UpperLimit DECIMAL(18,4) DEFAULT 0,
+  LowerLimit DECIMAL(18,4) DEFAULT 0,
+  IsComputePartStandard BIT DEFAULT 0,
+  IsExtractPartStandard BIT DEFAULT 0,
+  IsExtractPartName BIT DEFAULT 0,
+  Remark VARCHAR(200),
+  FlagApp VARCHAR(1) DEFAULT 'N',
+  AppUser VARCHAR(20),
+  AppDate DATETIME,
+  IsPrint VARCHAR(10),
+  PrintQty INTEGER DEFAULT 0,
+  CreatedBy VARCHAR(20),
+  CreationDate DATETIME,
+  LastUpdatedBy VARCHAR(20),
+  LastUpdateDate DATETIME
+);
+CREATE TABLE tb_BusinessProductDetail (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  GoodsID VARCHAR(20),
+  Qty DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+CREATE TABLE tb_BusinessProductReceiveNote (
+  isid INTEGER PRIMARY KEY AUTOINCREMENT,
+  OrderID VARCHAR(20),
+  Queue INTEGER,
+  TraderID VARCHAR(20),
+  Price DECIMAL(18,4) DEFAULT 0,
+  Remark VARCHAR(200)
+);
+INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
+ ('frmBusinessProduct', '商品资料', 'tb_BusinessProduct', 'SP'),
+ ('frmBusinessProduct1', '材料资料', 'tb_BusinessProduct', 'CL');
+INSERT INTO sys_UserRights (Account, ModuleID, PrivilegeNo, Authorities) VALUES ('admin', 1, 131175, 2147483647);

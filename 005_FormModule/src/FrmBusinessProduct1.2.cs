@@ -8,10 +8,8 @@ using System.Collections;
 using Library;
 using Common;
 using Business;
-using Interface;
 
 using Core.Interfaces;
-using Core.Interfaces.DataAccess;
 using Models;
 using Server.DataAccess;
 
@@ -23,9 +21,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using substitute;
 
 using grproLib;
 namespace FormModule
@@ -42,6 +38,18 @@ namespace FormModule
         private void frmSO_Load(object sender, EventArgs e)
         {
             InitializeForm();
+        }
+
+        /// <summary>
+        /// The form's business object (材料资料 records in tb_BusinessProduct), its summary list
+        /// and its detail panel, then the common preparation.
+        /// </summary>
+        protected override void InitializeForm()
+        {
+            _BLL = new bllBusinessProduct(this.Name);
+            _SummaryView = gvSummary;
+            _DetailGroupControl = panelDetailPage;
+            base.InitializeForm();
         }
 
         /// <summary>
@@ -79,7 +87,7 @@ namespace FormModule
                 // Edit authority, or a read-only view.
                 if (SystemConfig.CurrentConfig.DoubleClickIntoEditMode)
                 {
-                    if (this.ButtonAuthorized((int)dbButtonAuthoritys.Edit))
+                    if (this.ButtonAuthorized(frmBaseDataForm.BUTTON_EDIT))
                     {
                         base.DoEdit(editButton);
                     }
@@ -246,7 +254,7 @@ namespace FormModule
                 PostAttachFiles(ucAttachment1.StorateStrategy.AttachmentStorage, result.DocNo);
                 // A new record learns its key only from the save result; the bound row takes it so
                 // later edits and history lookups find it.
-                if (_UpdateType == UpdateType.AddNew) _BLL.DataBindRow[tb_BusinessProduct.__KeyName] = result.DocNo;
+                if (_UpdateType == UpdateType.Add) _BLL.DataBindRow[tb_BusinessProduct.__KeyName] = result.DocNo;
                 if (_UpdateType == UpdateType.Modify) _BLL.NotifyUser();
                 if (_BLL.OnChangeVersion)
                 {
@@ -259,7 +267,7 @@ namespace FormModule
 
                 this.UpdateSummaryRow(_BLL.DataBindRow);
                 DoBindingSummaryEditor(_BLL.DataBinder);
-                if (_UpdateType == UpdateType.AddNew) gvSummary.MoveLast();
+                if (_UpdateType == UpdateType.Add) gvSummary.MoveLast();
                 base.DoSave(sender);
                 // The goods lookup cache is refreshed so other lists pick up the new or changed
                 // material.
@@ -439,7 +447,7 @@ namespace FormModule
             }
 
             // The duplicate check runs only for new records. Existing codes cannot be edited.
-            if (_UpdateType == UpdateType.AddNew)
+            if (_UpdateType == UpdateType.Add)
             {
                 DataTable dt = new dalProduct(Loginer.CurrentUser).SearchBy("材料档案", txtPcode.Text, "");
                 if (dt.Rows.Count > 0)
@@ -520,7 +528,7 @@ namespace FormModule
             AssertFocusedRow();
             // A new record has no document number yet. Its files are posted from DoSave once the
             // save returns one.
-            if (_UpdateType == UpdateType.AddNew) return;
+            if (_UpdateType == UpdateType.Add) return;
             string docNo = GetSummaryFieldValue(tb_BusinessProduct.__KeyName);
             PostAttachFiles(data as DataTable, docNo);
         }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Library;
-using CustomControl;
 using DevExpress.XtraTab;
 using DevExpress.XtraGrid.Columns;
 using Models;
