@@ -1,107 +1,100 @@
 using System;
 using System.Data;
-using Core.BLL_Base;
+using System.Linq;
+using System.Reflection;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using FormModule;
+using Library;
 using Server.DataAccess;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// Jobs D1 (商品资料 frmBusinessProduct) and F28 (材料资料 frmBusinessProduct1): a record with
-    /// goods lines and supplier lines is saved, found, edited and deleted, and is the goods of its
-    /// code (tb_Goods).
+    /// Jobs D2-D10: the nine 基础资料 dictionary forms on their shared base (frmBaseDataDictionary).
     /// </summary>
     [Collection("Database")]
     public class DataDictionaryTests
     {
-        private static string Value(string sql, params object[] args)
+        private static TextEdit Editor(FormHarness<frmCustomer> h, string name)
         {
-            return Convert.ToString(DataProvider.ExecuteScalar(sql, args));
+            return (TextEdit)h.Field<PanelControl>("pcEdit").Controls[name];
         }
 
-        /// <summary>Starts a new record with name and standard (the code left empty) and one supplier line.</summary>
-        private static void AddRecord<T>(FormHarness<T> h, string name, string standard) where T : Library.frmBaseBusinessForm, new()
+        private static void Add(FormHarness<frmCustomer> h, string code, string name)
         {
             h.Form.DoAdd(h.Button("btnAdd"));
-            h.Field<TextEdit>("txtPname").EditValue = name;
-            h.Field<TextEdit>("TxtStandard").EditValue = standard;
-            h.Field<TextEdit>("txtPrice").EditValue = 199m;
-            GridView suppliers = h.Field<GridView>("gvReceiveNote");
-            suppliers.SetRowCellValue(0, suppliers.Columns["TraderID"], "S01");
-            suppliers.SetRowCellValue(0, suppliers.Columns["Price"], 150m);
+            Editor(h, "txtCustomerID").EditValue = code;
+            Editor(h, "txtCustomerName").EditValue = name;
+            h.Form.DoSave(h.Button("btnSave"));
         }
 
         [Fact]
-        public void ProductIsSavedWithItsLinesFoundEditedAndDeleted()
+        public void BaseAddsEditsDeletesAndRefusesAnEmptyOrUsedCode()
         {
-            using (var h = new FormHarness<frmBusinessProduct>())
+            using (var h = new FormHarness<frmCustomer>())
             {
-                AddRecord(h, "Shoe", "42");
-                GridView lines = h.Field<GridView>("gvDetail");
-                lines.SetRowCellValue(0, lines.Columns["GoodsID"], "Goods01");
-                lines.SetRowCellValue(0, lines.Columns["Qty"], 2m);
-                lines.SetRowCellValue(1, lines.Columns["GoodsID"], "Goods02");
-                lines.SetRowCellValue(1, lines.Columns["Qty"], 3m);
+                GridView list = h.Field<GridView>("gvSummary");
+                Add(h, "C001", "华新贸易");
+                Add(h, "C002", "东方纺织");
+                Assert.Equal(2, list.RowCount);
+                Assert.Equal("C002", list.GetRowCellValue(list.FocusedRowHandle, "CustomerID"));
+
+                Add(h, "C001", "重复");
+                Assert.Contains("编号C001已经存在!", h.Messages);
+                Assert.True(h.Form.DataChanged);
+                Editor(h, "txtCustomerID").EditValue = " ";
                 h.Form.DoSave(h.Button("btnSave"));
-                Assert.Equal("提示", h.Messages[0]);
-
-                // The blank lines are dropped; the empty code is name and standard; the record is a
-                // finished goods record and the goods of its code.
-                string docNo = h.Field<TextEdit>("txtSONO").Text;
-                Assert.StartsWith("SP" + DateTime.Today.ToString("yyyyMMdd"), docNo);
-                Assert.Equal("Goods01:2,Goods02:3", Value("SELECT GROUP_CONCAT(GoodsID || ':' || Qty) FROM tb_BusinessProductDetail WHERE OrderID=@p0", docNo));
-                Assert.Equal("S01:150", Value("SELECT GROUP_CONCAT(TraderID || ':' || Price) FROM tb_BusinessProductReceiveNote WHERE OrderID=@p0", docNo));
-                Assert.Equal("成品档案:199", Value("SELECT IsGoodsOrMaterial || ':' || SellPrice FROM tb_Goods WHERE GoodsID='Shoe42'"));
-
-                // Found by number and date range.
-                h.Field<TextEdit>("txt_DocNoFrom").EditValue = docNo;
-                h.Field<DateEdit>("txt_DocDateFrom").DateTime = DateTime.Today.AddDays(-1);
-                h.Field<DateEdit>("txt_DocDateTo").DateTime = DateTime.Today;
-                h.Call("DoSearchSummary");
-                GridView summary = h.Field<GridView>("gvSummary");
-                Assert.Equal(1, summary.RowCount);
-
-                // Edited: a third line and a new price reach the record and its goods.
-                summary.FocusedRowHandle = 0;
-                h.Form.DoEdit(h.Button("btnEdit"));
-                lines.SetRowCellValue(2, lines.Columns["GoodsID"], "Goods03");
-                h.Field<TextEdit>("txtPrice").EditValue = 219m;
-                h.Form.DoSave(h.Button("btnSave"));
-                Assert.Equal("3", Value("SELECT COUNT(*) FROM tb_BusinessProductDetail WHERE OrderID=@p0", docNo));
-                Assert.Equal("219", Value("SELECT SellPrice FROM tb_Goods WHERE GoodsID='Shoe42'"));
-
-                // The same code again is refused (货品编号已存在！).
-                AddRecord(h, "Shoe", "42");
-                h.Form.DoSave(h.Button("btnSave"));
-                Assert.Contains("警告", h.Messages);
-                Assert.Equal("1", Value("SELECT COUNT(*) FROM tb_BusinessProduct"));
+                Assert.Contains("编号不能为空!", h.Messages);
                 h.Form.DoUNDO(h.Button("btnUNDO"));
+                Assert.Equal(2, list.RowCount);
 
-                // Deleted with its lines and its goods.
-                Assert.True(h.Field<bllBaseBusiness>("_BLL").Delete(docNo));
-                Assert.Equal("0", Value("SELECT COUNT(*) FROM tb_BusinessProductDetail WHERE OrderID=@p0", docNo));
-                Assert.Equal("0", Value("SELECT COUNT(*) FROM tb_Goods WHERE GoodsID='Shoe42'"));
+                list.FocusedRowHandle = 1;
+                h.Form.DoEdit(h.Button("btnEdit"));
+                Assert.False(Editor(h, "txtCustomerID").Enabled);
+                Editor(h, "txtContact").EditValue = "李明";
+                Editor(h, "txtAddress").EditValue = "杭州市西湖路9号";
+                h.Form.DoSave(h.Button("btnSave"));
+
+                list.FocusedRowHandle = 0;
+                h.Answer = System.Windows.Forms.DialogResult.Yes;
+                h.Form.DoDelete(h.Button("btnDelete"));
+                DataRow left = DataProvider.GetTable("SELECT * FROM tb_Customer").Rows.Cast<DataRow>().Single();
+                Assert.Equal("C002", left["CustomerID"]);
+                Assert.Equal("李明", left["Contact"]);
+                Assert.Equal("杭州市西湖路9号", left["Address"]);
+                Assert.Equal(1, list.RowCount);
             }
         }
 
         [Fact]
-        public void MaterialTakesTheGoodsPickedAsLines()
+        public void EachFormSavesARecordInItsOwnTable()
         {
-            using (var h = new FormHarness<frmBusinessProduct1>())
+            var tables = new[]
             {
-                AddRecord(h, "Bolt", "M8");
-                // The goods picked in the pick dialog (frmSelectGoods) become lines.
-                DataTable picked = new dalProduct(Common.Loginer.CurrentUser).SelectGoods("Goods0");
-                h.Call("BusinessDetailCallBack", picked);
-                h.Form.DoSave(h.Button("btnSave"));
+                Tuple.Create(typeof(frmCustomer), "tb_Customer"), Tuple.Create(typeof(frmTrader), "tb_Trader"),
+                Tuple.Create(typeof(frmBranch), "tb_Branch"), Tuple.Create(typeof(frmUnit), "tb_Unit"),
+                Tuple.Create(typeof(frmType), "tb_Type"), Tuple.Create(typeof(frmBrand), "tb_Brand"),
+                Tuple.Create(typeof(frmPerson), "tb_Person"), Tuple.Create(typeof(frmAccounting), "tb_Accounting"),
+                Tuple.Create(typeof(frmCommonDataDict), "tb_CommonDataDict"),
+            };
+            foreach (var t in tables)
+                typeof(DataDictionaryTests).GetMethod("SavesIn", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(t.Item1).Invoke(null, new object[] { t.Item2 });
+        }
 
-                string docNo = h.Field<TextEdit>("txtSONO").Text;
-                Assert.StartsWith("CL", docNo);
-                Assert.Equal("Goods01,Goods02,Goods03", Value("SELECT GROUP_CONCAT(GoodsID) FROM (SELECT GoodsID FROM tb_BusinessProductDetail WHERE OrderID=@p0 ORDER BY GoodsID)", docNo));
-                Assert.Equal("材料档案", Value("SELECT IsGoodsOrMaterial FROM tb_Goods WHERE GoodsID='BoltM8'"));
+        /// <summary>Fills each text editor of a new record (the code K01) and saves: the table holds what was typed.</summary>
+        private static void SavesIn<T>(string table) where T : frmBaseDataDictionary, new()
+        {
+            using (var h = new FormHarness<T>())
+            {
+                h.Form.DoAdd(h.Button("btnAdd"));
+                var editors = h.Field<PanelControl>("pcEdit").Controls.OfType<TextEdit>().ToList();
+                foreach (TextEdit editor in editors) editor.EditValue = editor == editors[0] ? "K01" : "值" + editor.Tag;
+                h.Form.DoSave(h.Button("btnSave"));
+                DataRow row = DataProvider.GetTable("SELECT * FROM " + table).Rows.Cast<DataRow>().Single();
+                foreach (TextEdit editor in editors) Assert.Equal(editor.EditValue, row[(string)editor.Tag]);
+                Assert.Empty(h.Messages);
             }
         }
     }
