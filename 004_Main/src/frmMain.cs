@@ -32,6 +32,7 @@ namespace Main
 
         private void frmMain_Load(object sender, EventArgs e)
         {
+            LoadModule(new DataDictionary.frmDataDictionaryMain());
             LoadModule(new InventoryModule.frmInventoryModuleMain());
             if (_startForm != null) MdiTools.OpenChildForm(this, FindForm(_startForm));
         }
@@ -44,7 +45,16 @@ namespace Main
         {
             module.MdiParent = this;
             module.Show();
-            ToolStripManager.Merge(module.GetModuleMenu(), menuMain);
+            // The module menu's items move to the main menu (what Merge does with their default
+            // MergeAction, Append): Mono's ToolStripManager.Merge refuses a second merge into the
+            // same strip.
+            MenuStrip moduleMenu = module.GetModuleMenu();
+            while (moduleMenu.Items.Count > 0)
+            {
+                ToolStripItem item = moduleMenu.Items[0];
+                moduleMenu.Items.Remove(item);
+                menuMain.Items.Add(item);
+            }
             module.SetSecurity(menuMain);
         }
 
