@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Core.BLL_Base;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
@@ -12,7 +15,7 @@ namespace Tests
     /// <summary>
     /// Jobs D1 (商品资料 frmBusinessProduct) and F28 (材料资料 frmBusinessProduct1): a record with
     /// goods lines and supplier lines is saved, found, edited and deleted, and is the goods of its
-    /// code (tb_Goods).
+    /// code (tb_Goods); P1: the main window with both module menus and the 基础资料 rights.
     /// </summary>
     [Collection("Database")]
     public class BusinessProductTests
@@ -102,6 +105,39 @@ namespace Tests
                 Assert.StartsWith("CL", docNo);
                 Assert.Equal("Goods01,Goods02,Goods03", Value("SELECT GROUP_CONCAT(GoodsID) FROM (SELECT GoodsID FROM tb_BusinessProductDetail WHERE OrderID=@p0 ORDER BY GoodsID)", docNo));
                 Assert.Equal("材料档案", Value("SELECT IsGoodsOrMaterial FROM tb_Goods WHERE GoodsID='BoltM8'"));
+            }
+        }
+
+        /// <summary>The main window's menus, the 商品资料 entry and button, and whether both are enabled.</summary>
+        private static bool ProductEntryEnabled()
+        {
+            using (Main.frmMain main = new Main.frmMain(null))
+            {
+                main.Show();
+                var menus = main.Controls.OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>().ToList();
+                Assert.Equal(new[] { "基础资料", "库存管理" }, menus.Select(m => m.Text));
+                ToolStripItem entry = menus[0].DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "商品资料");
+                Control button = main.MdiChildren.Single(f => f is DataDictionary.frmDataDictionaryMain).Controls.Find("btnProduct", true).Single();
+                Assert.Equal(entry.Enabled, button.Enabled);
+                return entry.Enabled;
+            }
+        }
+
+        [Fact]
+        public void MainWindowShowsBothModulesWithTheDataDictionaryRights()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                DataProvider.Start(Path.Combine(dir, "erp.db"), "admin");
+                Assert.True(ProductEntryEnabled());
+                DataProvider.ExecuteNonQuery("DELETE FROM sys_UserRights WHERE ModuleID=1 AND PrivilegeNo=131175");
+                Assert.False(ProductEntryEnabled());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         }
     }
