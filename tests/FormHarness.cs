@@ -7,6 +7,10 @@ using Core.Interfaces;
 using Library;
 using Server.DataAccess;
 
+// Mono's WinForms and libgdiplus are not thread-safe: test classes that show forms (FrmEmailTests
+// beside the "Database" collection) crashed or hung now and then when xunit ran them in parallel.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>
