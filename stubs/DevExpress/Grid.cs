@@ -509,7 +509,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Saves the value of the cell being edited.</summary>
-        public void PostEditor() { if (Shown != null && Shown.IsCurrentCellInEditMode && !_committingEdit) Shown.EndEdit(); }
+        public void PostEditor() { if (Shown != null && Shown.IsCurrentCellInEditMode && !_endingEdit) Shown.EndEdit(); }
 
         public void MoveLast() { FocusedRowHandle = RowCount - 1; }
 
@@ -611,7 +611,12 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         private DataGridView _hooked;
-        private bool _committingEdit;
+        /// <summary>
+        /// True while the grid runs the handlers of the edit it is ending (Validating,
+        /// CellValueChanged): a handler that posts the row (UpdateCurrentRow) must not end that
+        /// same edit again.
+        /// </summary>
+        private bool _endingEdit;
 
         /// <summary>Joins the DataGridView's events to the view's.</summary>
         private void Hook(DataGridView grid)
@@ -638,10 +643,9 @@ namespace DevExpress.XtraGrid.Views.Base
                     try { Data[e.RowIndex][column.FieldName] = value = parsed; }
                     finally { _binding = false; }
                 }
-                // The edit is being committed: an UpdateCurrentRow in the handlers must not commit it again.
-                _committingEdit = true;
+                _endingEdit = true;
                 try { OnCellValueChanged(new CellValueChangedEventArgs(e.RowIndex, column, value)); }
-                finally { _committingEdit = false; }
+                finally { _endingEdit = false; }
             };
             grid.CellFormatting += (s, e) =>
             {
@@ -666,15 +670,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 GridColumn column = ColumnAt(grid, e.ColumnIndex);
                 if (GridControl.MainView != this || column == null || column.ColumnEdit == null || !grid.IsCurrentCellInEditMode) return;
                 if (Convert.ToString(e.FormattedValue) == Convert.ToString(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].FormattedValue)) return;
-                // A Validating handler that posts the row (UpdateCurrentRow) ends this same edit
-                // again; that inner commit is not validated a second time.
-                if (_validatingCell) return;
                 BaseEdit editor = column.ColumnEdit.CreateEditor();
                 editor.Text = Convert.ToString(e.FormattedValue);
                 CancelEventArgs cancel = new CancelEventArgs();
-                _validatingCell = true;
+                _endingEdit = true;
                 try { column.ColumnEdit.RaiseValidating(editor, cancel); }
-                finally { _validatingCell = false; }
+                finally { _endingEdit = false; }
                 e.Cancel = cancel.Cancel;
             };
             grid.CellDoubleClick += (s, e) =>
@@ -712,9 +713,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void OnCellFormatting(DataGridViewCellFormattingEventArgs e) { }
         internal virtual void HookMore(DataGridView grid) { }
-
-        /// <summary>True while a cell's editor runs its Validating handlers.</summary>
-        private bool _validatingCell;
     }
 }
 
