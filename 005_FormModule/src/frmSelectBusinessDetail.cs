@@ -102,10 +102,7 @@ namespace FormModule
             DataRow business = CurrentBusiness;
             if (business == null) { gcDetail.DataSource = null; _Detail = null; return; }
             _Detail = _BLL.SelectBusinessDetail(ConvertEx.ToString(business["OrderID"]), txtDateFrom.Value, txtDateTo.Value, ConvertEx.ToString(txtKind.SelectedValue));
-            _Detail.Columns.Add("选择", typeof(bool)).SetOrdinal(0);
-            foreach (DataRow row in _Detail.Rows) row["选择"] = false;
-            gcDetail.DataSource = _Detail;
-            foreach (DataGridViewColumn column in gcDetail.Columns) column.ReadOnly = column.Name != "选择";
+            frmSelectGoods.BindTickable(gcDetail, _Detail);
         }
 
         /// <summary>The ticked lines of the current document; with none ticked, all its lines.</summary>
@@ -113,11 +110,8 @@ namespace FormModule
         {
             get
             {
-                gcDetail.EndEdit();
                 if (_Detail == null) return null;
-                DataTable result = _Detail.Clone();
-                foreach (DataRow row in _Detail.Rows)
-                    if (ConvertEx.ToBoolean(row["选择"])) result.ImportRow(row);
+                DataTable result = frmSelectGoods.Ticked(gcDetail, _Detail);
                 if (result.Rows.Count == 0)
                     foreach (DataRow row in _Detail.Rows) result.ImportRow(row);
                 return result;

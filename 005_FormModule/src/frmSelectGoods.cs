@@ -48,10 +48,26 @@ namespace FormModule
         private void DoSearch()
         {
             _Goods = new dalProduct(Loginer.CurrentUser).SelectGoods(txtContent.Text.Trim());
-            _Goods.Columns.Add("选择", typeof(bool)).SetOrdinal(0);
-            foreach (DataRow row in _Goods.Rows) row["选择"] = false;
-            gcGoods.DataSource = _Goods;
-            foreach (DataGridViewColumn column in gcGoods.Columns) column.ReadOnly = column.Name != "选择";
+            BindTickable(gcGoods, _Goods);
+        }
+
+        /// <summary>Shows table in grid behind a tick column (选择), the only one that can be edited.</summary>
+        internal static void BindTickable(DataGridView grid, DataTable table)
+        {
+            table.Columns.Add("选择", typeof(bool)).SetOrdinal(0);
+            foreach (DataRow row in table.Rows) row["选择"] = false;
+            grid.DataSource = table;
+            foreach (DataGridViewColumn column in grid.Columns) column.ReadOnly = column.Name != "选择";
+        }
+
+        /// <summary>The rows of table ticked in grid.</summary>
+        internal static DataTable Ticked(DataGridView grid, DataTable table)
+        {
+            grid.EndEdit();
+            DataTable result = table.Clone();
+            foreach (DataRow row in table.Rows)
+                if (ConvertEx.ToBoolean(row["选择"])) result.ImportRow(row);
+            return result;
         }
 
         /// <summary>The ticked rows; with none ticked, the current row.</summary>
@@ -59,10 +75,7 @@ namespace FormModule
         {
             get
             {
-                gcGoods.EndEdit();
-                DataTable result = _Goods.Clone();
-                foreach (DataRow row in _Goods.Rows)
-                    if (ConvertEx.ToBoolean(row["选择"])) result.ImportRow(row);
+                DataTable result = Ticked(gcGoods, _Goods);
                 if (result.Rows.Count == 0 && gcGoods.CurrentRow != null && gcGoods.CurrentRow.DataBoundItem != null)
                     result.ImportRow(((DataRowView)gcGoods.CurrentRow.DataBoundItem).Row);
                 return result;
