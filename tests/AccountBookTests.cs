@@ -19,19 +19,6 @@ namespace Tests
     {
         private const string Accounts = "INSERT INTO tb_Accounting (AccountingID, AccountingName) VALUES ('1001', '库存现金'), ('1002', '银行存款')";
 
-        /// <summary>Types a goods code into a line (as the goods cell does), then its price and quantities.</summary>
-        private static void EnterLine<T>(FormHarness<T> h, int row, string goodsID, decimal price, decimal qty, decimal settled) where T : Form, new()
-        {
-            GridView lines = h.Field<GridView>("gvDetail");
-            lines.FocusedRowHandle = row;
-            CancelEventArgs e = new CancelEventArgs();
-            h.Call("OnStockCode_Validating", new ButtonEdit { Text = goodsID }, e);
-            Assert.False(e.Cancel);
-            lines.SetRowCellValue(row, lines.Columns["Qty"], qty);
-            lines.SetRowCellValue(row, lines.Columns["Price"], price);
-            lines.SetRowCellValue(row, lines.Columns["YQty"], settled);
-        }
-
         /// <summary>A 会计科目 line (签收/收付记录) with its amount.</summary>
         private static void EnterAccountLine<T>(FormHarness<T> h, int row, string accountingID, decimal amount) where T : Form, new()
         {
@@ -61,8 +48,8 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtCustomer").EditValue = "C001";
-                EnterLine(h, 0, "Goods01", 12.5m, 3, 2);
-                EnterLine(h, 1, "Goods02", 10, 2, 1);
+                Assert.True(h.EnterLine(0, "Goods01", "Qty", 3, "Price", 12.5m, "YQty", 2));
+                Assert.True(h.EnterLine(1, "Goods02", "Qty", 2, "Price", 10, "YQty", 1));
                 EnterAccountLine(h, 0, "1001", 100);
                 EnterAccountLine(h, 1, "1002", 50);
                 h.Form.DoSave(h.Button("btnSave"));
@@ -79,7 +66,7 @@ namespace Tests
                 Assert.True((bool)h.Call("DoSearchSummary"));
 
                 h.Form.DoEdit(h.Button("btnEdit"));
-                EnterLine(h, 1, "Goods02", 10, 2, 2);
+                Assert.True(h.EnterLine(1, "Goods02", "Qty", 2, "Price", 10, "YQty", 2));
                 h.Form.DoSave(h.Button("btnSave"));
                 Assert.Equal(195m, Convert.ToDecimal(Saved(docNo)["Amount"]));
 
@@ -101,7 +88,7 @@ namespace Tests
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtCustomer").EditValue = "C001";
                 h.Field<BaseEdit>("txtConnectedID").EditValue = "XS0001";
-                EnterLine(h, 0, "Goods01", 10, 1, 1);
+                Assert.True(h.EnterLine(0, "Goods01", "Qty", 1, "Price", 10, "YQty", 1));
                 h.Form.DoSave(h.Button("btnSave"));
                 DataRow saved = Saved(h.Field<TextEdit>("txtSONO").Text);
                 Assert.Equal("C001", saved["CustomerID"]);
@@ -129,10 +116,10 @@ namespace Tests
             {
                 GridView lines = h.Field<GridView>("gvDetail");
                 h.Form.DoAdd(h.Button("btnAdd"));
-                EnterLine(h, 0, "Goods01", 0.125m, 1, 3);
+                Assert.True(h.EnterLine(0, "Goods01", "Qty", 1, "Price", 0.125m, "YQty", 3));
                 Assert.Equal(0.12m, Convert.ToDecimal(lines.GetRowCellValue(0, "Amount")));
                 Assert.Equal(0.38m, Convert.ToDecimal(lines.GetRowCellValue(0, "YAmount")));
-                EnterLine(h, 1, "Goods02", 10, 4, 2);
+                Assert.True(h.EnterLine(1, "Goods02", "Qty", 4, "Price", 10, "YQty", 2));
                 EnterAccountLine(h, 0, "1001", 100);
                 EnterAccountLine(h, 1, "", 70);
                 h.Field<BaseEdit>("txtProfit").EditValue = "1.5";

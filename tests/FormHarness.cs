@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Core.Interfaces;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
 using Library;
 using Server.DataAccess;
 
@@ -84,6 +87,44 @@ namespace Tests
                 if (m != null) return m.Invoke(Form, args);
             }
             throw new MissingMethodException(typeof(T).Name, method);
+        }
+
+        /// <summary>
+        /// Types code into line row of gvDetail as its cell does: the cell's Validating handler
+        /// runs on it. True when the code is accepted.
+        /// </summary>
+        public bool Type(int row, string code, string handler = "OnStockCode_Validating")
+        {
+            Field<GridView>("gvDetail").FocusedRowHandle = row;
+            CancelEventArgs e = new CancelEventArgs();
+            Call(handler, new ButtonEdit { Text = code }, e);
+            return !e.Cancel;
+        }
+
+        /// <summary>Writes values into line row of gvDetail: a field's name, then its value.</summary>
+        public void Set(int row, params object[] fieldValues)
+        {
+            GridView lines = Field<GridView>("gvDetail");
+            lines.FocusedRowHandle = row;
+            for (int i = 0; i < fieldValues.Length; i += 2)
+                lines.SetRowCellValue(row, lines.Columns[(string)fieldValues[i]], fieldValues[i + 1]);
+        }
+
+        /// <summary>Types a goods code into line row, then, when it is accepted, the values (Set).</summary>
+        public bool EnterLine(int row, string goodsID, params object[] fieldValues)
+        {
+            if (!Type(row, goodsID)) return false;
+            Set(row, fieldValues);
+            return true;
+        }
+    }
+
+    public static class FormHarness
+    {
+        /// <summary>Stock on hand of a finished goods in a warehouse, from the saved documents.</summary>
+        public static decimal Stock(string goodsID, string warehouseID = "01")
+        {
+            return Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", goodsID, warehouseID).Rows[0]["stknum"]);
         }
     }
 }

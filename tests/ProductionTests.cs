@@ -21,27 +21,6 @@ namespace Tests
             "INSERT INTO tb_Procedure (OrderID, FormName, HappenDay, GoodsID, ContractID, Qty) VALUES ('GX0001', 'Procedure', @p0, 'Goods01', 'HT01', 100);"
             + "INSERT INTO tb_ProcedureDetail (OrderID, ProcedureID, ProcedureName, Price) VALUES ('GX0001', '1', 'cut', 0.5), ('GX0001', '2', 'sew', 1.5)";
 
-        /// <summary>Types code into the focused line of gvDetail as the code cell does; true when it is taken.</summary>
-        private static bool Type<T>(FormHarness<T> h, string handler, int row, string code) where T : System.Windows.Forms.Form, new()
-        {
-            h.Field<GridView>("gvDetail").FocusedRowHandle = row;
-            CancelEventArgs e = new CancelEventArgs();
-            h.Call(handler, new ButtonEdit { Text = code }, e);
-            return !e.Cancel;
-        }
-
-        private static void Set<T>(FormHarness<T> h, int row, string field, object value) where T : System.Windows.Forms.Form, new()
-        {
-            GridView lines = h.Field<GridView>("gvDetail");
-            lines.FocusedRowHandle = row;
-            lines.SetRowCellValue(row, lines.Columns[field], value);
-        }
-
-        private static decimal Stock(string goodsID)
-        {
-            return Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", goodsID, "01").Rows[0]["stknum"]);
-        }
-
         [Fact]
         public void ProductionReceiptAddsStockAndTheReportListsItsLines()
         {
@@ -49,13 +28,13 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                Assert.True(Type(h, "OnStockCode_Validating", 0, "Goods01"));
-                Set(h, 0, "Qty", 10m);
-                Set(h, 0, "Price", 50m);
-                Assert.True(Type(h, "OnStockCode_Validating", 1, "Goods02"));
-                Set(h, 1, "Qty", 4m);
-                Set(h, 1, "Price", 80m);
-                Assert.False(Type(h, "OnStockCode_Validating", 2, "NOPE"));
+                Assert.True(h.Type(0, "Goods01"));
+                h.Set(0, "Qty", 10m);
+                h.Set(0, "Price", 50m);
+                Assert.True(h.Type(1, "Goods02"));
+                h.Set(1, "Qty", 4m);
+                h.Set(1, "Price", 80m);
+                Assert.False(h.Type(2, "NOPE"));
                 Assert.Contains("警告", h.Messages);
                 h.Form.DoSave(h.Button("btnSave"));
 
@@ -64,7 +43,7 @@ namespace Tests
                 DataSet saved = new Business.bllBusiness("frmProductionReceipt").GetBusinessByKey(docNo, false);
                 Assert.Equal(820m, Convert.ToDecimal(saved.Tables["tb_Business"].Rows[0]["Amount"]));
                 Assert.Equal(2, saved.Tables["tb_BusinessDetail"].Rows.Count);
-                Assert.Equal(10m, Stock("Goods01"));
+                Assert.Equal(10m, FormHarness.Stock("Goods01"));
 
                 using (var report = new frmProductionReceiptReport())
                 {
@@ -86,13 +65,13 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                Assert.True(Type(h, "OnStockCode_Validating", 0, "Goods01"));
+                Assert.True(h.Type(0, "Goods01"));
                 Assert.Equal(12m, Convert.ToDecimal(h.Field<GridView>("gvDetail").GetRowCellValue(0, "stknum")));
-                Set(h, 0, "Qty", 3m);
+                h.Set(0, "Qty", 3m);
                 h.Form.DoSave(h.Button("btnSave"));
 
                 Assert.StartsWith("CT", h.Field<TextEdit>("txtSONO").Text);
-                Assert.Equal(9m, Stock("Goods01"));
+                Assert.Equal(9m, FormHarness.Stock("Goods01"));
             }
         }
 
@@ -107,8 +86,8 @@ namespace Tests
                 decimal[] rates = { 0.5m, 1.2m, 0.3m };
                 for (int i = 0; i < 3; i++)
                 {
-                    Set(h, i, "ProcedureName", names[i]);
-                    Set(h, i, "Price", rates[i]);
+                    h.Set(i, "ProcedureName", names[i]);
+                    h.Set(i, "Price", rates[i]);
                 }
                 h.Form.DoSave(h.Button("btnSave"));
 
@@ -128,12 +107,12 @@ namespace Tests
             using (var h = new FormHarness<Output>(ProcedureSheet))
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
-                Assert.False(Type(h, "OnStockCode_Validating", 0, "W999"));
+                Assert.False(h.Type(0, "W999"));
                 Assert.Contains("警告", h.Messages);
-                Assert.True(Type(h, "OnStockCode_Validating", 0, "W002"));
-                Assert.True(Type(h, "OnGoodsID_Validating", 0, "Goods01"));
-                Set(h, 0, "ProcedureID", "2");
-                Set(h, 0, "Qty", 80m);
+                Assert.True(h.Type(0, "W002"));
+                Assert.True(h.Type(0, "Goods01", "OnGoodsID_Validating"));
+                h.Set(0, "ProcedureID", "2");
+                h.Set(0, "Qty", 80m);
                 h.Form.DoSave(h.Button("btnSave"));
 
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
@@ -155,15 +134,15 @@ namespace Tests
             {
                 GridView lines = h.Field<GridView>("gvDetail");
                 h.Form.DoAdd(h.Button("btnAdd"));
-                Type(h, "OnStockCode_Validating", 0, "W001");
-                Type(h, "OnGoodsID_Validating", 0, "Goods01");
-                Set(h, 0, "ProcedureID", "1");
-                Set(h, 0, "Qty", 100m);
+                h.Type(0, "W001");
+                h.Type(0, "Goods01", "OnGoodsID_Validating");
+                h.Set(0, "ProcedureID", "1");
+                h.Set(0, "Qty", 100m);
                 Assert.Equal(50m, Convert.ToDecimal(lines.GetRowCellValue(0, "Amount")));
-                Set(h, 0, "Qty", 30m);
+                h.Set(0, "Qty", 30m);
                 Assert.Equal(15m, Convert.ToDecimal(lines.GetRowCellValue(0, "Amount")));
 
-                Set(h, 0, "ProcedureID", "9");
+                h.Set(0, "ProcedureID", "9");
                 Assert.Equal(0.5m, Convert.ToDecimal(lines.GetRowCellValue(0, "Price")));
             }
         }
@@ -174,11 +153,11 @@ namespace Tests
             using (var h = new FormHarness<frmFixedSalary>())
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
-                Assert.True(Type(h, "OnStockCode_Validating", 0, "W001"));
-                Set(h, 0, "FixedSalary", 3000m);
-                Assert.True(Type(h, "OnStockCode_Validating", 1, "W002"));
-                Set(h, 1, "FixedSalary", 3200m);
-                Assert.False(Type(h, "OnStockCode_Validating", 2, "W999"));
+                Assert.True(h.Type(0, "W001"));
+                h.Set(0, "FixedSalary", 3000m);
+                Assert.True(h.Type(1, "W002"));
+                h.Set(1, "FixedSalary", 3200m);
+                Assert.False(h.Type(2, "W999"));
                 h.Form.DoSave(h.Button("btnSave"));
 
                 string docNo = h.Field<TextEdit>("txtSONO").Text;

@@ -18,16 +18,6 @@ namespace Tests
     [Collection("Database")]
     public class PromotionTests
     {
-        /// <summary>Types a goods code into line row as the goods cell does, then its special price.</summary>
-        private static void EnterLine<T>(FormHarness<T> h, int row, string goodsID, decimal price) where T : System.Windows.Forms.Form, new()
-        {
-            GridView view = h.Field<GridView>("gvDetail");
-            view.FocusedRowHandle = row;
-            CancelEventArgs e = new CancelEventArgs();
-            h.Call("OnStockCode_Validating", new ButtonEdit { Text = goodsID }, e);
-            Assert.False(e.Cancel);
-            view.SetRowCellValue(row, view.Columns["Price"], price);
-        }
 
         private static DataSet Saved(string formName, string docNo)
         {
@@ -43,8 +33,8 @@ namespace Tests
                 h.Field<BaseEdit>("txtdatefrom").EditValue = new DateTime(2026, 12, 20);
                 h.Field<BaseEdit>("txtdateto").EditValue = new DateTime(2026, 12, 25);
                 h.Field<BaseEdit>("txtProfit").EditValue = "0.9";
-                EnterLine(h, 0, "Goods01", 39m);
-                EnterLine(h, 1, "Goods02", 99m);
+                Assert.True(h.EnterLine(0, "Goods01", "Price", 39m));
+                Assert.True(h.EnterLine(1, "Goods02", "Price", 99m));
                 h.Form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.Equal("SC" + DateTime.Today.ToString("yyyyMMdd") + "001", docNo);
@@ -112,8 +102,8 @@ namespace Tests
             {
                 GridView lines = h.Field<GridView>("gvDetail");
                 h.Form.DoAdd(h.Button("btnAdd"));
-                EnterLine(h, 0, "Goods01", 29.9m);
-                EnterLine(h, 1, "Goods02", 89m);
+                Assert.True(h.EnterLine(0, "Goods01", "Price", 29.9m));
+                Assert.True(h.EnterLine(1, "Goods02", "Price", 89m));
 
                 lines.FocusedRowHandle = 2;
                 CancelEventArgs e = new CancelEventArgs();
@@ -125,7 +115,6 @@ namespace Tests
                 Assert.StartsWith("TJ", docNo);
                 Assert.Equal("警告", h.Messages[0]);
                 Assert.Equal(2, Saved("frmGoodsSpecial", docNo).Tables["tb_PromotionDetail"].Rows.Count);
-
 
                 h.Form.DoApproval(h.Button("btnApproval"));
                 Assert.Equal("Y", Saved("frmGoodsSpecial", docNo).Tables["tb_Promotion"].Rows[0]["FlagApp"]);

@@ -17,23 +17,6 @@ namespace Tests
     [Collection("Database")]
     public class PurchaseTests
     {
-        /// <summary>Types a goods code into the focused line's goods cell, then its quantity and price.</summary>
-        private static bool EnterLine<T>(FormHarness<T> h, int row, string goodsID, decimal qty, decimal price) where T : System.Windows.Forms.Form, new()
-        {
-            GridView view = h.Field<GridView>("gvDetail");
-            view.FocusedRowHandle = row;
-            CancelEventArgs e = new CancelEventArgs();
-            h.Call("OnStockCode_Validating", new ButtonEdit { Text = goodsID }, e);
-            if (e.Cancel) return false;
-            view.SetRowCellValue(row, view.Columns["Qty"], qty);
-            view.SetRowCellValue(row, view.Columns["Price"], price);
-            return true;
-        }
-
-        private static decimal Stock(string goodsID)
-        {
-            return Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", goodsID, "01").Rows[0]["stknum"]);
-        }
 
         [Fact]
         public void PurchaseOrderSavesItsLinesAndTotalAndLeavesStock()
@@ -42,13 +25,13 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtCustomer").EditValue = "S001";
-                Assert.True(EnterLine(h, 0, "Goods01", 10, 20));
+                Assert.True(h.EnterLine(0, "Goods01", "Qty", 10, "Price", 20));
                 // The row button (追加行) gives the next line; an unknown code is refused.
                 var grid = h.Field<GridView>("gvDetail").GridControl;
                 grid.EmbeddedNavigator.Buttons.DoClick(grid.EmbeddedNavigator.Buttons.CustomButtons[0]);
-                Assert.False(EnterLine(h, 1, "NOPE", 1, 1));
+                Assert.False(h.EnterLine(1, "NOPE", "Qty", 1, "Price", 1));
                 Assert.Contains("货品编号不存在！", h.Messages);
-                Assert.True(EnterLine(h, 1, "Goods02", 5, 30));
+                Assert.True(h.EnterLine(1, "Goods02", "Qty", 5, "Price", 30));
                 h.Form.DoSave(h.Button("btnSave"));
 
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
@@ -57,7 +40,7 @@ namespace Tests
                 Assert.Equal(350m, Convert.ToDecimal(saved.Tables["tb_Business"].Rows[0]["Amount"]));
                 Assert.Equal(0, Convert.ToInt32(saved.Tables["tb_Business"].Rows[0]["IsAddStock"]));
                 Assert.Equal(150m, Convert.ToDecimal(saved.Tables["tb_BusinessDetail"].Rows[1]["Amount"]));
-                Assert.Equal(0m, Stock("Goods01"));
+                Assert.Equal(0m, FormHarness.Stock("Goods01"));
 
                 // Found again by its number and date range.
                 h.Field<TextEdit>("txt_DocNoFrom").Text = docNo;
@@ -75,8 +58,8 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods01", 20, 18);
-                EnterLine(h, 1, "Goods02", 10, 25);
+                h.EnterLine(0, "Goods01", "Qty", 20, "Price", 18);
+                h.EnterLine(1, "Goods02", "Qty", 10, "Price", 25);
                 h.Form.DoSave(h.Button("btnSave"));
                 Assert.StartsWith("PR", h.Field<TextEdit>("txtSONO").Text);
 
@@ -87,8 +70,8 @@ namespace Tests
                 lines.SetRowCellValue(1, lines.Columns["Price"], 26m);
                 h.Form.DoSave(h.Button("btnSave"));
                 Assert.Equal("620", h.Field<TextEdit>("txtAmount").Text.Split('.')[0]);
-                Assert.Equal(20m, Stock("Goods01"));
-                Assert.Equal(10m, Stock("Goods02"));
+                Assert.Equal(20m, FormHarness.Stock("Goods01"));
+                Assert.Equal(10m, FormHarness.Stock("Goods02"));
 
                 using (var report = new frmPurchaseReceiptReport())
                 {
@@ -119,13 +102,13 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods01", qty, 10);
+                h.EnterLine(0, "Goods01", "Qty", qty, "Price", 10);
                 Assert.Equal(4m, Convert.ToDecimal(h.Field<GridView>("gvDetail").GetRowCellValue(0, "stknum")));
                 h.Form.DoSave(h.Button("btnSave"));
 
                 Assert.Equal(saved, h.Field<TextEdit>("txtSONO").Text.StartsWith("PT"));
                 Assert.Equal(!saved, h.Messages.Contains("库存数：4小于出库数：6请重新核对数量！"));
-                Assert.Equal(stockAfter, Stock("Goods01"));
+                Assert.Equal(stockAfter, FormHarness.Stock("Goods01"));
             }
         }
     }

@@ -27,23 +27,6 @@ namespace Tests
             "INSERT INTO tb_BusinessDetail (OrderID, GoodsID, Qty) VALUES ('PR0001', 'Goods02', 3)",
         };
 
-        private static decimal StockOf(string goodsID, string warehouseID)
-        {
-            return Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", goodsID, warehouseID).Rows[0]["stknum"]);
-        }
-
-        /// <summary>Types a goods code into line row as the goods cell does (false: refused), then sets its cells.</summary>
-        private static bool EnterLine<T>(FormHarness<T> h, int row, string goodsID, params object[] fieldValues) where T : Form, new()
-        {
-            GridView view = h.Field<GridView>("gvDetail");
-            view.FocusedRowHandle = row;
-            CancelEventArgs e = new CancelEventArgs();
-            h.Call("OnStockCode_Validating", new ButtonEdit { Text = goodsID }, e);
-            for (int i = 0; i < fieldValues.Length; i += 2)
-                view.SetRowCellValue(row, view.Columns[(string)fieldValues[i]], fieldValues[i + 1]);
-            return !e.Cancel;
-        }
-
         private static DataTable SavedLines(string docNo)
         {
             return new Business.bllBusiness("").GetBusinessByKey(docNo, false).Tables["tb_BusinessDetail"];
@@ -56,10 +39,10 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                Assert.True(EnterLine(h, 0, "Goods01", "Qty", 5m, "Price", 59m));
+                Assert.True(h.EnterLine(0, "Goods01", "Qty", 5m, "Price", 59m));
                 Assert.Equal(12m, Convert.ToDecimal(h.Field<GridView>("gvDetail").GetRowCellValue(0, "stknum")));
-                Assert.False(EnterLine(h, 1, "NOPE"));
-                Assert.True(EnterLine(h, 1, "Goods02", "Qty", 4m));
+                Assert.False(h.EnterLine(1, "NOPE"));
+                Assert.True(h.EnterLine(1, "Goods02", "Qty", 4m));
 
                 // 是否允许负库存 is 否: 4 above the 3 on hand stops the save with the form's message.
                 h.Form.DoSave(h.Button("btnSave"));
@@ -71,8 +54,8 @@ namespace Tests
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.StartsWith("FH", docNo);
                 Assert.Equal(2, SavedLines(docNo).Rows.Count);
-                Assert.Equal(7m, StockOf("Goods01", "01"));
-                Assert.Equal(0m, StockOf("Goods02", "01"));
+                Assert.Equal(7m, FormHarness.Stock("Goods01", "01"));
+                Assert.Equal(0m, FormHarness.Stock("Goods02", "01"));
             }
         }
 
@@ -84,10 +67,10 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods02", "Qty", 5m);
+                h.EnterLine(0, "Goods02", "Qty", 5m);
                 h.Form.DoSave(h.Button("btnSave"));
                 Assert.StartsWith("FH", h.Field<TextEdit>("txtSONO").Text);
-                Assert.Equal(-2m, StockOf("Goods02", "01"));
+                Assert.Equal(-2m, FormHarness.Stock("Goods02", "01"));
             }
         }
 
@@ -99,14 +82,14 @@ namespace Tests
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtFromWarehouseID").EditValue = "02";
                 h.Field<BaseEdit>("txtToWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods01", "Qty", 2m, "Price", 59m);
-                EnterLine(h, 1, "Goods02", "Qty", 1m, "Price", 129m);
+                h.EnterLine(0, "Goods01", "Qty", 2m, "Price", 59m);
+                h.EnterLine(1, "Goods02", "Qty", 1m, "Price", 129m);
                 h.Form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.StartsWith("TC", docNo);
                 Assert.Equal(247m, Convert.ToDecimal(h.Field<TextEdit>("txtAmount").EditValue));
-                Assert.Equal(14m, StockOf("Goods01", "01"));
-                Assert.Equal(-2m, StockOf("Goods01", "02"));
+                Assert.Equal(14m, FormHarness.Stock("Goods01", "01"));
+                Assert.Equal(-2m, FormHarness.Stock("Goods01", "02"));
             }
         }
 
@@ -117,14 +100,14 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods01", "Qty", 3m, "Price", 59m);
-                EnterLine(h, 1, "Goods03", "Qty", 1m, "Price", 299m);
+                h.EnterLine(0, "Goods01", "Qty", 3m, "Price", 59m);
+                h.EnterLine(1, "Goods03", "Qty", 1m, "Price", 299m);
                 h.Form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.StartsWith("ST", docNo);
                 Assert.Equal(2, SavedLines(docNo).Rows.Count);
-                Assert.Equal(15m, StockOf("Goods01", "01"));
-                Assert.Equal(1m, StockOf("Goods03", "01"));
+                Assert.Equal(15m, FormHarness.Stock("Goods01", "01"));
+                Assert.Equal(1m, FormHarness.Stock("Goods03", "01"));
             }
         }
 
@@ -135,12 +118,12 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods02", "Qty", 2m, "Price", 129m);
+                h.EnterLine(0, "Goods02", "Qty", 2m, "Price", 129m);
                 h.Form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.StartsWith("LT", docNo);
                 Assert.Equal(258m, Convert.ToDecimal(SavedLines(docNo).Rows[0]["Amount"]));
-                Assert.Equal(5m, StockOf("Goods02", "01"));
+                Assert.Equal(5m, FormHarness.Stock("Goods02", "01"));
             }
         }
 
@@ -152,9 +135,9 @@ namespace Tests
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
                 // The goods' own price (59) comes with the code; 59 × 2 × 0.9 = 106.2.
-                EnterLine(h, 0, "Goods01", "Qty", 2m, "discount", 0.9m);
+                h.EnterLine(0, "Goods01", "Qty", 2m, "discount", 0.9m);
                 // 19.99 × 3 × 0.85 = 50.9745, kept to cents: 50.97.
-                EnterLine(h, 1, "Goods02", "Price", 19.99m, "Qty", 3m, "discount", 0.85m);
+                h.EnterLine(1, "Goods02", "Price", 19.99m, "Qty", 3m, "discount", 0.85m);
                 GridView lines = h.Field<GridView>("gvDetail");
                 Assert.Equal(106.2m, Convert.ToDecimal(lines.GetRowCellValue(0, "Amount")));
                 Assert.Equal(50.97m, Convert.ToDecimal(lines.GetRowCellValue(1, "CollectAmount")));
@@ -166,8 +149,8 @@ namespace Tests
                 DataTable saved = SavedLines(docNo);
                 Assert.Equal(2, saved.Rows.Count);
                 Assert.Equal(50.97m, Convert.ToDecimal(saved.Rows[1]["Amount"]));
-                Assert.Equal(10m, StockOf("Goods01", "01"));
-                Assert.Equal(0m, StockOf("Goods02", "01"));
+                Assert.Equal(10m, FormHarness.Stock("Goods01", "01"));
+                Assert.Equal(0m, FormHarness.Stock("Goods02", "01"));
             }
         }
     }

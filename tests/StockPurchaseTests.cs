@@ -17,25 +17,6 @@ namespace Tests
     [Collection("Database")]
     public class StockPurchaseTests
     {
-        /// <summary>Types a goods code into line row, as the goods cell does (its Validating handler, then
-        /// the typed code kept in the cell), then its quantity and price.</summary>
-        private static CancelEventArgs EnterLine<T>(FormHarness<T> h, int row, string goodsID, decimal qty, decimal price) where T : System.Windows.Forms.Form, new()
-        {
-            GridView view = h.Field<GridView>("gvDetail");
-            view.FocusedRowHandle = row;
-            CancelEventArgs e = new CancelEventArgs();
-            h.Call("OnStockCode_Validating", new ButtonEdit { Text = goodsID }, e);
-            if (e.Cancel) return e;
-            view.SetRowCellValue(row, view.Columns["GoodsID"], goodsID);
-            view.SetRowCellValue(row, view.Columns["Qty"], qty);
-            view.SetRowCellValue(row, view.Columns["Price"], price);
-            return e;
-        }
-
-        private static decimal Stock(string goodsID)
-        {
-            return Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", goodsID, "01").Rows[0]["stknum"]);
-        }
 
         /// <summary>Finds the document by its number and today's date in the search panel.</summary>
         private static DataTable Find<T>(FormHarness<T> h, string docNo) where T : System.Windows.Forms.Form, new()
@@ -56,10 +37,10 @@ namespace Tests
                 frmStockPurchaseReceipt form = h.Form;
                 form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods01", 10, 20.5m);
-                EnterLine(h, 1, "Goods02", 3, 129);
+                h.EnterLine(0, "Goods01", "GoodsID", "Goods01", "Qty", 10, "Price", 20.5m);
+                h.EnterLine(1, "Goods02", "GoodsID", "Goods02", "Qty", 3, "Price", 129);
                 // An unknown goods code is refused with the form's warning (货品编号不存在！).
-                Assert.True(EnterLine(h, 2, "NOPE", 1, 1).Cancel);
+                Assert.False(h.EnterLine(2, "NOPE", "GoodsID", "NOPE", "Qty", 1, "Price", 1));
                 Assert.Equal(new[] { "警告", "OK", "货品编号不存在！" }, h.Messages);
                 form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
@@ -68,8 +49,8 @@ namespace Tests
                 DataRow found = Find(h, docNo).Rows[0];
                 Assert.Equal(1, Convert.ToInt32(found["IsAddStock"]));
                 Assert.Equal(592m, Convert.ToDecimal(found["Amount"]));
-                Assert.Equal(10m, Stock("Goods01"));
-                Assert.Equal(3m, Stock("Goods02"));
+                Assert.Equal(10m, FormHarness.Stock("Goods01"));
+                Assert.Equal(3m, FormHarness.Stock("Goods02"));
             }
         }
 
@@ -81,21 +62,21 @@ namespace Tests
                 frmStockOrder form = h.Form;
                 form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                EnterLine(h, 0, "Goods01", 4, 59);
+                h.EnterLine(0, "Goods01", "GoodsID", "Goods01", "Qty", 4, "Price", 59);
                 h.Call("CreateOneDetail", h.Field<GridView>("gvDetail"), 0);
-                EnterLine(h, 1, "Goods03", 1, 299);
+                h.EnterLine(1, "Goods03", "GoodsID", "Goods03", "Qty", 1, "Price", 299);
                 form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.StartsWith("DH", docNo);
                 Assert.Equal(535m, Convert.ToDecimal(Find(h, docNo).Rows[0]["Amount"]));
-                Assert.Equal(0m, Stock("Goods01"));
+                Assert.Equal(0m, FormHarness.Stock("Goods01"));
 
                 form.DoEdit(h.Button("btnEdit"));
-                EnterLine(h, 0, "Goods01", 8, 59);
+                h.EnterLine(0, "Goods01", "GoodsID", "Goods01", "Qty", 8, "Price", 59);
                 form.DoSave(h.Button("btnSave"));
                 Assert.Equal(771m, Convert.ToDecimal(DataProvider.ExecuteScalar("SELECT Amount FROM tb_Business WHERE OrderID=@p0", docNo)));
                 Assert.True(Convert.ToInt32(DataProvider.ExecuteScalar("SELECT COUNT(*) FROM sys_ModifyLog WHERE KeyValue=@p0", docNo)) > 0);
-                Assert.Equal(0m, Stock("Goods01"));
+                Assert.Equal(0m, FormHarness.Stock("Goods01"));
             }
         }
 
@@ -106,9 +87,9 @@ namespace Tests
             {
                 frmPurchaseArrange form = h.Form;
                 form.DoAdd(h.Button("btnAdd"));
-                EnterLine(h, 0, "Goods01", 100, 30);
+                h.EnterLine(0, "Goods01", "GoodsID", "Goods01", "Qty", 100, "Price", 30);
                 h.Call("CreateOneDetail", h.Field<GridView>("gvDetail"), 0);
-                EnterLine(h, 1, "Goods03", 20, 150);
+                h.EnterLine(1, "Goods03", "GoodsID", "Goods03", "Qty", 20, "Price", 150);
                 Assert.Equal("华东服装厂", h.Field<GridView>("gvDetail").GetRowCellValue(1, "TraderGoodsID"));
                 form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
