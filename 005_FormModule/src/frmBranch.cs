@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmBranch";
             this.Text = "部门资料";
-            _BLL = new bllBranch();
+            _BLL = new bllDataDict(tb_Branch.__TableName, tb_Branch.__KeyName);
             AddField(tb_Branch.BranchID, "部门编号");
             AddField(tb_Branch.BranchName, "部门名称");
             AddField(tb_Branch.IsWarehouse, "是仓库", true);

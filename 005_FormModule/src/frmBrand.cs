@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmBrand";
             this.Text = "品牌档案";
-            _BLL = new bllBrand();
+            _BLL = new bllDataDict(tb_Brand.__TableName, tb_Brand.__KeyName);
             AddField(tb_Brand.BrandID, "品牌编号");
             AddField(tb_Brand.BrandName, "品牌名称");
         }

@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmCommonDataDict";
             this.Text = "公共数据字典";
-            _BLL = new bllCommonDataDict();
+            _BLL = new bllDataDict(tb_CommonDataDict.__TableName, tb_CommonDataDict.__KeyName);
             AddField(tb_CommonDataDict.DataCode, "编号");
             AddField(tb_CommonDataDict.DataName, "名称");
             AddField(tb_CommonDataDict.DataType, "类别");

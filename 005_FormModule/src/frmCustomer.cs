@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmCustomer";
             this.Text = "客户资料";
-            _BLL = new bllCustomer();
+            _BLL = new bllDataDict(tb_Customer.__TableName, tb_Customer.__KeyName);
             AddField(tb_Customer.CustomerID, "客户编号");
             AddField(tb_Customer.CustomerName, "客户名称");
             AddField(tb_Customer.Contact, "联系人");

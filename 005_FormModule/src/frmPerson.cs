@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmPerson";
             this.Text = "销售员";
-            _BLL = new bllPerson();
+            _BLL = new bllDataDict(tb_Person.__TableName, tb_Person.__KeyName);
             AddField(tb_Person.PersonID, "销售员编号");
             AddField(tb_Person.PersonName, "姓名");
         }

@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmTrader";
             this.Text = "供应商资料";
-            _BLL = new bllTrader();
+            _BLL = new bllDataDict(tb_Trader.__TableName, tb_Trader.__KeyName);
             AddField(tb_Trader.TraderID, "供应商编号");
             AddField(tb_Trader.TraderName, "供应商名称");
             AddField(tb_Trader.Contact, "联系人");

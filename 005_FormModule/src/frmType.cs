@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmType";
             this.Text = "类型档案";
-            _BLL = new bllType();
+            _BLL = new bllDataDict(tb_Type.__TableName, tb_Type.__KeyName);
             AddField(tb_Type.TypeID, "类型编号");
             AddField(tb_Type.TypeName, "类型名称");
         }

@@ -13,7 +13,7 @@ namespace FormModule
         {
             this.Name = "frmUnit";
             this.Text = "单位档案";
-            _BLL = new bllUnit();
+            _BLL = new bllDataDict(tb_Unit.__TableName, tb_Unit.__KeyName);
             AddField(tb_Unit.UnitID, "单位编号");
             AddField(tb_Unit.UnitName, "单位名称");
         }

@@ -94,4 +94,16 @@ namespace Server.DataAccess
             _KeyName = "ParameterName";
         }
     }
+
+    /// <summary>
+    /// A 基础资料 dictionary table named by its business object (bllDataDict).
+    /// </summary>
+    public class dalDataDict : dalBaseDataDict
+    {
+        public dalDataDict(Loginer loginer, string tableName, string keyName) : base(loginer)
+        {
+            _TableName = tableName;
+            _KeyName = keyName;
+        }
+    }
 }
