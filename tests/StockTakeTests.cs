@@ -1,16 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Core.Interfaces;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using FormModule;
-using Library;
-using Server.DataAccess;
 using Xunit;
 
 namespace Tests
@@ -23,93 +19,53 @@ namespace Tests
     [Collection("Database")]
     public class StockTakeTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        private readonly List<string> messages = new List<string>();
-        private readonly Timer closer = new Timer { Interval = 50 };
-        private readonly frmStockTake form;
-
-        public StockTakeTests()
-        {
-            Directory.CreateDirectory(dir);
-            DataProvider.Start(Path.Combine(dir, "erp.db"), "admin");
-            // 12 of Goods01 in warehouse 01 before the count.
-            DataProvider.ExecuteNonQuery("INSERT INTO tb_Business (OrderID, FormName, HappenDay, WarehouseID, IsAddStock) VALUES ('PR0001', 'frmPurchaseReceipt', @p0, '01', 1)", DateTime.Today);
-            DataProvider.ExecuteNonQuery("INSERT INTO tb_BusinessDetail (OrderID, GoodsID, Qty) VALUES ('PR0001', 'Goods01', 12)");
-            // Message boxes are closed as they come up and their captions kept.
-            closer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f.Modal && f.GetType().Name.Contains("MessageBox")) { messages.Add(f.Text); f.Close(); break; }
-            };
-            closer.Start();
-            form = new frmStockTake();
-            form.Show();
-        }
+        // 12 of Goods01 in warehouse 01 before the count.
+        private readonly FormHarness<frmStockTake> h = new FormHarness<frmStockTake>(
+            "INSERT INTO tb_Business (OrderID, FormName, HappenDay, WarehouseID, IsAddStock) VALUES ('PR0001', 'frmPurchaseReceipt', @p0, '01', 1)",
+            "INSERT INTO tb_BusinessDetail (OrderID, GoodsID, Qty) VALUES ('PR0001', 'Goods01', 12)");
 
         public void Dispose()
         {
-            closer.Dispose();
-            form.Dispose();
-            Directory.Delete(dir, true);
-        }
-
-        private IButtonInfo Button(string name)
-        {
-            var buttons = (ButtonInfoCollection)typeof(frmBaseDataForm).GetField("_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            return buttons.GetButtonByName(name);
-        }
-
-        private T Field<T>(string name)
-        {
-            return (T)typeof(frmStockTake).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            h.Dispose();
         }
 
         /// <summary>Types a goods code into line row (as the goods cell does) and then its counted quantity.</summary>
         private void EnterLine(int row, string goodsID, decimal counted)
         {
-            GridView view = Field<GridView>("gvDetail");
-            view.FocusedRowHandle = row;
-            ButtonEdit cell = new ButtonEdit { Text = goodsID };
-            CancelEventArgs e = new CancelEventArgs();
-            typeof(frmStockTake).GetMethod("OnStockCode_Validating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { cell, e });
-            Assert.False(e.Cancel);
-            view.SetRowCellValue(row, view.Columns["buyqty"], counted);
+            Assert.True(h.EnterLine(row, goodsID, "buyqty", counted));
         }
 
         private string SaveNewStockTake()
         {
-            form.DoAdd(Button("btnAdd"));
-            Field<BaseEdit>("txtWarehouseID").EditValue = "01";
+            h.Form.DoAdd(h.Button("btnAdd"));
+            h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
             EnterLine(0, "Goods01", 10);
             EnterLine(1, "Goods02", 5);
             EnterLine(2, "Goods03", 0);
-            form.DoSave(Button("btnSave"));
-            return Field<TextEdit>("txtSONO").Text;
+            h.Form.DoSave(h.Button("btnSave"));
+            return h.Field<TextEdit>("txtSONO").Text;
         }
 
         [Fact]
         public void StockTakeSavesDifferencesSoStockBecomesTheCount()
         {
-            GridView lines = Field<GridView>("gvDetail");
-            form.DoAdd(Button("btnAdd"));
-            Field<BaseEdit>("txtWarehouseID").EditValue = "01";
+            GridView lines = h.Field<GridView>("gvDetail");
+            h.Form.DoAdd(h.Button("btnAdd"));
+            h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
             EnterLine(0, "Goods01", 10);
             Assert.Equal(12m, Convert.ToDecimal(lines.GetRowCellValue(0, "stknum")));
             Assert.Equal(-2m, Convert.ToDecimal(lines.GetRowCellValue(0, "Qty")));
 
             // A goods code that does not exist is refused with the form's warning.
-            lines.FocusedRowHandle = 1;
-            CancelEventArgs e = new CancelEventArgs();
-            typeof(frmStockTake).GetMethod("OnStockCode_Validating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new ButtonEdit { Text = "NOPE" }, e });
-            Assert.True(e.Cancel);
+            Assert.False(h.Type(1, "NOPE"));
 
             EnterLine(1, "Goods02", 5);
-            form.DoSave(Button("btnSave"));
-            string docNo = Field<TextEdit>("txtSONO").Text;
+            h.Form.DoSave(h.Button("btnSave"));
+            string docNo = h.Field<TextEdit>("txtSONO").Text;
             DataSet saved = new Business.bllBusiness("frmStockTake").GetBusinessByKey(docNo, false);
             Assert.Equal(2, saved.Tables["tb_BusinessDetail"].Rows.Count);
-            Assert.Equal(10m, Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", "Goods01", "01").Rows[0]["stknum"]));
-            Assert.Equal(5m, Convert.ToDecimal(new dalProduct(Common.Loginer.CurrentUser).SearchBy("成品档案", "Goods02", "01").Rows[0]["stknum"]));
+            Assert.Equal(10m, FormHarness.Stock("Goods01"));
+            Assert.Equal(5m, FormHarness.Stock("Goods02"));
         }
 
         [Fact]
@@ -128,9 +84,8 @@ namespace Tests
                 allocate.DoSave(null);
                 Assert.StartsWith("DB", ((TextEdit)field("txtSONO")).Text);
             }
-            dalProduct stock = new dalProduct(Common.Loginer.CurrentUser);
-            Assert.Equal(8m, Convert.ToDecimal(stock.SearchBy("成品档案", "Goods01", "01").Rows[0]["stknum"]));
-            Assert.Equal(4m, Convert.ToDecimal(stock.SearchBy("成品档案", "Goods01", "02").Rows[0]["stknum"]));
+            Assert.Equal(8m, FormHarness.Stock("Goods01", "01"));
+            Assert.Equal(4m, FormHarness.Stock("Goods01", "02"));
         }
 
         [Fact]
@@ -138,9 +93,9 @@ namespace Tests
         {
             string docNo = SaveNewStockTake();
             Assert.Equal("PD" + DateTime.Today.ToString("yyyyMMdd") + "001", docNo);
-            Assert.Contains("提示", messages);
-            Assert.False(form.DataChanged);
-            DataTable list = (DataTable)Field<GridView>("gvSummary").GridControl.DataSource;
+            Assert.Contains("提示", h.Messages);
+            Assert.False(h.Form.DataChanged);
+            DataTable list = (DataTable)h.Field<GridView>("gvSummary").GridControl.DataSource;
             Assert.Equal(docNo, list.Rows[0]["OrderID"]);
         }
 
@@ -148,24 +103,24 @@ namespace Tests
         public void ApprovalLocksTheDocumentUntilUndone()
         {
             SaveNewStockTake();
-            Assert.True(Button("btnEdit").Enable);
-            IButtonInfo change = Button("btnChangeVersion");
-            form.DoChangeVersion(change);
+            Assert.True(h.Button("btnEdit").Enable);
+            IButtonInfo change = h.Button("btnChangeVersion");
+            h.Form.DoChangeVersion(change);
             Assert.True(change.ErrorOccurred);
 
-            form.DoApproval(Button("btnApproval"));
-            Assert.False(Button("btnEdit").Enable);
-            Assert.False(Button("btnDelete").Enable);
-            Assert.False(Button("btnApproval").Enable);
-            Assert.True(Button("btnApprovalRev").Enable);
-            Assert.True(Button("btnChangeVersion").Enable);
-            form.DoEdit(Button("btnEdit"));
-            Assert.False(form.DataChanged);
+            h.Form.DoApproval(h.Button("btnApproval"));
+            Assert.False(h.Button("btnEdit").Enable);
+            Assert.False(h.Button("btnDelete").Enable);
+            Assert.False(h.Button("btnApproval").Enable);
+            Assert.True(h.Button("btnApprovalRev").Enable);
+            Assert.True(h.Button("btnChangeVersion").Enable);
+            h.Form.DoEdit(h.Button("btnEdit"));
+            Assert.False(h.Form.DataChanged);
 
-            form.DoApprovalRev(Button("btnApprovalRev"));
-            Assert.True(Button("btnEdit").Enable);
-            form.DoEdit(Button("btnEdit"));
-            Assert.True(form.DataChanged);
+            h.Form.DoApprovalRev(h.Button("btnApprovalRev"));
+            Assert.True(h.Button("btnEdit").Enable);
+            h.Form.DoEdit(h.Button("btnEdit"));
+            Assert.True(h.Form.DataChanged);
         }
     }
 }
