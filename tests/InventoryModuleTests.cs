@@ -31,6 +31,9 @@ namespace Tests
             DataProvider.ExecuteNonQuery("INSERT INTO tb_Business (OrderID, FormName, WarehouseID, IsAddStock, CreationDate) VALUES ('PD0001', 'frmStockTake', '01', 1, @p0)", made);
             DataProvider.ExecuteNonQuery("INSERT INTO tb_BusinessDetail (OrderID, GoodsID, Qty) VALUES ('DB0001', 'G1', 5), ('DB0001', 'G2', 3), ('DB0001', 'G3', 2)");
             DataProvider.ExecuteNonQuery("INSERT INTO tb_BusinessDetail (OrderID, GoodsID, stknum, buyqty, Qty) VALUES ('PD0001', 'G1', -5, 10, 15)");
+            // A 收款单 moves money, not stock: its line has no goods.
+            DataProvider.ExecuteNonQuery("INSERT INTO tb_Business (OrderID, FormName, IsAddStock, CreationDate) VALUES ('SK0001', 'frmSalesAccount2', 1, @p0)", made);
+            DataProvider.ExecuteNonQuery("INSERT INTO tb_BusinessDetail (OrderID, Amount) VALUES ('SK0001', 50)");
         }
 
         public void Dispose()
@@ -50,7 +53,7 @@ namespace Tests
             {
                 form.Show();
                 if (from != null) Field<DateEdit>(form, "txt_GoodsDateFrom").DateTime = from.Value;
-                if (from != null) Field<DateEdit>(form, "txt_GoodsDateTo").DateTime = from.Value.AddDays(1);
+                if (from != null) Field<DateEdit>(form, "txt_GoodsDateTo").DateTime = from.Value;
                 form.DoExport(null);
                 return (DataTable)Field<PivotGridControl>(form, "pivotGridControl1").DataSource;
             }
@@ -64,7 +67,8 @@ namespace Tests
         [Fact]
         public void StockTotalShowsTheTransferMovingStockBetweenWarehouses()
         {
-            DataTable lines = Query<frmStockTotal>();
+            DataTable lines = Query<frmStockTotal>(DateTime.Today);
+            Assert.Empty(lines.Select("ISNULL(GoodsID, '') = ''"));
             Assert.Equal(10m, Sum(lines, "Qty", "WarehouseID='01' AND GoodsID='G1'"));
             Assert.Equal(-3m, Sum(lines, "Qty", "WarehouseID='01' AND GoodsID='G2'"));
             Assert.Equal(5m, Sum(lines, "Qty", "WarehouseID='02' AND GoodsID='G1'"));

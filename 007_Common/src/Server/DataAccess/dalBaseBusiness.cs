@@ -25,7 +25,7 @@ namespace Server.DataAccess
             _Loginer = loginer;
         }
 
-        private static string Day(DateTime date)
+        internal static string Day(DateTime date)
         {
             return date.ToString("yyyy-MM-dd");
         }

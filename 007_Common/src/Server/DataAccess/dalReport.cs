@@ -29,14 +29,17 @@ namespace Server.DataAccess
         private const string LineTables = @" FROM tb_Business b JOIN tb_BusinessDetail d ON d.OrderID = b.OrderID
  LEFT JOIN tb_Goods g ON g.GoodsID = d.GoodsID LEFT JOIN tb_GoodsCategory c ON c.CategoryID = g.CategoryID
  LEFT JOIN sys_BusinessTables t ON t.FormName = b.FormName
- WHERE b.CreationDate >= @p0 AND b.CreationDate <= @p1";
+ WHERE substr(b.CreationDate,1,10) BETWEEN @p0 AND @p1";
 
         /// <summary>
         /// Stock movements: each line of a document that changes stock adds Qty × IsAddStock to
-        /// its WarehouseID, and a transfer takes the same from its FromWarehouseID.
+        /// its WarehouseID, and a transfer takes the same from its FromWarehouseID. Lines without a
+        /// goods code are not stock.
         /// </summary>
-        private const string StockSql = "SELECT " + LineColumns + ", b.WarehouseID, CAST(d.Qty * b.IsAddStock AS REAL) AS Qty" + LineTables + " AND b.IsAddStock <> 0"
-            + " UNION ALL SELECT " + LineColumns + ", b.FromWarehouseID, CAST(-d.Qty * b.IsAddStock AS REAL)" + LineTables + " AND b.IsAddStock <> 0 AND IFNULL(b.FromWarehouseID, '') <> ''";
+        private const string StockLines = LineTables + " AND b.IsAddStock <> 0 AND IFNULL(d.GoodsID, '') <> ''";
+
+        private const string StockSql = "SELECT " + LineColumns + ", b.WarehouseID, CAST(d.Qty * b.IsAddStock AS REAL) AS Qty" + StockLines
+            + " UNION ALL SELECT " + LineColumns + ", b.FromWarehouseID, CAST(-d.Qty * b.IsAddStock AS REAL)" + StockLines + " AND IFNULL(b.FromWarehouseID, '') <> ''";
 
         public dalReport(Loginer loginer)
         {
@@ -44,8 +47,8 @@ namespace Server.DataAccess
         }
 
         /// <summary>
-        /// The lines of the report named reportName whose document was made between dateFrom and
-        /// dateTo. A non-empty orderID, goodsID, customerID or warehouseID keeps only the lines
+        /// The lines of the report named reportName whose document was made between the days
+        /// dateFrom and dateTo. A non-empty orderID, goodsID, customerID or warehouseID keeps only the lines
         /// equal to it; when any find value is non-empty, only the lines whose document number,
         /// goods code, goods name or warehouse (in that order) contains its find value stay.
         /// 库存汇总表 and 库存明细表 list the stock movements of all documents.
@@ -54,7 +57,7 @@ namespace Server.DataAccess
             string findOrderID, string findGoodsID, string findGoodsName, string findWarehouseID, DateTime dateFrom, DateTime dateTo)
         {
             string sql;
-            List<object> args = new List<object> { dateFrom, dateTo };
+            List<object> args = new List<object> { dalBaseBusiness.Day(dateFrom), dalBaseBusiness.Day(dateTo) };
             if (reportName == "库存汇总表" || reportName == "库存明细表")
                 sql = StockSql;
             else if (DocumentReports.ContainsKey(reportName))
