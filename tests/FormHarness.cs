@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Core.Interfaces;
@@ -99,6 +100,38 @@ namespace Tests
             CancelEventArgs e = new CancelEventArgs();
             Call(handler, new ButtonEdit { Text = code }, e);
             return !e.Cancel;
+        }
+
+        /// <summary>
+        /// Double-clicks line row's cell of field in gvDetail, as a user does, and picks row pick of
+        /// the dialog that its button opens.
+        /// </summary>
+        public void Pick(int row, string field, int pick)
+        {
+            GridView lines = Field<GridView>("gvDetail");
+            DataGridView grid = lines.GridControl.Controls.OfType<DataGridView>().Single();
+            lines.FocusedRowHandle = row;
+            bool picked = false;
+            using (Timer picker = new Timer { Interval = 50 })
+            {
+                picker.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Modal && !f.GetType().Name.Contains("MessageBox"))
+                        {
+                            DataGridView list = f.Controls.OfType<DataGridView>().Single();
+                            list.CurrentCell = list.Rows[pick].Cells[0];
+                            f.DialogResult = DialogResult.OK;
+                            picked = true;
+                            break;
+                        }
+                };
+                picker.Start();
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid,
+                    new object[] { new DataGridViewCellEventArgs(grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == field).Index, row) });
+                for (DateTime end = DateTime.Now.AddSeconds(10); !picked && DateTime.Now < end; ) Application.DoEvents();
+            }
+            Xunit.Assert.True(picked);
         }
 
         /// <summary>Writes values into line row of gvDetail: a field's name, then its value.</summary>

@@ -18,7 +18,7 @@ namespace Tests
     public class ProductionTests
     {
         private const string ProcedureSheet =
-            "INSERT INTO tb_Procedure (OrderID, FormName, HappenDay, GoodsID, ContractID, Qty) VALUES ('GX0001', 'Procedure', @p0, 'Goods01', 'HT01', 100);"
+            "INSERT INTO tb_Procedure (OrderID, FormName, HappenDay, GoodsID, ContractID, Qty) VALUES ('GX0001', 'Procedure', @p0, 'Goods02', 'HT01', 100);"
             + "INSERT INTO tb_ProcedureDetail (OrderID, ProcedureID, ProcedureName, Price) VALUES ('GX0001', '1', 'cut', 0.5), ('GX0001', '2', 'sew', 1.5)";
 
         [Fact]
@@ -109,8 +109,9 @@ namespace Tests
                 h.Form.DoAdd(h.Button("btnAdd"));
                 Assert.False(h.Type(0, "W999"));
                 Assert.Contains("警告", h.Messages);
-                Assert.True(h.Type(0, "W002"));
-                Assert.True(h.Type(0, "Goods01", "OnGoodsID_Validating"));
+                // Picked through the cells' lookups: W002 and the sheet of Goods02.
+                h.Pick(0, "WorkersID", 1);
+                h.Pick(0, "GoodsID", 0);
                 h.Set(0, "ProcedureID", "2");
                 h.Set(0, "Qty", 80m);
                 h.Form.DoSave(h.Button("btnSave"));
@@ -135,7 +136,7 @@ namespace Tests
                 GridView lines = h.Field<GridView>("gvDetail");
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Type(0, "W001");
-                h.Type(0, "Goods01", "OnGoodsID_Validating");
+                h.Type(0, "Goods02", "OnGoodsID_Validating");
                 h.Set(0, "ProcedureID", "1");
                 h.Set(0, "Qty", 100m);
                 Assert.Equal(50m, Convert.ToDecimal(lines.GetRowCellValue(0, "Amount")));
@@ -155,7 +156,7 @@ namespace Tests
                 h.Form.DoAdd(h.Button("btnAdd"));
                 Assert.True(h.Type(0, "W001"));
                 h.Set(0, "FixedSalary", 3000m);
-                Assert.True(h.Type(1, "W002"));
+                h.Pick(1, "WorkersID", 1);
                 h.Set(1, "FixedSalary", 3200m);
                 Assert.False(h.Type(2, "W999"));
                 h.Form.DoSave(h.Button("btnSave"));

@@ -89,7 +89,9 @@ namespace Tests
                 form.DoAdd(h.Button("btnAdd"));
                 h.EnterLine(0, "Goods01", "GoodsID", "Goods01", "Qty", 100, "Price", 30);
                 h.Call("CreateOneDetail", h.Field<GridView>("gvDetail"), 0);
-                h.EnterLine(1, "Goods03", "GoodsID", "Goods03", "Qty", 20, "Price", 150);
+                // Goods03 picked through the fuzzy search of the cell's button.
+                h.Pick(1, "GoodsID", 2);
+                h.Set(1, "Qty", 20, "Price", 150);
                 Assert.Equal("华东服装厂", h.Field<GridView>("gvDetail").GetRowCellValue(1, "TraderGoodsID"));
                 form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;

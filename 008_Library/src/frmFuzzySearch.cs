@@ -53,13 +53,16 @@ namespace Library
             gcResult.DataSource = _Search.FuzzySearch(txtContent.Text.Trim());
         }
 
-        /// <summary>Opens the search for editor's text; a picked row goes to callBack.</summary>
+        /// <summary>Opens the search for editor's text; a picked row's goods code becomes the editor's
+        /// value and the row goes to callBack.</summary>
         public static void Execute(ButtonEdit editor, IFuzzySearchSupportable search, SearchCallBack callBack)
         {
             if (search == null) return;
             using (frmFuzzySearch form = new frmFuzzySearch(search, editor == null ? "" : editor.Text))
             {
-                if (form.ShowDialog() == DialogResult.OK && form.SelectedRow != null) callBack(form.SelectedRow);
+                if (form.ShowDialog() != DialogResult.OK || form.SelectedRow == null) return;
+                if (editor != null) editor.EditValue = form.SelectedRow[Models.tb_Goods.GoodsID];
+                callBack(form.SelectedRow);
             }
         }
     }

@@ -687,16 +687,30 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     // Double-clicking a button-edit cell presses its button, as clicking it would.
                     ButtonEdit editor = (ButtonEdit)buttons.CreateEditor();
-                    editor.Text = Convert.ToString(GetRowCellValue(e.RowIndex, column));
+                    string text = editor.Text = Convert.ToString(GetRowCellValue(e.RowIndex, column));
                     // Pressed once the click is done with, so a dialog it opens and the value it
-                    // puts in the cell don't meet the cell's own edit mid-click.
-                    grid.BeginInvoke((MethodInvoker)delegate { buttons.RaiseButtonClick(editor, new ButtonPressedEventArgs(buttons.Buttons.Count > 0 ? buttons.Buttons[0] : new EditorButton())); });
+                    // gives the editor don't meet the cell's own edit mid-click; that value then
+                    // ends the cell's edit as typed text does.
+                    grid.BeginInvoke((MethodInvoker)delegate
+                    {
+                        buttons.RaiseButtonClick(editor, new ButtonPressedEventArgs(buttons.Buttons.Count > 0 ? buttons.Buttons[0] : new EditorButton()));
+                        if (editor.Text != text) EnterText(grid, e.RowIndex, e.ColumnIndex, editor.Text);
+                    });
                     return;
                 }
                 DoubleClick?.Invoke(this, EventArgs.Empty);
             };
             grid.KeyDown += (s, e) => { if (GridControl.MainView == this) KeyDown?.Invoke(this, e); };
             HookMore(grid);
+        }
+
+        /// <summary>Types text into a cell and ends its edit.</summary>
+        private static void EnterText(DataGridView grid, int row, int column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            if (!grid.IsCurrentCellInEditMode && !grid.BeginEdit(false)) return;
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
         }
 
         /// <summary>The value typed text stands for in a lookup or date column; null if the text

@@ -32,7 +32,8 @@ namespace GridLookUpEdit_MultiAutoSearch
     /// The settings of a lookup editor: its button lists the rows of SqlText (a query ending in a
     /// WHERE clause) with the FilterSqlPart of the CustomGridView it edits in, or of its own View
     /// (in a plain GridView or an editor), appended; the picked row's ValueMember column (the
-    /// first column when empty) becomes the value.
+    /// first column when empty) becomes the editor's value (a grid cell's editor ends the cell's
+    /// edit with it, as typed text does).
     /// </summary>
     public class RepositoryItemCustomGridLookUpEdit : RepositoryItemButtonEdit
     {
@@ -57,23 +58,14 @@ namespace GridLookUpEdit_MultiAutoSearch
         private void OnLookUpButtonClick(object sender, ButtonPressedEventArgs e)
         {
             if (string.IsNullOrEmpty(SqlText)) return;
-            CustomGridLookUpEdit editor = sender as CustomGridLookUpEdit;
-            GridColumn column = null;
-            GridView hostView = editor == null ? FindHostView(out column) : null;
-            if (editor == null && hostView == null) return;
+            ButtonEdit editor = sender as ButtonEdit;
+            GridView hostView = editor is CustomGridLookUpEdit ? null : FindHostView(out _);
+            if (editor == null) return;
             string filter = hostView is CustomGridView ? (hostView as CustomGridView).FilterSqlPart : View.FilterSqlPart;
             DataRow picked = PickRow(GetLookUpData(filter));
             if (picked == null) return;
             object value = picked[string.IsNullOrEmpty(ValueMember) ? picked.Table.Columns[0].ColumnName : ValueMember];
-            if (editor != null)
-                editor.EditValue = value;
-            else
-            {
-                // The cell's own edit ends first, so it does not write its text back over the pick.
-                hostView.PostEditor();
-                hostView.SetRowCellValue(hostView.FocusedRowHandle, column, value);
-                hostView.UpdateCurrentRow();
-            }
+            editor.EditValue = value;
         }
 
         /// <summary>The view of an open form with a column edited by this lookup.</summary>
