@@ -108,7 +108,8 @@ namespace Tests
             }
         }
 
-        /// <summary>The main window's menus, the 商品资料 entry and button, and whether both are enabled.</summary>
+        /// <summary>The main window's menus, the 商品资料 entry and button, and whether both are enabled;
+        /// the 部门资料 button follows its entry too.</summary>
         private static bool ProductEntryEnabled()
         {
             using (Main.frmMain main = new Main.frmMain(null))
@@ -117,8 +118,9 @@ namespace Tests
                 var menus = main.Controls.OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>().ToList();
                 Assert.Equal(new[] { "基础资料", "库存管理" }, menus.Select(m => m.Text));
                 ToolStripItem entry = menus[0].DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "商品资料");
-                Control button = main.MdiChildren.Single(f => f is DataDictionary.frmDataDictionaryMain).Controls.Find("btnProduct", true).Single();
-                Assert.Equal(entry.Enabled, button.Enabled);
+                Form module = main.MdiChildren.Single(f => f is DataDictionary.frmDataDictionaryMain);
+                Assert.Equal(entry.Enabled, module.Controls.Find("btnProduct", true).Single().Enabled);
+                Assert.Equal(entry.Enabled, module.Controls.Find("btnBranch", true).Single().Enabled);
                 return entry.Enabled;
             }
         }

@@ -65,7 +65,7 @@ namespace DataDictionary
                 btnProduct.Enabled = menuProduct.Enabled;
                 btnAccounting.Enabled = menuAccounting.Enabled;
                 btnTrader.Enabled = menuItemTrader.Enabled;
-                btnProduct.Enabled = menuProduct.Enabled;
+                btnBranch.Enabled = menuBranch.Enabled;
             }
         }
         #endregion
