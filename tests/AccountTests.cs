@@ -88,11 +88,11 @@ namespace Tests
                 Assert.Equal("C001", saved["CustomerID"]);
                 Assert.Equal(2, new bllAccount("frmSalesAccount").GetBusinessByKey(docNo, false).Tables["tb_AccountDetail"].Rows.Count);
 
-                // What is left open of the sales document: 1 T恤 (59), nothing of the 衬衫, all of the 夹克.
+                // What is left open of the sales document: 1 T恤 (59) and all of the 夹克; the settled 衬衫 is not offered.
                 DataTable open = new bllAccount("frmSalesAccount").SelectBusinessDetail("FH001", DateTime.Today, DateTime.Today, "frmStockSaleReceipt");
+                Assert.Equal(2, open.Rows.Count);
                 Assert.Equal(new object[] { 1m, 59m }, new object[] { Convert.ToDecimal(open.Rows[0]["未结数量"]), Convert.ToDecimal(open.Rows[0]["未结金额"]) });
-                Assert.Equal(0m, Convert.ToDecimal(open.Rows[1]["未结金额"]));
-                Assert.Equal(299m, Convert.ToDecimal(open.Rows[2]["未结金额"]));
+                Assert.Equal(299m, Convert.ToDecimal(open.Rows[1]["未结金额"]));
                 // Other kinds of account settle their own: the supplier statements see it all open.
                 Assert.Equal(236m, Convert.ToDecimal(new bllAccount("frmPurchaseAccount").SelectBusinessDetail("FH001", DateTime.Today, DateTime.Today, "frmStockSaleReceipt").Rows[0]["未结金额"]));
             }

@@ -20,7 +20,7 @@ namespace Server.DataAccess
         /// The lines of a document in tb_Business of the given kind, dated in the range, under the
         /// headings the account forms read; 未结数量 / 未结金额 are the line's quantity and amount less
         /// what saved accounts of accountFormName have settled of it (YQty, YAmount of their lines
-        /// with that document and goods).
+        /// with that document and goods). Only lines with something still open are listed.
         /// </summary>
         public DataTable SelectOpenDetail(string OrderID, DateTime txtdatefrom, DateTime txtdateto, string CurrentBusinessFormName, string accountFormName)
         {
@@ -30,7 +30,7 @@ namespace Server.DataAccess
                 + " d.Qty AS 销售数量, d.Price AS 单价, d.Amount AS 金额, d.Remark AS 备注, substr(s.HappenDay,1,10) AS 销售日期, s.OrderID AS 销售单号,"
                 + " d.Qty-" + string.Format(settled, "YQty") + " AS 未结数量, d.Amount-" + string.Format(settled, "YAmount") + " AS 未结金额"
                 + " FROM tb_BusinessDetail d JOIN tb_Business s ON s.OrderID=d.OrderID"
-                + " WHERE s.OrderID=@p0 AND s.FormName=@p1 AND substr(s.HappenDay,1,10) BETWEEN @p2 AND @p3 ORDER BY d.isid",
+                + " WHERE s.OrderID=@p0 AND s.FormName=@p1 AND substr(s.HappenDay,1,10) BETWEEN @p2 AND @p3 AND (未结数量 <> 0 OR 未结金额 <> 0) ORDER BY d.isid",
                 OrderID, CurrentBusinessFormName, txtdatefrom.ToString("yyyy-MM-dd"), txtdateto.ToString("yyyy-MM-dd"), accountFormName);
         }
     }
