@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
@@ -44,9 +45,12 @@ namespace Tests
                 Assert.False(h.EnterLine(1, "NOPE"));
                 Assert.True(h.EnterLine(1, "Goods02", "Qty", 4m));
 
-                // 是否允许负库存 is 否: 4 above the 3 on hand stops the save with the form's message.
+                // 是否允许负库存 is 否: 4 above the 3 on hand stops the save with the form's message and
+                // zeroes that line, wherever the focus is.
+                h.Field<GridView>("gvDetail").FocusedRowHandle = 0;
                 h.Form.DoSave(h.Button("btnSave"));
                 Assert.Contains(h.Messages, m => m.Contains("库存数：3小于出库数：4"));
+                Assert.Equal(new[] { 5m, 0m }, new[] { 0, 1 }.Select(i => Convert.ToDecimal(h.Field<GridView>("gvDetail").GetRowCellValue(i, "Qty"))));
                 Assert.True(h.Form.DataChanged);
 
                 h.Field<GridView>("gvDetail").SetRowCellValue(1, h.Field<GridView>("gvDetail").Columns["Qty"], 3m);

@@ -536,6 +536,7 @@ namespace FormModule
                 if (row1["ParameterValue"].ToString() != "是" && ((System.Windows.Forms.Control)this.txtWarehouseID).Text != "总部成品仓" && ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.Qty]) > ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.stknum]))
                 {
                    Msg.Warning("库存数：" + ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.stknum]) + "小于出库数：" + ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.Qty]) + "请重新核对数量！");
+                    gvDetail.FocusedRowHandle = index;
                     gvDetail.SetFocusedRowCellValue(colD_Qty, 0);
                     gvDetail.UpdateCurrentRow();
                     return false;
