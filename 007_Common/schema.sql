@@ -276,7 +276,7 @@ INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, SellPrice, IsGo
  ('Goods02', '衬衫', 'L', '蓝色', '件', 129, '成品档案'),
  ('Goods03', '夹克', 'XL', '黑色', '件', 299, '成品档案');
 
--- 基础资料 (issue 8, i8a): 商品资料 / 材料资料 records (frmBusinessProduct, frmBusinessProduct1):
+-- 基础资料: 商品资料 / 材料资料 records (frmBusinessProduct, frmBusinessProduct1):
 -- the product with its goods lines and supplier lines; a saved record is also the tb_Goods row
 -- of its code. The module's menu entries check privilege 131175 in module 1.
 CREATE TABLE tb_BusinessProduct (
@@ -390,7 +390,7 @@ CREATE TABLE tb_CommonDataDict (
   DataType VARCHAR(50)
 );
 
--- 促销与特价 (issue 12): 时段促销 frmTimePromotion, 时段特价 frmTimeSpecial, 商品特价 frmGoodsSpecial.
+-- 促销与特价: 时段促销 frmTimePromotion, 时段特价 frmTimeSpecial, 商品特价 frmGoodsSpecial.
 -- A document's time range (datefrom, dateto), its special price (price), multiple (Rate) and
 -- discount points (Profit); its goods lines carry their special price (Price).
 CREATE TABLE tb_Promotion (
@@ -449,7 +449,7 @@ INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALU
  ('frmTimeSpecial', '时段特价', 'tb_Promotion', 'SJ'),
  ('frmGoodsSpecial', '商品特价', 'tb_Promotion', 'TJ');
 
--- Issue 9 (i9b): 配货收货单 (frmStockPurchaseReceipt, adds stock) and 配货订单 (frmStockOrder,
+-- 配货收货单 (frmStockPurchaseReceipt, adds stock) and 配货订单 (frmStockOrder,
 -- leaves stock) in tb_Business; 采购计划 (frmPurchaseArrange) in its own tables. The goods row
 -- carries its supplier (CustomerName), which 采购计划 copies onto a line (Models.tb_TraderSearch).
 INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALUES
@@ -506,7 +506,7 @@ CREATE TABLE tb_PurchaseArrangeReceiveNote (
   Remark VARCHAR(200)
 );
 
--- 往来账 (issues 10 and 14, bllAccount): statements, payments and accounts. The statements and
+-- 往来账 (bllAccount): statements, payments and accounts. The statements and
 -- accounts are kept in tb_Account; their lines name the document picked (InOrderID, InDate) with
 -- its quantity and amount, what was open (WQty, WAmount) and what this account settles (YQty,
 -- YAmount). The payments (付款单, 收款单) are tb_Business documents.
@@ -576,12 +576,12 @@ INSERT INTO sys_BusinessTables (FormName, BusinessName, TableName, DocCode) VALU
  ('frmOtherBusinessAccount', '其他账', 'tb_Account', 'QT'),
  ('frmOutlayBusinessAccount', '费用账', 'tb_Account', 'FY');
 
--- Sales and retail documents (issue 11): the collected amount and barcode of a retail sale's lines
+-- Sales and retail documents: the collected amount and barcode of a retail sale's lines
 -- (frmRetailReceipt); the document kinds of these forms are among the rows of sys_BusinessTables above.
 ALTER TABLE tb_BusinessDetail ADD COLUMN CollectAmount DECIMAL(18,4) DEFAULT 0;
 ALTER TABLE tb_BusinessDetail ADD COLUMN Barcode VARCHAR(30);
 
--- Production (issue 13): 工序工价 (Procedure) header and line columns, 计件产量 (Output),
+-- Production: 工序工价 (Procedure) header and line columns, 计件产量 (Output),
 -- 固定工资 (frmFixedSalary) and the workers they name (tb_Workers).
 ALTER TABLE tb_Procedure ADD COLUMN CustomerID VARCHAR(20);
 ALTER TABLE tb_Procedure ADD COLUMN GoodsName VARCHAR(50);
