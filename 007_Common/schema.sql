@@ -244,7 +244,7 @@ CREATE TABLE tb_Goods (
   Unit VARCHAR(10),
   Barcode VARCHAR(30),
   SellPrice DECIMAL(18,4) DEFAULT 0,
-  discount DECIMAL(18,4) DEFAULT 0,
+  discount DECIMAL(18,4) DEFAULT 1,
   CategoryID VARCHAR(20),
   IsGoodsOrMaterial VARCHAR(10)
 );

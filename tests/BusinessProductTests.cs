@@ -105,6 +105,14 @@ namespace Tests
                 Assert.StartsWith("CL", docNo);
                 Assert.Equal("Goods01,Goods02,Goods03", Value("SELECT GROUP_CONCAT(GoodsID) FROM (SELECT GoodsID FROM tb_BusinessProductDetail WHERE OrderID=@p0 ORDER BY GoodsID)", docNo));
                 Assert.Equal("材料档案", Value("SELECT IsGoodsOrMaterial FROM tb_Goods WHERE GoodsID='BoltM8'"));
+
+                // A material with a finished goods' code leaves that goods as it is, saved and deleted.
+                AddRecord(h, "Thread", "");
+                h.Field<TextEdit>("txtPcode").EditValue = "Goods01";
+                h.Form.DoSave(h.Button("btnSave"));
+                Assert.Equal("T恤:成品档案", Value("SELECT GoodsName || ':' || IsGoodsOrMaterial FROM tb_Goods WHERE GoodsID='Goods01'"));
+                Assert.True(h.Field<bllBaseBusiness>("_BLL").Delete(h.Field<TextEdit>("txtSONO").Text));
+                Assert.Equal("T恤:成品档案", Value("SELECT GoodsName || ':' || IsGoodsOrMaterial FROM tb_Goods WHERE GoodsID='Goods01'"));
             }
         }
 

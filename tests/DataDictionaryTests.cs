@@ -83,6 +83,28 @@ namespace Tests
                 typeof(DataDictionaryTests).GetMethod("SavesIn", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(t.Item1).Invoke(null, new object[] { t.Item2 });
         }
 
+        [Fact]
+        public void AUnitSavedIsListedOnAProductFormOpenedAfterwards()
+        {
+            // The product form open before has read the unit list while it was empty.
+            using (var h = new FormHarness<frmBusinessProduct>())
+            using (var units = new frmUnit())
+            {
+                units.Show();
+                units.DoAdd(null);
+                units.Controls.Find("txtUnitID", true)[0].Text = "U01";
+                units.Controls.Find("txtUnitName", true)[0].Text = "箱";
+                units.DoSave(null);
+                using (var product = new frmBusinessProduct())
+                {
+                    product.Show();
+                    var unit = (LookUpEdit)product.Controls.Find("TxtUnit", true)[0];
+                    unit.EditValue = "U01";
+                    Assert.Equal("箱", unit.Text);
+                }
+            }
+        }
+
         /// <summary>Fills each text editor of a new record (the code K01) and saves: the table holds what was typed.</summary>
         private static void SavesIn<T>(string table) where T : frmBaseDataDictionary, new()
         {

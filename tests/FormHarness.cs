@@ -34,6 +34,8 @@ namespace Tests
             Directory.CreateDirectory(dir);
             DataProvider.Start(Path.Combine(dir, "erp.db"), "admin");
             foreach (string sql in seedSql) DataProvider.ExecuteNonQuery(sql, DateTime.Today);
+            // The dictionaries cached from the database before this one are dropped.
+            ((System.Collections.IDictionary)typeof(Common.DataDictCache).GetField("_tables", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Common.DataDictCache.Cache)).Clear();
             closer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)

@@ -21,10 +21,13 @@ namespace Tests
         [Fact]
         public void PurchaseOrderSavesItsLinesAndTotalAndLeavesStock()
         {
-            using (var h = new FormHarness<frmPurchaseOrder>())
+            using (var h = new FormHarness<frmPurchaseOrder>("INSERT INTO tb_Person VALUES ('P01', '张伟')"))
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtCustomer").EditValue = "S001";
+                // 业务员 lists 销售员 (tb_Person): the code is kept, the name shown.
+                h.Field<LookUpEdit>("txtSalesman").EditValue = "P01";
+                Assert.Equal("张伟", h.Field<LookUpEdit>("txtSalesman").Text);
                 Assert.True(h.EnterLine(0, "Goods01", "Qty", 10, "Price", 20));
                 // The row button (追加行) gives the next line; an unknown code is refused.
                 var grid = h.Field<GridView>("gvDetail").GridControl;
@@ -38,6 +41,7 @@ namespace Tests
                 Assert.Equal("PO" + DateTime.Today.ToString("yyyyMMdd") + "001", docNo);
                 DataSet saved = new Business.bllBusiness("frmPurchaseOrder").GetBusinessByKey(docNo, false);
                 Assert.Equal(350m, Convert.ToDecimal(saved.Tables["tb_Business"].Rows[0]["Amount"]));
+                Assert.Equal("P01", saved.Tables["tb_Business"].Rows[0]["Salesman"]);
                 Assert.Equal(0, Convert.ToInt32(saved.Tables["tb_Business"].Rows[0]["IsAddStock"]));
                 Assert.Equal(150m, Convert.ToDecimal(saved.Tables["tb_BusinessDetail"].Rows[1]["Amount"]));
                 Assert.Equal(0m, FormHarness.Stock("Goods01"));

@@ -134,14 +134,14 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtWarehouseID").EditValue = "01";
-                // The goods' own price (59) comes with the code; 59 × 2 × 0.9 = 106.2.
-                h.EnterLine(0, "Goods01", "Qty", 2m, "discount", 0.9m);
+                // The goods' own price (59) and discount (1, full price) come with the code: 59 × 2 = 118.
+                h.EnterLine(0, "Goods01", "Qty", 2m);
                 // 19.99 × 3 × 0.85 = 50.9745, kept to cents: 50.97.
                 h.EnterLine(1, "Goods02", "Price", 19.99m, "Qty", 3m, "discount", 0.85m);
                 GridView lines = h.Field<GridView>("gvDetail");
-                Assert.Equal(106.2m, Convert.ToDecimal(lines.GetRowCellValue(0, "Amount")));
+                Assert.Equal(118m, Convert.ToDecimal(lines.GetRowCellValue(0, "Amount")));
                 Assert.Equal(50.97m, Convert.ToDecimal(lines.GetRowCellValue(1, "CollectAmount")));
-                Assert.Equal(157.17m, Convert.ToDecimal(h.Field<TextEdit>("textEdit2").EditValue));
+                Assert.Equal(168.97m, Convert.ToDecimal(h.Field<TextEdit>("textEdit2").EditValue));
 
                 h.Form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;

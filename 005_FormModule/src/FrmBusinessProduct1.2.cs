@@ -49,6 +49,9 @@ namespace FormModule
             _BLL = new bllBusinessProduct(this.Name);
             _SummaryView = gvSummary;
             _DetailGroupControl = panelDetailPage;
+            SetLookUp(DataDictCache.Cache.Unit, TxtUnit, TxtUnit1, TxtUnit2);
+            SetLookUp(DataDictCache.Cache.Brand, txtBrand);
+            SetLookUp(DataDictCache.Cache.Type, txtType);
             base.InitializeForm();
         }
 

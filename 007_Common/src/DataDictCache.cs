@@ -34,6 +34,15 @@ namespace Common
         }
 
         /// <summary>
+        /// 销售员 (PersonID, PersonName), 单位 (UnitID, UnitName), 品牌 (BrandID, BrandName),
+        /// 类型 (TypeID, TypeName)
+        /// </summary>
+        public DataTable Person { get { return GetTable("tb_Person"); } }
+        public DataTable Unit { get { return GetTable("tb_Unit"); } }
+        public DataTable Brand { get { return GetTable("tb_Brand"); } }
+        public DataTable Type { get { return GetTable("tb_Type"); } }
+
+        /// <summary>
         /// Drops the cached copy of the table so that the next read loads it again.
         /// </summary>
         public static void RefreshCache(string tableName, string caption)

@@ -52,6 +52,8 @@ namespace Library
             if (found.Length > 0) found[0].Click += delegate { DoSearchSummary(); SetViewMode(); };
             found = Controls.Find("btnEmpty", true);
             if (found.Length > 0) found[0].Click += delegate { ClearEditors(found[0].Parent); };
+            found = Controls.Find("txtSalesman", true);
+            if (found.Length > 0) SetLookUp(DataDictCache.Cache.Person, (LookUpEdit)found[0]);
 
             _UpdateType = UpdateType.None;
             if (_BLL != null) DoSearchSummary();
@@ -81,6 +83,18 @@ namespace Library
                     else if (view.FocusedRowHandle >= 0) view.GetDataRow(view.FocusedRowHandle).Delete();
                     grid.RefreshDataSource();
                 };
+            }
+        }
+
+        /// <summary>Lists a dictionary table in the look-up editors: the code (its first column) is
+        /// the value, the name (its second) is shown.</summary>
+        protected static void SetLookUp(DataTable table, params LookUpEdit[] edits)
+        {
+            foreach (LookUpEdit edit in edits)
+            {
+                edit.Properties.ValueMember = table.Columns[0].ColumnName;
+                edit.Properties.DisplayMember = table.Columns[1].ColumnName;
+                edit.Properties.DataSource = table;
             }
         }
 

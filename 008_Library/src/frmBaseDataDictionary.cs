@@ -183,6 +183,7 @@ namespace Library
             }
             _BLL.DataBindRow[_BLL.KeyFieldName] = keyValue;
             _BLL.Update(_UpdateType);
+            DataDictCache.RefreshCache(_BLL.SummaryTable.TableName, Text);
             _UpdateType = UpdateType.None;
             ShowSummary(keyValue);
         }

@@ -29,22 +29,24 @@ namespace Server.DataAccess
         }
 
         /// <summary>
-        /// Writes the saved record's goods (tb_Goods): added under its code, or updated.
+        /// Writes the saved record's goods (tb_Goods): added under its code, or updated when the goods
+        /// of that code is of the record's kind (成品档案 / 材料档案).
         /// </summary>
         public void SaveGoods(string docNo)
         {
             DataProvider.ExecuteNonQuery("INSERT INTO tb_Goods (GoodsID, GoodsName, Standard, Color, Unit, Barcode, SellPrice, IsGoodsOrMaterial)"
                 + " SELECT GoodsID, GoodsName, Standard, ColorID, Unit, Barcode, SellPrice, IsGoodsOrMaterial FROM tb_BusinessProduct WHERE OrderID=@p0"
                 + " ON CONFLICT(GoodsID) DO UPDATE SET GoodsName=excluded.GoodsName, Standard=excluded.Standard, Color=excluded.Color, Unit=excluded.Unit,"
-                + " Barcode=excluded.Barcode, SellPrice=excluded.SellPrice, IsGoodsOrMaterial=excluded.IsGoodsOrMaterial", docNo);
+                + " Barcode=excluded.Barcode, SellPrice=excluded.SellPrice, IsGoodsOrMaterial=excluded.IsGoodsOrMaterial"
+                + " WHERE tb_Goods.IsGoodsOrMaterial=excluded.IsGoodsOrMaterial", docNo);
         }
 
         /// <summary>
-        /// Deletes the goods (tb_Goods) of the record.
+        /// Deletes the goods (tb_Goods) of the record's code and kind.
         /// </summary>
         public void DeleteGoods(string docNo)
         {
-            DataProvider.ExecuteNonQuery("DELETE FROM tb_Goods WHERE GoodsID IN (SELECT GoodsID FROM tb_BusinessProduct WHERE OrderID=@p0)", docNo);
+            DataProvider.ExecuteNonQuery("DELETE FROM tb_Goods WHERE (GoodsID, IsGoodsOrMaterial) IN (SELECT GoodsID, IsGoodsOrMaterial FROM tb_BusinessProduct WHERE OrderID=@p0)", docNo);
         }
     }
 }
