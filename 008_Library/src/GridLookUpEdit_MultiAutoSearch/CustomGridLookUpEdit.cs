@@ -59,8 +59,8 @@ namespace GridLookUpEdit_MultiAutoSearch
         {
             if (string.IsNullOrEmpty(SqlText)) return;
             ButtonEdit editor = sender as ButtonEdit;
-            GridView hostView = editor is CustomGridLookUpEdit ? null : FindHostView(out _);
             if (editor == null) return;
+            GridView hostView = editor is CustomGridLookUpEdit ? null : FindHostView();
             string filter = hostView is CustomGridView ? (hostView as CustomGridView).FilterSqlPart : View.FilterSqlPart;
             DataRow picked = PickRow(GetLookUpData(filter));
             if (picked == null) return;
@@ -69,30 +69,28 @@ namespace GridLookUpEdit_MultiAutoSearch
         }
 
         /// <summary>The view of an open form with a column edited by this lookup.</summary>
-        private GridView FindHostView(out GridColumn column)
+        private GridView FindHostView()
         {
-            column = null;
             foreach (Form form in Application.OpenForms)
             {
-                GridView view = FindHostView(form, out column);
+                GridView view = FindHostView(form);
                 if (view != null) return view;
             }
             return null;
         }
 
-        private GridView FindHostView(Control parent, out GridColumn column)
+        private GridView FindHostView(Control parent)
         {
-            column = null;
             foreach (Control control in parent.Controls)
             {
                 GridView view = control is GridControl ? (control as GridControl).MainView as GridView : null;
                 if (view != null)
                 {
                     foreach (GridColumn c in view.Columns)
-                        if (c.ColumnEdit == this && view.FocusedRowHandle >= 0) { column = c; return view; }
+                        if (c.ColumnEdit == this && view.FocusedRowHandle >= 0) return view;
                     continue;
                 }
-                view = FindHostView(control, out column);
+                view = FindHostView(control);
                 if (view != null) return view;
             }
             return null;
