@@ -84,7 +84,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AUnitSavedIsListedOnAProductFormOpenedAfterwards()
+        public void AUnitSavedIsListedAndOneDeletedIsNotOnAProductFormOpenedAfterwards()
         {
             // The product form open before has read the unit list while it was empty.
             using (var h = new FormHarness<frmBusinessProduct>())
@@ -95,13 +95,21 @@ namespace Tests
                 units.Controls.Find("txtUnitID", true)[0].Text = "U01";
                 units.Controls.Find("txtUnitName", true)[0].Text = "箱";
                 units.DoSave(null);
-                using (var product = new frmBusinessProduct())
-                {
-                    product.Show();
-                    var unit = (LookUpEdit)product.Controls.Find("TxtUnit", true)[0];
-                    unit.EditValue = "U01";
-                    Assert.Equal("箱", unit.Text);
-                }
+                Assert.Equal("箱", UnitShownOnANewProductForm("U01"));
+                h.Answer = System.Windows.Forms.DialogResult.Yes;
+                units.DoDelete(null);
+                Assert.NotEqual("箱", UnitShownOnANewProductForm("U01"));
+            }
+        }
+
+        private static string UnitShownOnANewProductForm(string code)
+        {
+            using (var product = new frmBusinessProduct())
+            {
+                product.Show();
+                var unit = (LookUpEdit)product.Controls.Find("TxtUnit", true)[0];
+                unit.EditValue = code;
+                return unit.Text;
             }
         }
 

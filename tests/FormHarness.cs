@@ -123,17 +123,21 @@ namespace Tests
                         {
                             DataGridView list = f.Controls.OfType<DataGridView>().Single();
                             list.CurrentCell = list.Rows[pick].Cells[0];
-                            f.DialogResult = DialogResult.OK;
+                            DoubleClick(list, 0, pick);
                             picked = true;
                             break;
                         }
                 };
                 picker.Start();
-                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid,
-                    new object[] { new DataGridViewCellEventArgs(grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == field).Index, row) });
+                DoubleClick(grid, grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == field).Index, row);
                 for (DateTime end = DateTime.Now.AddSeconds(10); !picked && DateTime.Now < end; ) Application.DoEvents();
             }
             Xunit.Assert.True(picked);
+        }
+
+        private static void DoubleClick(DataGridView grid, int column, int row)
+        {
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
         }
 
         /// <summary>Writes values into line row of gvDetail: a field's name, then its value.</summary>

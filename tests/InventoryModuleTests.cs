@@ -26,7 +26,7 @@ namespace Tests
         {
             Directory.CreateDirectory(dir);
             DataProvider.Start(Path.Combine(dir, "erp.db"), "admin");
-            DateTime made = DateTime.Now.AddHours(-1);
+            DateTime made = DateTime.Now;
             DataProvider.ExecuteNonQuery("INSERT INTO tb_Business (OrderID, FormName, WarehouseID, FromWarehouseID, IsAddStock, CreationDate) VALUES ('DB0001', 'frmStockAllocate', '02', '01', 1, @p0)", made);
             DataProvider.ExecuteNonQuery("INSERT INTO tb_Business (OrderID, FormName, WarehouseID, IsAddStock, CreationDate) VALUES ('PD0001', 'frmStockTake', '01', 1, @p0)", made);
             DataProvider.ExecuteNonQuery("INSERT INTO tb_BusinessDetail (OrderID, GoodsID, Qty) VALUES ('DB0001', 'G1', 5), ('DB0001', 'G2', 3), ('DB0001', 'G3', 2)");

@@ -31,10 +31,12 @@ namespace Tests
             {
                 h.Form.DoAdd(h.Button("btnAdd"));
                 h.Field<BaseEdit>("txtdatefrom").EditValue = new DateTime(2026, 12, 20);
-                h.Field<BaseEdit>("txtdateto").EditValue = new DateTime(2026, 12, 25);
                 h.Field<BaseEdit>("txtProfit").EditValue = "0.9";
                 Assert.True(h.EnterLine(0, "Goods01", "Price", 39m));
                 Assert.True(h.EnterLine(1, "Goods02", "Price", 99m));
+                // The end date is typed last, and 保存 is clicked with the cursor still in it.
+                h.Form.ActiveControl = h.Field<DateEdit>("txtdateto");
+                h.Field<DateEdit>("txtdateto").Text = "2026-12-25";
                 h.Form.DoSave(h.Button("btnSave"));
                 string docNo = h.Field<TextEdit>("txtSONO").Text;
                 Assert.Equal("SC" + DateTime.Today.ToString("yyyyMMdd") + "001", docNo);

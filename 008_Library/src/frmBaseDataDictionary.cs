@@ -161,6 +161,7 @@ namespace Library
             string keyValue = ConvertEx.ToString(FocusedRow[_BLL.KeyFieldName]);
             if (!Msg.AskQuestion("确定要删除" + keyValue + "吗?")) return;
             _BLL.Delete(keyValue);
+            DataDictCache.RefreshCache(_BLL.SummaryTable.TableName, Text);
             ShowSummary(null);
         }
 

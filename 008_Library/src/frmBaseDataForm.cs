@@ -202,6 +202,11 @@ namespace Library
         protected void UpdateLastControl()
         {
             Validate();
+            // Mono's Validate does nothing: the editor with the focus is validated as leaving it is.
+            Control focused = this;
+            while (focused is ContainerControl && (focused as ContainerControl).ActiveControl != null) focused = (focused as ContainerControl).ActiveControl;
+            while (focused != null && !(focused is BaseEdit)) focused = focused.Parent;
+            if (focused != null) (focused as BaseEdit).DoValidate();
             if (_DetailGroupControl != null) CommitEditors(_DetailGroupControl);
         }
 

@@ -286,6 +286,15 @@ namespace DevExpress.XtraEditors
             base.OnValidating(e);
             if (!e.Cancel) _properties.RaiseValidating(this, e);
         }
+
+        /// <summary>Validates the editor as leaving it does; false if that is cancelled.</summary>
+        public bool DoValidate()
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            OnValidating(e);
+            if (!e.Cancel) OnValidated(EventArgs.Empty);
+            return !e.Cancel;
+        }
     }
 
     /// <summary>A one-line text editor: its text is its EditValue.</summary>

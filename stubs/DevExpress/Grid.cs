@@ -680,28 +680,49 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             grid.CellDoubleClick += (s, e) =>
             {
-                if (GridControl.MainView != this) return;
-                GridColumn column = ColumnAt(grid, e.ColumnIndex);
-                RepositoryItemButtonEdit buttons = column == null ? null : column.ColumnEdit as RepositoryItemButtonEdit;
-                if (e.RowIndex >= 0 && buttons != null && !(buttons is RepositoryItemLookUpEdit) && !(buttons is RepositoryItemDateEdit) && grid.Enabled && !grid.ReadOnly)
-                {
-                    // Double-clicking a button-edit cell presses its button, as clicking it would.
-                    ButtonEdit editor = (ButtonEdit)buttons.CreateEditor();
-                    string text = editor.Text = Convert.ToString(GetRowCellValue(e.RowIndex, column));
-                    // Pressed once the click is done with, so a dialog it opens and the value it
-                    // gives the editor don't meet the cell's own edit mid-click; that value then
-                    // ends the cell's edit as typed text does.
-                    grid.BeginInvoke((MethodInvoker)delegate
-                    {
-                        buttons.RaiseButtonClick(editor, new ButtonPressedEventArgs(buttons.Buttons.Count > 0 ? buttons.Buttons[0] : new EditorButton()));
-                        if (editor.Text != text) EnterText(grid, e.RowIndex, e.ColumnIndex, editor.Text);
-                    });
-                    return;
-                }
-                DoubleClick?.Invoke(this, EventArgs.Empty);
+                if (GridControl.MainView == this && !PressButton(grid, e.RowIndex, e.ColumnIndex)) DoubleClick?.Invoke(this, EventArgs.Empty);
             };
+            grid.CellMouseDown += (s, e) => _cellMouseDown = Environment.TickCount;
+            grid.EditingControlShowing += (s, e) => { e.Control.MouseDown -= EditorMouseDown; e.Control.MouseDown += EditorMouseDown; };
             grid.KeyDown += (s, e) => { if (GridControl.MainView == this) KeyDown?.Invoke(this, e); };
             HookMore(grid);
+        }
+
+        private int _cellMouseDown;
+
+        /// <summary>
+        /// A double-click on the cell being edited lands in its editing control; when the first
+        /// click began the edit, the second one comes to the editing control as a click of its own.
+        /// </summary>
+        private void EditorMouseDown(object sender, MouseEventArgs e)
+        {
+            DataGridView grid = ((IDataGridViewEditingControl)sender).EditingControlDataGridView;
+            if (GridControl.MainView == this && grid.CurrentCell != null && (e.Clicks == 2 || Environment.TickCount - _cellMouseDown < SystemInformation.DoubleClickTime))
+                PressButton(grid, grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex);
+        }
+
+        /// <summary>
+        /// Double-clicking a button-edit cell presses its button, as clicking it would; false if
+        /// the cell has no such button.
+        /// </summary>
+        private bool PressButton(DataGridView grid, int row, int columnIndex)
+        {
+            GridColumn column = ColumnAt(grid, columnIndex);
+            RepositoryItemButtonEdit buttons = column == null ? null : column.ColumnEdit as RepositoryItemButtonEdit;
+            if (row < 0 || buttons == null || buttons is RepositoryItemLookUpEdit || buttons is RepositoryItemDateEdit || !grid.Enabled || grid.ReadOnly) return false;
+            // The pick replaces what is being typed in the cell, as the pick's own row update must not post it.
+            if (grid.IsCurrentCellInEditMode) grid.CancelEdit();
+            ButtonEdit editor = (ButtonEdit)buttons.CreateEditor();
+            string text = editor.Text = Convert.ToString(GetRowCellValue(row, column));
+            // Pressed once the click is done with, so a dialog it opens and the value it gives the
+            // editor don't meet the cell's own edit mid-click; that value then ends the cell's
+            // edit as typed text does.
+            grid.BeginInvoke((MethodInvoker)delegate
+            {
+                buttons.RaiseButtonClick(editor, new ButtonPressedEventArgs(buttons.Buttons.Count > 0 ? buttons.Buttons[0] : new EditorButton()));
+                if (editor.Text != text) EnterText(grid, row, columnIndex, editor.Text);
+            });
+            return true;
         }
 
         /// <summary>Types text into a cell and ends its edit.</summary>

@@ -110,10 +110,12 @@ namespace GridLookUpEdit_MultiAutoSearch
                 popup.StartPosition = FormStartPosition.CenterParent;
                 popup.Size = PopupFormSize.Width > 0 ? new Size(PopupFormSize.Width, Math.Max(PopupFormSize.Height, 300)) : new Size(480, 300);
                 popup.Controls.Add(grid);
-                grid.CellDoubleClick += delegate { popup.DialogResult = DialogResult.OK; };
-                grid.KeyDown += delegate(object s, KeyEventArgs k) { if (k.KeyCode == Keys.Enter) { k.Handled = true; popup.DialogResult = DialogResult.OK; } };
-                if (popup.ShowDialog() != DialogResult.OK || grid.CurrentRow == null) return null;
-                return ((DataRowView)grid.CurrentRow.DataBoundItem).Row;
+                // The row is taken when picked: the grid's own Enter handling then moves down a row.
+                DataGridViewRow picked = null;
+                grid.CellDoubleClick += delegate { picked = grid.CurrentRow; popup.DialogResult = DialogResult.OK; };
+                grid.KeyDown += delegate(object s, KeyEventArgs k) { if (k.KeyCode == Keys.Enter) { k.Handled = true; picked = grid.CurrentRow; popup.DialogResult = DialogResult.OK; } };
+                if (popup.ShowDialog() != DialogResult.OK || picked == null) return null;
+                return ((DataRowView)picked.DataBoundItem).Row;
             }
         }
     }
