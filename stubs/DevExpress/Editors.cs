@@ -409,10 +409,21 @@ namespace DevExpress.XtraEditors
         /// <summary>Shows a drop-down control under the editor.</summary>
         protected ToolStripDropDown ShowPopup(Control content)
         {
-            ToolStripDropDown drop = new ToolStripDropDown { Padding = Padding.Empty };
+            ToolStripDropDown drop = new PopupDropDown { Padding = Padding.Empty };
             drop.Items.Add(new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size });
             drop.Show(this, new Point(0, Height));
             return drop;
+        }
+
+        /// <summary>A drop-down that gives the keyboard back to the form when it closes: Mono's keeps
+        /// the keys after Close() and lets them go only when it is dismissed, as by Escape.</summary>
+        private class PopupDropDown : ToolStripDropDown
+        {
+            protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+            {
+                base.OnClosed(e);
+                ProcessDialogKey(Keys.Escape);
+            }
         }
     }
 
