@@ -406,10 +406,11 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Shows a drop-down control under the editor.</summary>
+        /// <summary>Shows a drop-down control under the editor, sized in the drop-down's font, which it is drawn in.</summary>
         protected ToolStripDropDown ShowPopup(Control content)
         {
             ToolStripDropDown drop = new PopupDropDown { Padding = Padding.Empty };
+            content.Font = drop.Font;
             drop.Items.Add(new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size });
             drop.Show(this, new Point(0, Height));
             return drop;
