@@ -35,9 +35,9 @@ namespace Operator
     {
         public string ComputeHashHex(string strSource, short Code)
         {
-            // ASCIIEncoding turns each non-ASCII character into '?', so Chinese strings of equal
-            // length hash alike.
-            var bytes = new System.Text.ASCIIEncoding().GetBytes(strSource);
+            // UTF8Encoding keeps ASCII text byte for byte and encodes every other character
+            // distinctly.
+            var bytes = new System.Text.UTF8Encoding().GetBytes(strSource);
             var result = ((HashAlgorithm)CryptoConfig.CreateFromName("MD5")).ComputeHash(bytes);
             int index;
             string hex = "";
