@@ -316,8 +316,8 @@ namespace FormModule
 		/// <summary>
 		/// This numbers steps from their position. The first row is always set to "1" whenever its
 		/// name changes. A later row gets the previous row's ProcedureID + 1 only while its own is
-		/// empty, e.g. previous 3 gives 4. It requires the row above to hold a numeric ProcedureID,
-		/// because an empty one makes Convert.ToDecimal throw.
+		/// empty, e.g. previous 3 gives 4. The row above's ProcedureID is read through
+		/// ConvertEx.ToDecimal, so an empty one does not throw.
 		/// </summary>
 		private void UpdateProcedureID()
 		{
@@ -332,7 +332,7 @@ namespace FormModule
 			{
 				if (gvDetail.GetDataRow(rowHandler)["ProcedureID"].ToString() == "")
 				{
-					gvDetail.SetRowCellValue(rowHandler, colD_StockCode, Convert.ToDecimal(gvDetail.GetDataRow(rowHandler - 1)["ProcedureID"].ToString()) + 1);
+					gvDetail.SetRowCellValue(rowHandler, colD_StockCode, ConvertEx.ToDecimal(gvDetail.GetDataRow(rowHandler - 1)["ProcedureID"].ToString()) + 1);
 				}
 			}
 		}
