@@ -480,10 +480,10 @@ namespace FormModule
 
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {
-            // When buttonIndex is 0, gvDetail is moved to its last row. An empty gvDetail forces
-            // append mode, because inserting at the focused handle needs an existing row.
-            if (buttonIndex == 0) gvDetail.MoveLast();
-            if ( gvDetail.RowCount== 0) buttonIndex = 0;
+            // When buttonIndex is 0, the target grid is moved to its last row. An empty target grid
+            // forces append mode, because inserting at the focused handle needs an existing row.
+            if (buttonIndex == 0) gridView.MoveLast();
+            if ( gridView.RowCount== 0) buttonIndex = 0;
             if (gridView == gvDetail)
             {
                 DataRow row = _BLL.CurrentBusiness.Tables[tb_AccountDetail.__TableName].NewRow();
