@@ -215,14 +215,14 @@ namespace FormModule
         #region 当详细中单元格值发生更改时执行
         private void OnCellValueChanged(object sender, CellValueChangedEventArgs e)
         {
-            // A change to price or quantity recomputes Amount. A change to YQty recomputes
+            // A change to price or quantity recomputes Amount. A change to price or YQty recomputes
             // YAmount. Either case then recomputes the document total.
             if (e.Column == this.colD_Price || e.Column == this.colD_Qty)
             {
                 UpdateDetailAmount();
                 UpdateTotalAmount();
             }
-            if (e.Column == this.colD_YQty)
+            if (e.Column == this.colD_YQty || e.Column == this.colD_Price)
             {
                 UpdateDetailYAmount();
                 UpdateTotalAmount();
@@ -537,7 +537,7 @@ namespace FormModule
             if (buttonIndex == 0)
                 this.gvDetail.MoveLast();
 
-            if (this.gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0; // 如果当前行数为0，不存在有焦点的行，就把按钮行为作为新增一行来处理
 
             if (gridView == this.gvDetail)
