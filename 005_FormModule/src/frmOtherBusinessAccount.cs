@@ -343,14 +343,16 @@ namespace FormModule
         }
 
         /// <summary>
-        /// A price or Qty change recalculates Amount, and a YQty change recalculates YAmount. The
-        /// document total is then rebuilt from the column summaries.
+        /// A price or Qty change recalculates Amount, and a price or YQty change recalculates
+        /// YAmount. The document total is then rebuilt from the column summaries.
         /// </summary>
         private void OnCellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
         {
             if (e.Column == this.colD_Price || e.Column == this.colD_Qty)
             {
                 UpdateDetailAmount();
+                if (e.Column == this.colD_Price)
+                    UpdateDetailYAmount();
                 UpdateTotalAmount();
             }
             if (e.Column == this.colD_YQty)
