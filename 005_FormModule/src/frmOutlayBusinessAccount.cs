@@ -298,11 +298,12 @@ namespace FormModule
 
         private void OnCellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
         {
-            // A price or quantity change recomputes the line Amount, and a YQty change recomputes
-            // YAmount. The document total is refreshed after either.
+            // A price or quantity change recomputes the line Amount, and a price or YQty change
+            // recomputes YAmount. The document total is refreshed after either.
             if (e.Column == colD_Price || e.Column == colD_Qty)
             {
                 UpdateDetailAmount();
+                if (e.Column == colD_Price) UpdateDetailYAmount();
                 UpdateTotalAmount();
             }
             if (e.Column == colD_YQty)
