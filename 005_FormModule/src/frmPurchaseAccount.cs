@@ -349,13 +349,14 @@ namespace FormModule
         private void OnCellValueChanged(object sender, CellValueChangedEventArgs e)
         {
             // A change to price or quantity recomputes Amount on the focused row, and a change to
-            // YQty recomputes YAmount. Both then rebuild the header total from the footer sums.
+            // price or YQty recomputes YAmount. Both then rebuild the header total from the footer
+            // sums.
             if (e.Column == colD_Price || e.Column == colD_Qty)
             {
                 UpdateDetailAmount();
                 UpdateTotalAmount();
             }
-            if (e.Column == colD_YQty)
+            if (e.Column == colD_YQty || e.Column == colD_Price)
             {
                 UpdateDetailYAmount();
                 UpdateTotalAmount();
