@@ -442,9 +442,9 @@ namespace FormModule
             // passed.
             if (buttonIndex == 0)
                 gvDetail.MoveLast();
-            // With no detail rows there is no focused position to insert at, so the row is
-            // appended.
-            if (gvDetail.RowCount == 0)
+            // With no rows in the given grid there is no focused position to insert at, so the
+            // row is appended.
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
             if ((object)gridView == (object)gvDetail)
             {
