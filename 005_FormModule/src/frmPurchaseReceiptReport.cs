@@ -59,7 +59,10 @@ namespace FormModule
             this.btnQuery.Enabled = base._buttons.GetButtonByName("btnExport").Enable;
             // Restoring after InitializeComponent lets the saved layout replace the designer field
             // placement. The path must match the one used when saving on close.
-            this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + base.Text + ".xml");
+            if (System.IO.File.Exists(Application.StartupPath + @"\Reports\" + base.Text + ".xml"))
+            {
+                this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + base.Text + ".xml");
+            }
             // The default range is the last twelve months up to the current moment, time of day
             // included.
             this.txt_GoodsDateFrom.DateTime = DateTime.Now.AddMonths(-12);
