@@ -166,7 +166,7 @@ namespace FormModule
                 UpdateDetailAmount();
                 UpdateTotalAmount();
             }
-            if (e.Column == colD_YQty)
+            if (e.Column == colD_YQty || e.Column == colD_Price)
             {
                 UpdateDetailYAmount();
                 UpdateTotalAmount();
@@ -194,8 +194,8 @@ namespace FormModule
         {
             decimal price = ConvertEx.ToDecimal(gvDetail.GetDataRow(gvDetail.FocusedRowHandle)[tb_AccountDetail.Price]);
             decimal qty = ConvertEx.ToDecimal(gvDetail.GetDataRow(gvDetail.FocusedRowHandle)[tb_AccountDetail.YQty]);
-            // YAmount uses the same unit price as Amount but the YQty column, so a price edit only
-            // refreshes Amount here.
+            // YAmount uses the same unit price as Amount but the YQty column, so a price edit
+            // refreshes both.
             decimal amount = Math.Round(price * qty, 2, MidpointRounding.ToEven);
             gvDetail.SetFocusedRowCellValue(colD_YAmount, amount);
             gvDetail.UpdateCurrentRow();
@@ -436,13 +436,13 @@ namespace FormModule
 
         /// <summary>
         /// buttonIndex 0 appends a row at the end and 1 inserts it at the focused row. When
-        /// gvDetail has no rows, an insert falls back to an append.
+        /// the target grid has no rows, an insert falls back to an append.
         /// </summary>
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {
             if (buttonIndex == 0)
-                gvDetail.MoveLast(); 
-            if (gvDetail.RowCount == 0)
+                gridView.MoveLast(); 
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
             if (gridView == gvDetail)
             {
