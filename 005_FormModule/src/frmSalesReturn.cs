@@ -548,11 +548,11 @@ namespace FormModule
 
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {
-            // With no rows in the detail grid an insert falls back to an append.
+            // With no rows in the target grid an insert falls back to an append.
             if (buttonIndex == 0)
                 gvDetail.MoveLast();
 
-            if (gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
 
             if (gridView == gvDetail)
