@@ -534,11 +534,11 @@ namespace FormModule
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {
             // Appending starts from the last row.
-            if (buttonIndex == 0) gvDetail.MoveLast();//添加时 移到最后一行
+            if (buttonIndex == 0) gridView.MoveLast();//添加时 移到最后一行
 
             // With an empty grid there is no row to insert before, so any request becomes an
             // append.
-            if (gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
 
             if (gridView == gvDetail)
