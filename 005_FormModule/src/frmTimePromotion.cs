@@ -218,11 +218,11 @@ namespace FormModule
 
                 // Only the exact value "打印" turns into "不打印". Any other value, including an empty
                 // cell, turns into "打印".
-                if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint).ToString() == "打印")
+                if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint)) == "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colPrint, "不打印");
                 }
-                else if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint).ToString() != "打印")
+                else if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint)) != "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colPrint, "打印");
                 }
