@@ -326,6 +326,16 @@ namespace FormModule
                     i--;
                 }
             }
+            for (int i = 0; i < _BLL.CurrentBusiness.Tables[Models.tb_PromotionReceiveNote.__TableName].Rows.Count; i++)
+            {
+                DataRow curRow = _BLL.CurrentBusiness.Tables[Models.tb_PromotionReceiveNote.__TableName].Rows[i];
+                if (curRow.RowState == DataRowState.Deleted) continue;
+                if (Common.ConvertEx.ToString(curRow[Models.tb_PromotionReceiveNote.ReceiveUser]) == string.Empty)
+                {
+                    _BLL.CurrentBusiness.Tables[Models.tb_PromotionReceiveNote.__TableName].Rows.Remove(curRow);
+                    i--;
+                }
+            }
             if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[Models.tb_PromotionDetail.__TableName])) return;
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[Models.tb_PromotionReceiveNote.__TableName])) return;
 
