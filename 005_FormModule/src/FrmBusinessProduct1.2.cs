@@ -390,10 +390,9 @@ namespace FormModule
 
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {
-            // Both grids share gvDetail's row count here. When it has no rows, an insert request
-            // becomes an append.
+            // When the target grid has no rows, an insert request becomes an append.
             if (buttonIndex == 0) gvDetail.MoveLast();
-            if (gvDetail.RowCount == 0) buttonIndex = 0;
+            if (gridView.RowCount == 0) buttonIndex = 0;
             if (gridView == gvDetail)
             {
                 DataRow newDetailRow = _BLL.CurrentBusiness.Tables[tb_BusinessProductDetail.__TableName].NewRow();

@@ -72,7 +72,7 @@ namespace FormModule
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {
             if (buttonIndex == 0) gvDetail.MoveLast();
-            if (gvDetail.RowCount == 0) buttonIndex = 0;
+            if (gridView.RowCount == 0) buttonIndex = 0;
             if (gridView == gvDetail)
             {
                 DataRow newDetailRow = _BLL.CurrentBusiness.Tables[tb_BusinessProductDetail.__TableName].NewRow();

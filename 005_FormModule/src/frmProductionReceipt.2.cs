@@ -535,7 +535,7 @@ namespace FormModule
             // position. Any other value creates the row but never adds it.
             if (buttonIndex == 0)
                 this.gvDetail.MoveLast();
-            if (this.gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
             if (gridView == this.gvDetail)
             {

@@ -490,7 +490,7 @@ namespace FormModule
         {
             if (buttonIndex == 0)
                 gvDetail.MoveLast(); //如果是点击了新增按钮,把当前记录定位到最后一行
-            if (gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0; //强制为新增
 
             if (gridView == gvDetail)

@@ -538,11 +538,11 @@ namespace FormModule
        //注意：不要去掉GridView参数,单据更新时创建详细记录使用的是后台隐藏的GridControl控件
         protected override void CreateOneDetail(DevExpress.XtraGrid.Views.Grid.GridView gridView, int buttonIndex)
         {
-            // Index 0 appends and index 1 inserts at the focused row. An empty goods grid always
+            // Index 0 appends and index 1 inserts at the focused row. An empty target grid always
             // appends.
             if (buttonIndex == 0)
                 this.gvDetail.MoveLast();
-            if (this.gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
             if (gridView == this.gvDetail)
             {

@@ -61,7 +61,7 @@ namespace FormModule
                 this.gvDetail.MoveLast();
 
             //缺省为在最后插入一行
-            if (this.gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
 
             if (gridView == gvDetail)

@@ -57,7 +57,7 @@ namespace FormModule
         {
             if (buttonIndex == 0)
                 gvDetail.MoveLast();
-            if (gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
             if (gridView == gvDetail)
             {

@@ -627,7 +627,7 @@ namespace FormModule
                 gvDetail.MoveLast();
             // With no rows there is nothing to insert before, so the insert falls back to
             // appending.
-            if (gvDetail.RowCount == 0)
+            if (gridView.RowCount == 0)
                 buttonIndex = 0;
             if (gridView == gvDetail)
             {

@@ -448,13 +448,13 @@ namespace FormModule
         }
         /// <summary>
         /// buttonIndex 0 appends the line and focuses the new last row. buttonIndex 1 inserts it at
-        /// the focused position. An empty goods grid always appends.
+        /// the focused position. An empty target grid always appends.
         /// </summary>
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {   
             if (buttonIndex == 0)
                 this.gvDetail.MoveLast();
-            if (this.gvDetail.RowCount == 0) buttonIndex = 0;
+            if (gridView.RowCount == 0) buttonIndex = 0;
             if (gridView == gvDetail)
             {
                 DataRow newRow = _BLL.CurrentBusiness.Tables[tb_BusinessDetail.__TableName].NewRow();

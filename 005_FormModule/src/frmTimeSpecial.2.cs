@@ -501,7 +501,7 @@ namespace FormModule
 
         /// <summary>
         /// buttonIndex 0 appends a row at the end and 1 inserts one at the focused row. An empty
-        /// detail grid always appends.
+        /// target grid always appends.
         /// </summary>
         protected override void CreateOneDetail(GridView gridView, int buttonIndex)
         {
@@ -510,7 +510,7 @@ namespace FormModule
             //buttonIndex = 0:添加 1：插入
             if (buttonIndex == 0)
                 gvDetail.MoveLast();
-            if (gvDetail.RowCount == 0) buttonIndex = 0;
+            if (gridView.RowCount == 0) buttonIndex = 0;
 
 
             #region 定货单商品明细加行
