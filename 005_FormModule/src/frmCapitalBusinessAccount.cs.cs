@@ -197,15 +197,15 @@ namespace FormModule
 
         void OnCellValueChanged(object sender, CellValueChangedEventArgs e)
         {
-            // A Price or Qty edit refreshes the line Amount, and a YQty edit refreshes YAmount. In
-            // both cases the document total is recomputed afterwards.
+            // A Price or Qty edit refreshes the line Amount, and a Price or YQty edit refreshes
+            // YAmount. In both cases the document total is recomputed afterwards.
             if (e.Column == colD_Price || e.Column == colD_Qty)
             {
                 UpdateDetailAmount();
                 UpdateTotalAmount();
             }
 
-            if (e.Column == colD_YQty)
+            if (e.Column == colD_YQty || e.Column == colD_Price)
             {
                 UpdateDetailYAmount();
                 UpdateTotalAmount();
