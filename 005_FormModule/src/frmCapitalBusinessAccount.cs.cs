@@ -82,11 +82,11 @@ namespace FormModule
             // other column opens the document.
             if (gvSummary.FocusedColumn.Caption == "打印")
             {
-                if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint).ToString() == "打印")
+                if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint)) == "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colPrint, "不打印");
                 }
-                else if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint).ToString() != "打印")
+                else if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint)) != "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colPrint, "打印");
                 }

@@ -89,9 +89,9 @@ namespace FormModule
             // document. Any value other than 打印 becomes 打印.
             if (gvSummary.FocusedColumn.Caption == "打印")
             {
-                if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint).ToString() == "打印")
+                if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint)) == "打印")
                     gvSummary.SetFocusedRowCellValue(colPrint, "不打印");
-                else if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint).ToString() != "打印")
+                else if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colPrint)) != "打印")
                     gvSummary.SetFocusedRowCellValue(colPrint, "打印");
             }
             else

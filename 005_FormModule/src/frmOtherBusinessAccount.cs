@@ -207,11 +207,11 @@ namespace FormModule
         {
             if (gvSummary.FocusedColumn.Caption == "打印")
             {
-                if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint).ToString() == "打印")
+                if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint)) == "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colPrint, "不打印");
                 }
-                else if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint).ToString() != "打印")
+                else if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint)) != "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colPrint, "打印");
                 }

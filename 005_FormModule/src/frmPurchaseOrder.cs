@@ -551,11 +551,11 @@ namespace FormModule
             // "不打印", and any other value, including "不打印", into "打印".
             if (this.gvSummary.FocusedColumn.Caption == "打印")
             {
-                if (this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, this.colDPrint).ToString() == "打印")
+                if (Convert.ToString(this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, this.colDPrint)) == "打印")
                 {
                     this.gvSummary.SetFocusedRowCellValue(this.colDPrint, "不打印");
                 }
-                else if (this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, this.colDPrint).ToString() != "打印")
+                else if (Convert.ToString(this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, this.colDPrint)) != "打印")
                 {
                     this.gvSummary.SetFocusedRowCellValue(this.colDPrint, "打印");
                 }

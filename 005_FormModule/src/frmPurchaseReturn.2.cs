@@ -84,11 +84,11 @@ namespace FormModule
         {
             if (this.gvSummary.FocusedColumn.Caption == "打印")
             {
-                if (this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, colPrint).ToString() == "打印")
+                if (Convert.ToString(this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, colPrint)) == "打印")
                 {
                     this.gvSummary.SetFocusedRowCellValue(colPrint, "不打印");
                 }
-                else if (this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, colPrint).ToString() != "打印")
+                else if (Convert.ToString(this.gvSummary.GetRowCellValue(this.gvSummary.FocusedRowHandle, colPrint)) != "打印")
                 {
                     this.gvSummary.SetFocusedRowCellValue(colPrint, "打印");
                 }

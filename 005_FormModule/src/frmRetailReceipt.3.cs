@@ -75,11 +75,11 @@ namespace FormModule
             // "打印".
             if (gvSummary.FocusedColumn.Caption == "打印")
             {
-                if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint).ToString() == "打印")
+                if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint)) == "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(this.colPrint, "不打印");
                 }
-                else if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint).ToString() != "打印")
+                else if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, this.colPrint)) != "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(this.colPrint, "打印");
                 }

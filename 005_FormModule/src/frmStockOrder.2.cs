@@ -108,11 +108,11 @@ namespace FormModule
             // Toggles the print flag. Any value other than "打印" becomes "打印".
             if (gvSummary.FocusedColumn.Caption == "打印")
             {
-                if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colDPrint).ToString() == "打印")
+                if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colDPrint)) == "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colDPrint, "不打印");
                 }
-                else if (gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colDPrint).ToString() != "打印")
+                else if (Convert.ToString(gvSummary.GetRowCellValue(gvSummary.FocusedRowHandle, colDPrint)) != "打印")
                 {
                     gvSummary.SetFocusedRowCellValue(colDPrint, "打印");
                 }
