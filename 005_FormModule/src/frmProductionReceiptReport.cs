@@ -70,7 +70,8 @@ namespace FormModule
             this.btnQuery.Enabled = base._buttons.GetButtonByName("btnExport").Enable;
             // The layout file is named after the form caption, and closing saves it under the same
             // name. Changing Text leaves earlier layouts behind unread.
-            this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
+            if (System.IO.File.Exists(Application.StartupPath + @"\Reports\" + this.Text + ".xml"))
+                this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
             // The default range covers the last 12 months up to the current moment, time of day
             // included.
             this.txt_GoodsDateFrom.DateTime = DateTime.Now.AddMonths(-12);

@@ -384,7 +384,8 @@ namespace FormModule
             btnQuery.Enabled = this._buttons.GetButtonByName("btnExport").Enable;
             // The layout file is named after the form title, so changing Text loses saved layouts.
             // The same path is written on close.
-            pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + "\\Reports\\" + this.Text + ".xml");
+            if (System.IO.File.Exists(Application.StartupPath + "\\Reports\\" + this.Text + ".xml"))
+                pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + "\\Reports\\" + this.Text + ".xml");
             //控件绑定信息
             this.txt_GoodsDateFrom.DateTime = DateTime.Now.AddMonths(-12);
             this.txt_GoodsDateTo.DateTime = DateTime.Now;

@@ -36,7 +36,8 @@ namespace FormModule
         {
             base.InitializeForm();
             this.btnQuery.Enabled = base._buttons.GetButtonByName("btnExport").Enable;
-            this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
+            if (System.IO.File.Exists(Application.StartupPath + @"\Reports\" + this.Text + ".xml"))
+                this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
             this.txt_GoodsDateFrom.DateTime = DateTime.Now.AddMonths(-12);
             this.txt_GoodsDateTo.DateTime = DateTime.Now;
         }

@@ -299,7 +299,8 @@ namespace FormModule
             this.btnQuery.Enabled = base._buttons.GetButtonByName("btnExport").Enable;
             // The layout file is keyed on the form caption, as StartupPath\Reports\<caption>.xml.
             // Closing saves to the same path, so changing Text leaves any saved layout unread.
-            this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
+            if (System.IO.File.Exists(Application.StartupPath + @"\Reports\" + this.Text + ".xml"))
+                this.pivotGridControl1.RestoreLayoutFromXml(Application.StartupPath + @"\Reports\" + this.Text + ".xml");
             // The default range covers the last twelve months up to the current time of day.
             // Opened at 10:00, it runs from 10:00 a year ago to 10:00 today.
             this.txt_GoodsDateFrom.DateTime = System.DateTime.Now.AddMonths(-12);
