@@ -458,6 +458,16 @@ namespace FormModule
                     t--;
                 }
             }
+            for (int t = 0; t < _BLL.CurrentBusiness.Tables[tb_PromotionReceiveNote.__TableName].Rows.Count; t++)
+            {
+                DataRow row = _BLL.CurrentBusiness.Tables[tb_PromotionReceiveNote.__TableName].Rows[t];
+                if (row.RowState == DataRowState.Deleted) continue;
+                if (ConvertEx.ToString(row[tb_PromotionReceiveNote.ReceiveUser]) == string.Empty)
+                {
+                    _BLL.CurrentBusiness.Tables[tb_PromotionReceiveNote.__TableName].Rows.Remove(row);
+                    t--;
+                }
+            }
 
             if (!this.ValidatingDetailData(
                 _BLL.CurrentBusiness.Tables[tb_PromotionDetail.__TableName]

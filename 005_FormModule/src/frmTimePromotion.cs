@@ -466,10 +466,20 @@ namespace FormModule
                 }
             }
 
+            for (int i = 0; i < _BLL.CurrentBusiness.Tables[tb_PromotionReceiveNote.__TableName].Rows.Count; i++)
+            {
+                DataRow row = _BLL.CurrentBusiness.Tables[tb_PromotionReceiveNote.__TableName].Rows[i];
+                if (row.RowState == DataRowState.Deleted) continue;
+                if (ConvertEx.ToString(row[tb_PromotionReceiveNote.ReceiveUser]) == string.Empty)
+                {
+                    _BLL.CurrentBusiness.Tables[tb_PromotionReceiveNote.__TableName].Rows.Remove(row);
+                    i--;
+                }
+            }
+
             //验证明细
             if (!ValidatingDetailData(_BLL.CurrentBusiness.Tables[tb_PromotionDetail.__TableName])) return;
-            // Receive notes are checked by ValidatingDetailData1. Their blank rows are not removed
-            // before this check.
+            // Receive notes are checked by ValidatingDetailData1 once their blank rows are removed.
             if (!ValidatingDetailData1(_BLL.CurrentBusiness.Tables[tb_PromotionReceiveNote.__TableName])) return;
 
             //仅在修改模式下写入修改日志
