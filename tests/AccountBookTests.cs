@@ -69,6 +69,11 @@ namespace Tests
                 Assert.True(h.EnterLine(1, "Goods02", "Qty", 2, "Price", 10, "YQty", 2));
                 h.Form.DoSave(h.Button("btnSave"));
                 Assert.Equal(195m, Convert.ToDecimal(Saved(docNo)["Amount"]));
+                // A new price reprices the settled quantity too: 25 + 12 x 2 + 150.
+                h.Form.DoEdit(h.Button("btnEdit"));
+                h.Set(1, "Price", 12m);
+                h.Form.DoSave(h.Button("btnSave"));
+                Assert.Equal(199m, Convert.ToDecimal(Saved(docNo)["Amount"]));
 
                 h.Form.DoApproval(h.Button("btnApproval"));
                 Assert.Equal("Y", Saved(docNo)["FlagApp"]);

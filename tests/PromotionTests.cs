@@ -94,6 +94,8 @@ namespace Tests
                 Assert.Equal(79m, Convert.ToDecimal(Saved("frmTimeSpecial", docNo).Tables["tb_PromotionDetail"].Rows[1]["Price"]));
                 Assert.Equal("79", Convert.ToString(DataProvider.ExecuteScalar("SELECT NewValue FROM sys_ModifyLog WHERE TableName='tb_PromotionDetail' AND FieldName='Price'")));
                 Assert.Equal(1, Convert.ToInt32(DataProvider.ExecuteScalar("SELECT COUNT(*) FROM sys_Message WHERE DocNo=@p0", docNo)));
+                // The blank receive-note rows that add and edit put in are not saved.
+                Assert.Equal(0, Saved("frmTimeSpecial", docNo).Tables["tb_PromotionReceiveNote"].Rows.Count);
             }
         }
 
