@@ -72,8 +72,16 @@ namespace Tests
                 h.Form.DoEdit(h.Button("btnEdit"));
                 lines.SetRowCellValue(2, lines.Columns["GoodsID"], "Goods03");
                 h.Field<TextEdit>("txtPrice").EditValue = 219m;
+                // Every supplier line is deleted (删除行), then 插入行 on the empty grid adds one.
+                GridView suppliers = h.Field<GridView>("gvReceiveNote");
+                var buttons = suppliers.GridControl.EmbeddedNavigator.Buttons;
+                for (int i = suppliers.RowCount; i > 0; i--) buttons.DoClick(buttons.CustomButtons[2]);
+                buttons.DoClick(buttons.CustomButtons[1]);
+                suppliers.SetRowCellValue(0, suppliers.Columns["TraderID"], "S02");
+                suppliers.SetRowCellValue(0, suppliers.Columns["Price"], 160m);
                 h.Form.DoSave(h.Button("btnSave"));
                 Assert.Equal("3", Value("SELECT COUNT(*) FROM tb_BusinessProductDetail WHERE OrderID=@p0", docNo));
+                Assert.Equal("S02:160", Value("SELECT GROUP_CONCAT(TraderID || ':' || Price) FROM tb_BusinessProductReceiveNote WHERE OrderID=@p0", docNo));
                 Assert.Equal("219", Value("SELECT SellPrice FROM tb_Goods WHERE GoodsID='Shoe42'"));
 
                 // The same code again is refused (货品编号已存在！).
