@@ -8,7 +8,7 @@ using Models;
 namespace FormModule
 {
     /// <summary>
-    /// The parts of 采购计划 its code calls but does not define, written after frmStockTake.2.cs
+    /// The parts of 采购计划 its code calls but does not define, written after frmStockTake.Data.cs
     /// on the tb_PurchaseArrange tables.
     /// </summary>
     public partial class frmPurchaseArrange

@@ -10,7 +10,7 @@ namespace FormModule
 {
     /// <summary>
     /// The parts of 商品资料 its code calls but does not define, written after its sibling
-    /// frmBusinessProduct1 (材料资料, FrmBusinessProduct1.2.cs) for finished goods (成品档案).
+    /// frmBusinessProduct1 (材料资料, frmBusinessProduct1.Actions.cs) for finished goods (成品档案).
     /// </summary>
     public partial class frmBusinessProduct
     {
