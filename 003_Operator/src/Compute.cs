@@ -248,10 +248,10 @@ namespace Operator
                             || Strings.Asc(Strings.Mid(str, (int)(j), 1)) == 46);
                             j++)
                         {
-                            str1 = unchecked(str1+Strings.Mid(str, (int)(j), 1)) ;  
+                            str1 = str1+Strings.Mid(str, (int)(j), 1) ;  
                         }
                         SymbolPush(ref Symbols, str1);
-                        i = unchecked(j-1);
+                        i = j-1;
                     }
                     else if (Strings.Asc(Strings.Mid(str, (int)i, 1))==32)//'空
                     {

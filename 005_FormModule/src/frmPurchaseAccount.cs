@@ -384,7 +384,7 @@ namespace FormModule
             // 数量
             decimal qty = ConvertEx.ToDecimal(gvDetail.GetDataRow(gvDetail.FocusedRowHandle)[tb_AccountDetail.Qty]);
             // 总价
-            decimal amount = Math.Round((decimal)(price * qty), 2, MidpointRounding.ToEven);
+            decimal amount = Math.Round(price * qty, 2, MidpointRounding.ToEven);
             gvDetail.SetFocusedRowCellValue(colD_Amount, amount);
             gvDetail.UpdateCurrentRow();
         }
@@ -395,7 +395,7 @@ namespace FormModule
             // 数量
             decimal qty = ConvertEx.ToDecimal(gvDetail.GetDataRow(gvDetail.FocusedRowHandle)[tb_AccountDetail.YQty]);
             // 总价
-            decimal amount = Math.Round((decimal)(price * qty), 2, MidpointRounding.ToEven);
+            decimal amount = Math.Round(price * qty, 2, MidpointRounding.ToEven);
             gvDetail.SetFocusedRowCellValue(colD_YAmount, amount);
             gvDetail.UpdateCurrentRow();
         }

@@ -132,7 +132,7 @@ namespace FormModule
             string value = ((BaseEdit)sender).Text.Trim();
             // The code is looked up in the finished-goods file within the warehouse typed in the
             // header. The same code can therefore be found in one warehouse and not in another.
-            DataTable dataTable = new dalProduct(Loginer.CurrentUser).SearchBy("成品档案", value, ((System.Windows.Forms.Control)this.txtWarehouseID).Text);
+            DataTable dataTable = new dalProduct(Loginer.CurrentUser).SearchBy("成品档案", value, this.txtWarehouseID.Text);
             if (dataTable.Rows.Count > 0)
             {
                 SearchStockCallBack(dataTable.Rows[0]);
@@ -154,15 +154,15 @@ namespace FormModule
             // Fills the focused line from the found goods row, defaults the quantity to 1 and
             // commits it. The stock on hand copied here is what ValidatingDetailData later
             // compares against.
-            int index = ((GridView)this.gvDetail).FocusedRowHandle;
-            ((GridView)this.gvDetail).SetRowCellValue(index, (GridColumn)this.colD_StockCode, (object)ConvertEx.ToString(resultRow[tb_Goods.GoodsID]));
-            ((GridView)this.gvDetail).SetRowCellValue(index, (GridColumn)this.colD_StockName, (object)ConvertEx.ToString(resultRow[tb_Goods.GoodsName]));
-           ((GridView)this.gvDetail).SetRowCellValue(index, (GridColumn)this.colD_Standard, (object)ConvertEx.ToString(resultRow[tb_Goods.Standard]));
-            ((GridView)this.gvDetail).SetRowCellValue(index, (GridColumn)this.ColD_Color, (object)ConvertEx.ToString(resultRow[tb_Goods.Color]));
-            ((GridView)this.gvDetail).SetRowCellValue(index, (GridColumn)this.ColD_Unit, (object)ConvertEx.ToString(resultRow[tb_Goods.Unit]));
-            ((GridView)this.gvDetail).SetRowCellValue(index, (GridColumn)this.colD_stknum, (object)ConvertEx.ToDecimal(resultRow[tb_Goods.stknum]));
-            ((GridView)this.gvDetail).SetRowCellValue(index, (GridColumn)this.colD_Qty, (object)1);
-            ((BaseView)this.gvDetail).UpdateCurrentRow();
+            int index = this.gvDetail.FocusedRowHandle;
+            this.gvDetail.SetRowCellValue(index, this.colD_StockCode, ConvertEx.ToString(resultRow[tb_Goods.GoodsID]));
+            this.gvDetail.SetRowCellValue(index, this.colD_StockName, ConvertEx.ToString(resultRow[tb_Goods.GoodsName]));
+           this.gvDetail.SetRowCellValue(index, this.colD_Standard, ConvertEx.ToString(resultRow[tb_Goods.Standard]));
+            this.gvDetail.SetRowCellValue(index, this.ColD_Color, ConvertEx.ToString(resultRow[tb_Goods.Color]));
+            this.gvDetail.SetRowCellValue(index, this.ColD_Unit, ConvertEx.ToString(resultRow[tb_Goods.Unit]));
+            this.gvDetail.SetRowCellValue(index, this.colD_stknum, ConvertEx.ToDecimal(resultRow[tb_Goods.stknum]));
+            this.gvDetail.SetRowCellValue(index, this.colD_Qty, 1);
+            this.gvDetail.UpdateCurrentRow();
         }
 
         private void OnCellValueChanged(object sender, CellValueChangedEventArgs e)
@@ -533,7 +533,7 @@ namespace FormModule
                 // Unless that parameter is "是" or the warehouse is "总部成品仓", a quantity above stock
                 // on hand is rejected. For example, stock 5 and quantity 8 give a warning, the
                 // quantity is reset to 0 and the save stops.
-                if (row1["ParameterValue"].ToString() != "是" && ((System.Windows.Forms.Control)this.txtWarehouseID).Text != "总部成品仓" && ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.Qty]) > ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.stknum]))
+                if (row1["ParameterValue"].ToString() != "是" && this.txtWarehouseID.Text != "总部成品仓" && ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.Qty]) > ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.stknum]))
                 {
                    Msg.Warning("库存数：" + ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.stknum]) + "小于出库数：" + ConvertEx.ToDecimal(gvDetail.GetDataRow(index)[tb_BusinessDetail.Qty]) + "请重新核对数量！");
                     gvDetail.FocusedRowHandle = index;
