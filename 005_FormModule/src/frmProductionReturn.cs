@@ -384,14 +384,14 @@ namespace FormModule
             // The warehouse defaults to the "当前部门" key in the LoginWindow section of Config.ini.
             // If the file is absent, an empty value is bound.
             string path = Application.StartupPath + "\\Config.ini";
-            string aa = "";
+            string department = "";
             if (File.Exists(path))
             {
                 IniFile file = new IniFile(path);
                 file.IniReadValue("LoginWindow", "当前部门");
-                aa = file.IniReadValue("LoginWindow", "当前部门");
+                department = file.IniReadValue("LoginWindow", "当前部门");
             }
-            base.SetEditorBindingValue(this.txtWarehouseID, aa);
+            base.SetEditorBindingValue(this.txtWarehouseID, department);
 
             // Ten blank detail rows and six receive-note rows are added for entry. DoSave drops
             // any left blank.

@@ -446,7 +446,7 @@ namespace FormModule
             // row is appended.
             if (gridView.RowCount == 0)
                 buttonIndex = 0;
-            if ((object)gridView == (object)gvDetail)
+            if (gridView == gvDetail)
             {
                 DataRow newRow = _BLL.CurrentBusiness.Tables[tb_BusinessDetail.__TableName].NewRow();
                 // The queue value is generated from the rows already in the grid. This keeps new
@@ -471,7 +471,7 @@ namespace FormModule
             }
 
 
-            if ((object)gridView == (object)gvReceiveNote)
+            if (gridView == gvReceiveNote)
             {
                 DataRow newRow = _BLL.CurrentBusiness.Tables[tb_BusinessReceiveNote.__TableName].NewRow();
                 String newLine = new GenerateSortID().Generate(gvReceiveNote, colD_Queue1);
@@ -585,8 +585,8 @@ namespace FormModule
             // shows "N" are drawn in red.
             if (e.RowHandle >= 0)
             {
-                string category = View.GetRowCellDisplayText(e.RowHandle, View.Columns["FlagApp"]);
-                if (category == "N")
+                string flagApp = View.GetRowCellDisplayText(e.RowHandle, View.Columns["FlagApp"]);
+                if (flagApp == "N")
                 {
                     e.Appearance.ForeColor = Color.Red;
                 }

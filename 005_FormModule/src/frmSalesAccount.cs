@@ -449,8 +449,8 @@ namespace FormModule
                 DataRow newDetail = _BLL.CurrentBusiness.Tables[tb_AccountDetail.__TableName].NewRow();
                 // The sort value is generated from the rows already in the grid, before the new
                 // row is added.
-                string qqq = new GenerateSortID().Generate(gvDetail, colD_Queue);
-                newDetail[tb_AccountDetail.Queue] = qqq;
+                string sortID = new GenerateSortID().Generate(gvDetail, colD_Queue);
+                newDetail[tb_AccountDetail.Queue] = sortID;
 
                 if (buttonIndex == 0)
                 {
@@ -469,8 +469,8 @@ namespace FormModule
             if (gridView == gvReceiveNote)
             {
                 DataRow newDetail = _BLL.CurrentBusiness.Tables[tb_AccountReceiveNote.__TableName].NewRow();
-                string qqq = new GenerateSortID().Generate(gvReceiveNote, colD_Queue1);
-                newDetail[tb_AccountReceiveNote.Queue] = qqq;
+                string sortID = new GenerateSortID().Generate(gvReceiveNote, colD_Queue1);
+                newDetail[tb_AccountReceiveNote.Queue] = sortID;
 
                 if (buttonIndex == 0)
                 {

@@ -286,9 +286,9 @@ namespace FormModule
             string DeptGuid = "";
             if (File.Exists(filePath))
             {
-                Common.IniFile asd = new Common.IniFile(filePath);
-                asd.IniReadValue("LoginWindow", "当前部门");
-                DeptGuid = asd.IniReadValue("LoginWindow", "当前部门");
+                Common.IniFile iniFile = new Common.IniFile(filePath);
+                iniFile.IniReadValue("LoginWindow", "当前部门");
+                DeptGuid = iniFile.IniReadValue("LoginWindow", "当前部门");
             }
             //绑定仓库为登陆部门
             SetEditorBindingValue(txtWarehouseID, DeptGuid);

@@ -416,9 +416,9 @@ namespace FormModule
             string ConfigIniPath = Application.StartupPath + "\\Config.ini";
             if (System.IO.File.Exists(ConfigIniPath))
             {
-                IniFile f1 = new IniFile(ConfigIniPath);
-                f1.IniReadValue("LoginWindow", "当前部门");
-                ConfigIniDeptValue = f1.IniReadValue("LoginWindow", "当前部门");
+                IniFile iniFile = new IniFile(ConfigIniPath);
+                iniFile.IniReadValue("LoginWindow", "当前部门");
+                ConfigIniDeptValue = iniFile.IniReadValue("LoginWindow", "当前部门");
 
             }
             SetEditorBindingValue(txtToWarehouseID, ConfigIniDeptValue);

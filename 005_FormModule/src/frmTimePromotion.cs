@@ -370,15 +370,15 @@ namespace FormModule
             SetEditorBindingValue(this.txtProfit, "1");
             this.txtConnectedID.Enabled = false;
             // If Config.ini is missing, the warehouse binding is set to an empty string.
-            string ini = "";
+            string department = "";
             string fileName = Application.StartupPath + "\\Config.ini";
             if (File.Exists(fileName))
             {
                 IniFile myIni = new IniFile(fileName);
                 myIni.IniReadValue("LoginWindow", "当前部门");
-                ini = myIni.IniReadValue("LoginWindow", "当前部门");
+                department = myIni.IniReadValue("LoginWindow", "当前部门");
             }
-            SetEditorBindingValue(this.txtWarehouseID, ini);
+            SetEditorBindingValue(this.txtWarehouseID, department);
             // A new document gets ten blank detail rows and six blank receive-note rows to type
             // into. Detail rows with no GoodsID are removed again in DoSave.
             CreateOneDetail(gvDetail, 0);

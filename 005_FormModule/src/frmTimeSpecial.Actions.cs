@@ -705,10 +705,10 @@ namespace FormModule
             // Negative handles are not data rows, so they are skipped.
             if (e.RowHandle < 0) return;
 
-            string f1 = View.GetRowCellDisplayText(e.RowHandle,
+            string flagApp = View.GetRowCellDisplayText(e.RowHandle,
                 View.Columns["FlagApp"]);
             // Rows whose FlagApp displays as "N" are drawn in red.
-            if (f1 == "N")
+            if (flagApp == "N")
             {
                 e.Appearance.ForeColor = System.Drawing.Color.Red;
             }
